@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using Sage.Data.CRE;
+using Sage.CRE300.Accounting.Domain;
+
+namespace Sage.CRE300.Accounting.DAL
+{
+	/// <summary>
+	/// Maps one last-number record between its field codes and an ICMLastNumber object, keyed by
+	/// LNUMKEY alone.
+	/// </summary>
+	public class CMLastNumberDataMapper : IDataMapper
+	{
+		public void BeginLoadData(object dataObject)
+		{
+
+			INotifyLoadData x = dataObject as INotifyLoadData;
+			if (x != null)
+			{
+				x.BeginLoadData();
+			}
+		}
+
+		public void EndLoadData(object dataObject)
+		{
+
+			INotifyLoadData x = dataObject as INotifyLoadData;
+			if (x != null)
+			{
+				x.EndLoadData();
+			}
+		}
+
+		public IEnumerable<string> GetFields()
+		{
+			return new List<string>(new string[]{
+				"LNUMKEY","LNUMVAL"});
+		}
+
+		/// <summary>
+		/// Only key 0 is defined; any other key number throws NotImplementedException.
+		/// </summary>
+		public IEnumerable<string> GetKeyFields(int keyNum)
+		{
+			List<string> hold = new List<string>();
+			switch (keyNum)
+			{
+				case (0):
+					hold.Add("LNUMKEY");
+					break;
+				default:
+					throw new NotImplementedException();
+			}
+			return hold;
+		}
+
+		/// <summary>
+		/// Objects that are not ICMLastNumber and unknown field codes are ignored without error;
+		/// the casts throw if the value is DBNull or of another boxed type.
+		/// </summary>
+		public void SetField(object dataObject, string fieldName, object value)
+		{
+			ICMLastNumber x = dataObject as ICMLastNumber;
+			if (x != null)
+			{
+				switch (fieldName)
+				{
+					case "LNUMKEY":
+						x.Key = (string)value;
+						break;
+					case "LNUMVAL":
+						x.Value = (double)value;
+						break;
+					default:
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns null for an unknown field code or for an object that is not ICMLastNumber.
+		/// </summary>
+		public object GetField(object dataObject, string fieldName)
+		{
+			ICMLastNumber x = dataObject as ICMLastNumber;
+			object hold = null;
+			if (x != null)
+			{
+				switch (fieldName)
+				{
+					case "LNUMKEY":
+						hold = x.Key;
+						break;
+					case "LNUMVAL":
+						hold = x.Value;
+						break;
+					default:
+						break;
+				}
+			}
+			return hold;
+		}
+	}
+}

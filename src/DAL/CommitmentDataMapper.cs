@@ -1,0 +1,362 @@
+using System;
+using System.Collections.Generic;
+using Sage.CRE300.Accounting.Domain;
+using Sage.Data.CRE;
+
+namespace Sage.CRE300.Accounting.DAL
+{
+    /// <summary>
+    /// Maps one subcontract commitment between its table columns and an ICommitment. Objects that
+    /// are not ICommitment are ignored on set and read back as null.
+    /// </summary>
+    public class CommitmentDataMapper : IDataMapper
+    {
+        #region IDataMapper Members
+
+        /// <summary>
+        /// Objects that implement INotifyLoadData are told that a bulk load is starting. Other
+        /// objects pass through untouched, so any data object may be handed in.
+        /// </summary>
+        public void BeginLoadData(object dataObject)
+        {
+            INotifyLoadData objectThatNeedsNotification = dataObject as INotifyLoadData;
+
+            if (objectThatNeedsNotification != null)
+            {
+                objectThatNeedsNotification.BeginLoadData();
+            }
+        }
+
+        /// <summary>
+        /// Pairs with BeginLoadData. It only notifies objects that implement INotifyLoadData.
+        /// </summary>
+        public void EndLoadData(object dataObject)
+        {
+            INotifyLoadData objectThatNeedsNotification = dataObject as INotifyLoadData;
+
+            if (objectThatNeedsNotification != null)
+            {
+                objectThatNeedsNotification.EndLoadData();
+            }
+        }
+
+        /// <summary>
+        /// These column names must match the case labels in SetField and GetField exactly. A listed
+        /// column with no matching case is silently skipped on both set and get.
+        /// </summary>
+        public IEnumerable<string> GetFields()
+        {
+            List<string> tableFields = new List<string>();
+            tableFields.Add("SUB");
+            tableFields.Add("SVENDOR");
+            tableFields.Add("SJOB");
+            tableFields.Add("SACTSD");
+            tableFields.Add("SACTCD");
+            tableFields.Add("SCRLGDT");
+            tableFields.Add("SAMT");
+            tableFields.Add("SITXAMT");
+            tableFields.Add("SAPPRCO");
+            tableFields.Add("SAMTINV");
+            tableFields.Add("SAMTPD");
+            tableFields.Add("SMSTRCA");
+            return tableFields;
+        }
+
+        /// <summary>
+        /// Only key 0, the commitment key column, is supported. Any other key number throws, so
+        /// callers must not request alternate keys from this mapper.
+        /// </summary>
+        public IEnumerable<string> GetKeyFields(int keyNum)
+        {
+
+            List<string> keyFields = new List<string>();
+
+            switch (keyNum)
+            {
+                case 0:
+                    keyFields.Add("SUB");
+                    break;
+                default:
+                    throw new NotImplementedException();
+            }
+
+            return keyFields;
+        }
+
+        /// <summary>
+        /// Columns that accept DBNull are mapped to null. Every other column is unboxed directly,
+        /// so a DBNull there throws InvalidCastException. An unknown field name is ignored.
+        /// </summary>
+        public void SetField(object dataObject, string fieldName, object value)
+        {
+            ICommitment job = dataObject as ICommitment;
+
+            if (job != null)
+            {
+                switch (fieldName)
+                {
+                    #region SUB
+
+                    case "SUB":
+                        // A DBNull here throws rather than producing null, so the key column must
+                        // always hold a value.
+                        job.CommitmentKey = (string)value;
+                        break;
+
+                    #endregion
+
+                    #region SVENDOR
+
+                    case "SVENDOR":
+                        // The type is compared before casting, because casting DBNull to string
+                        // would throw.
+                        if (value.GetType() == typeof(DBNull))
+                        {
+                            job.Vendor = null;
+                        }
+                        else
+                        {
+                            job.Vendor = (string)value;
+                        }
+
+                        break;
+
+                    #endregion
+
+                    #region SJOB
+
+                    case "SJOB":
+                        if (value.GetType() == typeof(DBNull))
+                        {
+                            job.Job = null;
+                        }
+                        else
+                        {
+                            job.Job = (string)value;
+                        }
+
+                        break;
+
+                    #endregion
+
+                    #region SACTSD
+
+                    case "SACTSD":
+                        if (value.GetType() == typeof(DBNull))
+                        {
+                            job.ActualStartDate = null;
+                        }
+                        else
+                        {
+                            // Casting to DateTime? accepts a boxed DateTime. Any other boxed type
+                            // throws.
+                            job.ActualStartDate = (DateTime?)value;
+                        }
+
+                        break;
+
+                    #endregion
+
+                    #region SACTCD
+
+                    case "SACTCD":
+                        if (value.GetType() == typeof(DBNull))
+                        {
+                            job.ActualCompletionDate = null;
+                        }
+                        else
+                        {
+                            job.ActualCompletionDate = (DateTime?)value;
+                        }
+
+                        break;
+
+                    #endregion
+
+                    #region SCRLGDT
+
+                    case "SCRLGDT":
+                        if (value.GetType() == typeof(DBNull))
+                        {
+                            job.CertReportLastGenDate = null;
+                        }
+                        else
+                        {
+                            job.CertReportLastGenDate = (DateTime?)value;
+                        }
+
+                        break;
+
+                    #endregion
+
+                    #region SAMT
+
+                    case "SAMT":
+                        // Unboxing requires an exact boxed double. A boxed float, decimal or int
+                        // throws InvalidCastException even though the value would fit.
+                        job.OriginalAmount = (double)value;
+                        break;
+
+                    #endregion
+
+                    #region SITXAMT
+
+                    case "SITXAMT":
+                        job.TaxAmount = (double)value;
+                        break;
+
+                    #endregion
+
+                    #region SAPPRCO
+
+                    case "SAPPRCO":
+                        job.ApprovedCOAmount = (double)value;
+                        break;
+
+                    #endregion
+
+                    #region SAMTINV
+
+                    case "SAMTINV":
+                        job.AmountInvoiced = (double)value;
+                        break;
+
+                    #endregion
+
+                    #region SAMTPD
+
+                    case "SAMTPD":
+                        job.AmountPaid = (double)value;
+                        break;
+
+                    #endregion
+
+                    #region SMSTRCA
+
+                    case "SMSTRCA":
+                        // The column must arrive as a boxed bool. A numeric 0 or 1 throws.
+                        job.MasterComplianceApproval = (bool)value;
+                        break;
+                        #endregion
+
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the property value boxed, or null when the object is not an ICommitment or the
+        /// field name is unknown. A null nullable date also comes back as null, not DBNull.
+        /// </summary>
+        public object GetField(object dataObject, string fieldName)
+        {
+            ICommitment job = dataObject as ICommitment;
+            object valueToReturn = null;
+
+            if (job != null)
+            {
+                switch (fieldName)
+                {
+                    #region SUB
+
+                    case "SUB":
+                        valueToReturn = job.CommitmentKey;
+                        break;
+
+                    #endregion
+
+                    #region SVENDOR
+
+                    case "SVENDOR":
+                        valueToReturn = job.Vendor;
+                        break;
+
+                    #endregion
+
+                    #region SJOB
+
+                    case "SJOB":
+                        valueToReturn = job.Job;
+                        break;
+
+                    #endregion
+    
+                    #region SACTSD
+
+                    case "SACTSD":
+                        valueToReturn = job.ActualStartDate;
+                        break;
+
+                    #endregion
+
+                    #region SACTCD
+
+                    case "SACTCD":
+                        valueToReturn = job.ActualCompletionDate;
+                        break;
+
+                    #endregion
+
+                    #region SCRLGDT
+
+                    case "SCRLGDT":
+                        valueToReturn = job.CertReportLastGenDate;
+                        break;
+
+                    #endregion
+
+                    #region SAMT
+
+                    case "SAMT":
+                        valueToReturn = job.OriginalAmount;
+                        break;
+
+                    #endregion
+
+                    #region SITXAMT
+
+                    case "SITXAMT":
+                        valueToReturn = job.TaxAmount;
+                        break;
+
+                    #endregion
+
+                    #region SAPPRCO
+
+                    case "SAPPRCO":
+                        valueToReturn = job.ApprovedCOAmount;
+                        break;
+
+                    #endregion
+
+                    #region SAMTINV
+
+                    case "SAMTINV":
+                        valueToReturn = job.AmountInvoiced;
+                        break;
+
+                    #endregion
+
+                    #region SAMTPD
+
+                    case "SAMTPD":
+                        valueToReturn = job.AmountPaid;
+                        break;
+
+                    #endregion
+
+                    #region SMSTRCA
+
+                    case "SMSTRCA":
+                        valueToReturn = job.MasterComplianceApproval;
+                        break;
+                        #endregion
+
+                }
+            }
+
+            return valueToReturn;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using Sage.Data.CRE;
+using Sage.CRE300.Accounting.Domain;
+
+namespace Sage.CRE300.Accounting.DAL
+{
+	/// <summary>
+	/// Maps the single job cost control flag CPROHIB to an IJCCostControls object.
+	/// </summary>
+	public class JCCostControlsDataMapper : IDataMapper
+	{
+		public void BeginLoadData(object dataObject)
+		{
+
+			INotifyLoadData x = dataObject as INotifyLoadData;
+			if (x != null)
+			{
+				x.BeginLoadData();
+			}
+		}
+
+		public void EndLoadData(object dataObject)
+		{
+
+			INotifyLoadData x = dataObject as INotifyLoadData;
+			if (x != null)
+			{
+				x.EndLoadData();
+			}
+		}
+
+		public IEnumerable<string> GetFields()
+		{
+			return new List<string>(new string[]{
+				"CPROHIB"});
+		}
+
+		/// <summary>
+		/// No key numbers are defined, so every call throws NotImplementedException; records of
+		/// this type cannot be looked up by key.
+		/// </summary>
+		public IEnumerable<string> GetKeyFields(int keyNum)
+		{
+			List<string> hold = new List<string>();
+			switch (keyNum)
+			{
+				default:
+					throw new NotImplementedException();
+			}
+		}
+
+		/// <summary>
+		/// CPROHIB must arrive as a boxed bool; any other field code is ignored.
+		/// </summary>
+		public void SetField(object dataObject, string fieldName, object value)
+		{
+			IJCCostControls x = dataObject as IJCCostControls;
+			if (x != null)
+			{
+				switch (fieldName)
+				{
+					case "CPROHIB":
+						x.ProbhibClosedJob = (bool)value;
+						break;
+					default:
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns null for an unknown field code or for an object that is not IJCCostControls.
+		/// </summary>
+		public object GetField(object dataObject, string fieldName)
+		{
+			IJCCostControls x = dataObject as IJCCostControls;
+			object hold = null;
+			if (x != null)
+			{
+				switch (fieldName)
+				{
+					case "CPROHIB":
+						hold = x.ProbhibClosedJob;
+						break;
+					default:
+						break;
+				}
+			}
+			return hold;
+		}
+	}
+}
