@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Sage.CRE300.Accounting.Domain;
-using Sage.CRE300.Accounting.DAL.Entities;
 using Sage.CRE300.Accounting.DAL;
 using Sage.Data.CRE.Transactional;
 

@@ -1,7 +1,6 @@
 using System;
 using Sage.CRE300.Accounting.Domain;
 using Sage.Data.CRE.Transactional;
-using Sage.CRE300.Accounting.DAL.Entities;
 
 namespace Sage.CRE300.Accounting
 {

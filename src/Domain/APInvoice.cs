@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
-using Sage.Business.AOF;
 using Sage.Data.CRE;
-using Sage.Data.CRE.Interfaces;
-using Sage.Business.AOF.Interfaces;
 
 
 namespace Sage.CRE300.Accounting.Domain

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections;
 using Sage.Data.CRE;
-using Sage.CRE.Core;
 
 namespace Sage.CRE300.Accounting.Domain
 {

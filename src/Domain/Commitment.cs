@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Sage.Data.CRE;
-using Sage.CBO.Common;
 
 namespace Sage.CRE300.Accounting.Domain
 {

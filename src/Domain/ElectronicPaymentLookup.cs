@@ -1,7 +1,4 @@
 using Sage.Data.CRE;
-using Sage.Business.AOF;
-using Sage.Data.CRE.Interfaces;
-using Sage.Business.AOF.Interfaces;
 
 namespace Sage.CRE300.Accounting.Domain
 {

@@ -1,6 +1,5 @@
 using System;
 using Sage.CRE300.Accounting;
-using Sage.CRE300.Accounting.DAL.Entities;
 
 namespace Sage.CRE300.Accounting.Domain
 {

@@ -1,10 +1,9 @@
 using System;
-using Sage.CBO.Common;
 
 namespace Sage.CRE300.Accounting.Domain
 {
 	/// <summary>A Commitment</summary>
-	public interface ICommitment
+	public partial interface ICommitment
 	{
 		/// <summary>The vendor-side key to the Commitment</summary>
 		string CommitmentKey { get; set; }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System;
-using Sage.CBO.Common;
 
 namespace Sage.CRE300.Accounting.Domain
 {

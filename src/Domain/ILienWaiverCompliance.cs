@@ -1,11 +1,10 @@
 using System;
 using System.Collections;
-using Sage.CBO.Common;
 
 namespace Sage.CRE300.Accounting.Domain
 {
 	/// <summary>A Lien Waiver Compliance Certificate</summary>
-	public interface ILienWaiverCompliance
+	public partial interface ILienWaiverCompliance
 	{
 		/// <summary>The key to the LienWaiver record</summary>
 		double LienWaiverId { get; set; }
@@ -80,6 +79,7 @@ namespace Sage.CRE300.Accounting.Domain
 		string BankAccount { get; set; }
 
 		/// <summary>Check number for a check payment method</summary>
+		[CLSCompliant(false)]
 		uint Check { get; set; }
 
 		/// <summary>Credit card number for a credit card payment method</summary>

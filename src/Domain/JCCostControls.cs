@@ -1,6 +1,3 @@
-using Sage.Business.AOF;
-using Sage.Business.AOF.Interfaces;
-using Sage.Data.CRE.Interfaces;
 using Sage.Data.CRE;
 
 namespace Sage.CRE300.Accounting.Domain

@@ -1,5 +1,4 @@
 using System;
-using Sage.CRE.Core;
 
 namespace Sage.CRE300.Accounting.Domain
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Sage.CRE.Core;
 
 namespace Sage.CRE300.Accounting.Domain
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using Sage.Data.CRE;
-using Sage.CBO.Common;
 
 namespace Sage.CRE300.Accounting.Domain
 {

@@ -8,7 +8,7 @@ namespace Sage.CRE300.Accounting.Domain
     /// <summary>
     /// Defines Vendor insurance object
     /// </summary>
-    public class VendorInsurance : Sage.Data.CRE.Interfaces.IVendorInsurance, INotifyPropertyChanged, IEditableObject
+    public class VendorInsurance : IVendorInsurance, INotifyPropertyChanged, IEditableObject
     {
         /// <summary>
         /// Defines Vendor insurance type, Ex: WorkersComp, Automobile, GeneralLiability, Umbrella, Miscellaneous etc.
@@ -69,7 +69,7 @@ namespace Sage.CRE300.Accounting.Domain
         /// <summary>
         /// Gets or sets Vendor 
         /// </summary>
-        [Sage.Framework.Persistence.Attributes.UseSectionedComparerForSort()]
+        [UseSectionedComparerForSort()]
         public string Vendor
         {
             get { return currentData._Vendor; }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Sage.Data.CRE;
-using Sage.Data.CRE.Interfaces;
 
 namespace Sage.CRE300.Accounting.Domain
 {

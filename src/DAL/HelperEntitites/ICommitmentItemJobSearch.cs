@@ -1,5 +1,4 @@
 using System;
-using Sage.CRE300.Accounting.Data;
 
 namespace Sage.CRE300.Accounting.DAL.HelperEntitites
 {

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using Sage.CRE300.Accounting;
+
+namespace Sage.CRE300.Accounting.Example
+{
+    /// <summary>
+    /// Opens the repositories on a data folder and prints one result from each. With no argument
+    /// it works on a copy of the sample data folder in a new temporary folder.
+    /// </summary>
+    internal static class Program
+    {
+        // File numbers of the sample data folder.
+        private const int PayrollMasterFile = 2;
+        private const int GeneralLedgerFile = 3;
+        private const int JobCostTransactionFile = 4;
+        private const int PayrollSystemFile = 5;
+        private const int SecurityFile = 7;
+
+        private static int Main(string[] args)
+        {
+            string dataFolder = args.Length > 0 ? args[0] : CopyOfSampleData();
+            Console.WriteLine("Data folder: " + dataFolder);
+
+            var security = new QXMasterRepository();
+            security.OpenSession(dataFolder, SecurityFile);
+            Console.WriteLine("Users: {0}, displayed roles: {1}", security.GetUserCount(), security.GetRoleCount());
+
+            var ledger = new GLTransactionRepository();
+            ledger.OpenSession(dataFolder, GeneralLedgerFile);
+            Console.WriteLine("GL transactions: {0}", ledger.GetTransactionCount());
+
+            var jobCostTransactions = new JCTransactionRepository();
+            jobCostTransactions.OpenSession(dataFolder, JobCostTransactionFile);
+            Console.WriteLine("Dollars paid on commitment SC-100: {0:N2}", jobCostTransactions.GetTransactionsTotalForCommitment("SC-100"));
+
+            var payrollMaster = new PRMasterRepository();
+            payrollMaster.OpenSession(dataFolder, PayrollMasterFile);
+            Console.WriteLine("Payroll EFT originator: {0}", payrollMaster.GetPREFTSettings().OriginatorsID);
+
+            var payrollSystem = new PRSystemRepository();
+            payrollSystem.OpenSession(dataFolder, PayrollSystemFile);
+            Console.WriteLine("Aatrix groups: {0}", string.Join(", ", payrollSystem.GetAatrixGroups()
+                .Select(g => g.AatrixGroupId + " (" + payrollSystem.GetAatrixGroupItems(g.AatrixGroupId).Count() + " items)")));
+
+            string notes;
+            System.Collections.ArrayList links;
+            AttachmentsHelper.ParseAttachments(@"\\server\plans.pdf|\\server\permit.pdf||Call before delivery", out notes, out links);
+            Console.WriteLine("Attachments: {0} links, notes \"{1}\"", links.Count, notes);
+            return 0;
+        }
+
+        private static string CopyOfSampleData()
+        {
+            string sample = Path.Combine(AppContext.BaseDirectory, "SampleData");
+            string copy = Directory.CreateTempSubdirectory("cre-example-").FullName;
+            foreach (string file in Directory.GetFiles(sample))
+            {
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+            }
+            return copy;
+        }
+    }
+}
