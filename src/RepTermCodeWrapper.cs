@@ -8,7 +8,7 @@ namespace Sage.CRE300.Accounting
     /// <summary>
     /// Thin wrappers over native term code routines reached through SafeNativeMethods.
     /// </summary>
-    public class RepTermCodeWrapper
+    public class RepTermCodeWrapper : ICustomDescriptionsRepository
     {
         
         /// <summary>
@@ -79,7 +79,7 @@ namespace Sage.CRE300.Accounting
             List<string> returnList = new List<string>();
             // v2.x returns this until the list is good
             int maxCharsAllowed = 1000;
-            StringBuilder strBuilder = new StringBuilder(maxCharsAllowed);
+            StringBuilder strBuilder;
             // default is not more than char 50 in v2.x
             StringBuilder strDefault = new StringBuilder(50);
 
@@ -87,6 +87,7 @@ namespace Sage.CRE300.Accounting
             // keep getting the list until the buffer size is sufficient
             do
             {
+                strBuilder = new StringBuilder(maxCharsAllowed);
                 returnValue = SafeNativeMethods.tclPInvokeWrapperGetCustomList(maxCharsAllowed, fieldCode, strBuilder, strDefault);
                 //Increase the maxCharsAllowed so we usually only have to iterate once.
                 maxCharsAllowed = maxCharsAllowed * 2;
@@ -109,5 +110,19 @@ namespace Sage.CRE300.Accounting
         {
             return SafeNativeMethods.tclPInvokeWrapperGetFieldWidth(fieldCode, sectionNumber);
         }
+
+        #region ICustomDescriptionsRepository Members
+
+        string ICustomDescriptionsRepository.ReplaceCustomDescriptions(string source)
+        {
+            return ReplaceCustomDescriptions(source);
+        }
+
+        int ICustomDescriptionsRepository.GetFieldWidth(int fieldCode, int sectionNumber)
+        {
+            return GetFieldWidth(fieldCode, sectionNumber);
+        }
+
+        #endregion
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using Sage.CRE300.Accounting;
+using Sage.CRE300.Accounting.Domain;
 
 namespace Sage.CRE300.Accounting.Example
 {
@@ -20,6 +22,13 @@ namespace Sage.CRE300.Accounting.Example
 
         private static int Main(string[] args)
         {
+            // The native terminology library reads its terms from the file this names; the
+            // process environment is set for it, since Environment does not reach native code.
+            if (Environment.GetEnvironmentVariable("CRE_TERMS_FILE") == null)
+            {
+                setenv("CRE_TERMS_FILE", Path.Combine(AppContext.BaseDirectory, "terms.txt"), 1);
+            }
+
             string dataFolder = args.Length > 0 ? args[0] : CopyOfSampleData();
             Console.WriteLine("Data folder: " + dataFolder);
 
@@ -48,8 +57,13 @@ namespace Sage.CRE300.Accounting.Example
             System.Collections.ArrayList links;
             AttachmentsHelper.ParseAttachments(@"\\server\plans.pdf|\\server\permit.pdf||Call before delivery", out notes, out links);
             Console.WriteLine("Attachments: {0} links, notes \"{1}\"", links.Count, notes);
+
+            Console.WriteLine("Vendor compliance check: {0}", new VendorMiscValidator().GetFirstError(new VendorMiscFlat { VMVendor = "V100" }));
             return 0;
         }
+
+        [DllImport("libc")]
+        private static extern int setenv(string name, string value, int overwrite);
 
         private static string CopyOfSampleData()
         {
