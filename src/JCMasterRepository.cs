@@ -403,7 +403,7 @@ namespace Sage.CRE300.Accounting
             {
                 GenericRecord<CommitmentInsuranceFlat> cif = new GenericRecord<CommitmentInsuranceFlat>(_fileNum,
                                                                                                             _dataFolder,
-                                                                                                            CommitmentInsuranceDataMapper
+                                                                                                            CommitmentInsuranceFlatDataMapper
                                                                                                                 .RecordId,
                                                                                                             CommitmentInsuranceDataMapper);
                 cif.Data = new CommitmentInsuranceFlat();
@@ -431,7 +431,7 @@ namespace Sage.CRE300.Accounting
             {
                 GenericRecord<ICommitmentInsuranceFlat> thisCIF = new GenericRecord<ICommitmentInsuranceFlat>(_fileNum,
                                                                                                                     _dataFolder,
-                                                                                                                    CommitmentInsuranceDataMapper
+                                                                                                                    CommitmentInsuranceFlatDataMapper
                                                                                                                         .
                                                                                                                         RecordId,
                                                                                                                     CommitmentInsuranceDataMapper);
@@ -476,7 +476,7 @@ namespace Sage.CRE300.Accounting
                      CommitmentItemJobSearchDataMapper.RecordId, new CommitmentItemJobSearchDataMapper());
             
             GenericRecord<ICommitmentInsuranceFlat> thisCIF = new GenericRecord<ICommitmentInsuranceFlat>(_fileNum, _dataFolder,
-                        CommitmentInsuranceDataMapper.RecordId, CommitmentInsuranceDataMapper);
+                        CommitmentInsuranceFlatDataMapper.RecordId, CommitmentInsuranceDataMapper);
             thisCIF.Data = new CommitmentInsuranceFlat();
 
             ciJobs.Data = new CommitmentItemJobSearch();
@@ -762,7 +762,7 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 lw.Data.LienWaiverId = lienWaiverID;
 
@@ -783,14 +783,14 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 lw.Data.Job = job;
                 // Zero is the lowest LienWaiverId, so FetchGE starts at the first waiver of the
                 // job on the Job index.
                 lw.Data.LienWaiverId = 0;
 
-                bool ok = lw.FetchGE((int)LienWaiverDataMapper.Indexes.Job, false); 
+                bool ok = lw.FetchGE((int)LienWaiverComplianceDataMapper.Indexes.Job, false); 
 
                 // Job is compared without regard to case. The first waiver of another job ends the
                 // scan.
@@ -803,7 +803,7 @@ namespace Sage.CRE300.Accounting
                         lwList.Add(lw.Data);
                         lw.Data = new LienWaiverCompliance();
                     }
-                    ok = lw.FetchNext((int)LienWaiverDataMapper.Indexes.Job, false);
+                    ok = lw.FetchNext((int)LienWaiverComplianceDataMapper.Indexes.Job, false);
                 }
             }
 
@@ -816,7 +816,7 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 // The key parts for the Job_Vendor index. Both vendor and job must still match,
                 // without regard to case, for the scan to continue.
@@ -824,7 +824,7 @@ namespace Sage.CRE300.Accounting
                 lw.Data.Job = job;
                 lw.Data.LienWaiverId = 0;
 
-                bool ok = lw.FetchGE((int)LienWaiverDataMapper.Indexes.Job_Vendor, false); 
+                bool ok = lw.FetchGE((int)LienWaiverComplianceDataMapper.Indexes.Job_Vendor, false); 
 
                 while (ok && String.Compare(lw.Data.PrimaryVendor, vendor, true) == 0 
                     && String.Compare(lw.Data.Job, job, true) == 0)
@@ -834,7 +834,7 @@ namespace Sage.CRE300.Accounting
                         lwList.Add(lw.Data);
                         lw.Data = new LienWaiverCompliance();
                     }
-                    ok = lw.FetchNext((int)LienWaiverDataMapper.Indexes.Job_Vendor, false);
+                    ok = lw.FetchNext((int)LienWaiverComplianceDataMapper.Indexes.Job_Vendor, false);
                 }
             }
 
@@ -851,7 +851,7 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 lw.Data.PrimaryVendor = vendor;
                 lw.Data.Job = job;
@@ -861,10 +861,10 @@ namespace Sage.CRE300.Accounting
                 // With an empty or null vendor the method switches to the Job_Received index. It
                 // then returns waivers for every vendor on the job that have the given received
                 // flag.
-                int indexToUse = (int)LienWaiverDataMapper.Indexes.Job_VendorReceived;
+                int indexToUse = (int)LienWaiverComplianceDataMapper.Indexes.Job_VendorReceived;
                 if (String.IsNullOrEmpty(vendor))
                 {
-                    indexToUse = (int)LienWaiverDataMapper.Indexes.Job_Received;
+                    indexToUse = (int)LienWaiverComplianceDataMapper.Indexes.Job_Received;
                 }
 
                 bool ok = lw.FetchGE(indexToUse, false); 
@@ -898,7 +898,7 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 lw.Data.PrimaryVendor = vendor;
                 lw.Data.Job = job;
@@ -907,10 +907,10 @@ namespace Sage.CRE300.Accounting
 
                 // Same index switch as the received query: an empty vendor means all vendors on
                 // the job with the given voided flag.
-                int indexToUse = (int)LienWaiverDataMapper.Indexes.Job_VendorVoided;
+                int indexToUse = (int)LienWaiverComplianceDataMapper.Indexes.Job_VendorVoided;
                 if (String.IsNullOrEmpty(vendor))
                 {
-                    indexToUse = (int)LienWaiverDataMapper.Indexes.Job_Voided;
+                    indexToUse = (int)LienWaiverComplianceDataMapper.Indexes.Job_Voided;
                 }
                 bool ok = lw.FetchGE(indexToUse, false);
 
@@ -936,7 +936,7 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 lw.Data.PrimaryVendor = vendor;
                 // Empty job and type 0 are the lowest values for those key parts, so the scan
@@ -945,13 +945,13 @@ namespace Sage.CRE300.Accounting
                 lw.Data.LienWaiverType = 0;
                 lw.Data.LienWaiverId = 0;
 
-                bool ok = lw.FetchGE((int)LienWaiverDataMapper.Indexes.Vendor_JobLWType, false);
+                bool ok = lw.FetchGE((int)LienWaiverComplianceDataMapper.Indexes.Vendor_JobLWType, false);
 
                 while (ok && String.Compare(lw.Data.PrimaryVendor, vendor, true) == 0)
                 {
                     lwList.Add(lw.Data);
                     lw.Data = new LienWaiverCompliance();
-                    ok = lw.FetchNext((int)LienWaiverDataMapper.Indexes.Vendor_JobLWType, false);
+                    ok = lw.FetchNext((int)LienWaiverComplianceDataMapper.Indexes.Vendor_JobLWType, false);
                 }
             }
 
@@ -965,14 +965,14 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 lw.Data = new LienWaiverCompliance();
                 lw.Data.PrimaryLienWaiverId = lienWaiverId;
                 // Returns the waivers whose PrimaryLienWaiverId is the given ID, starting from the
                 // lowest LienWaiverId.
                 lw.Data.LienWaiverId = 0;
 
-                bool ok = lw.FetchGE((int)LienWaiverDataMapper.Indexes.PrimaryLienWaiverId, false); 
+                bool ok = lw.FetchGE((int)LienWaiverComplianceDataMapper.Indexes.PrimaryLienWaiverId, false); 
 
                 while (ok && lw.Data.PrimaryLienWaiverId == lienWaiverId)
                 {
@@ -981,7 +981,7 @@ namespace Sage.CRE300.Accounting
                         lwList.Add(lw.Data);
                         lw.Data = new LienWaiverCompliance();
                     }
-                    ok = lw.FetchNext((int)LienWaiverDataMapper.Indexes.PrimaryLienWaiverId, false); 
+                    ok = lw.FetchNext((int)LienWaiverComplianceDataMapper.Indexes.PrimaryLienWaiverId, false); 
                 }
             }
 
@@ -995,7 +995,7 @@ namespace Sage.CRE300.Accounting
         /// </summary>
         public bool FinalLienWaiverExists(string primaryVendor, string job, string commitment, bool isConditional, double secondaryID)
         {
-            GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+            GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
             lw.Data = new LienWaiverCompliance();
             lw.Data.PrimaryVendor = primaryVendor;
             lw.Data.Job = job;
@@ -1008,7 +1008,7 @@ namespace Sage.CRE300.Accounting
 
             // The scan continues while vendor, job, commitment and type all match. Vendor and
             // commitment are compared without regard to case, and job is compared exactly.
-            bool ok = lw.FetchGE((int)LienWaiverDataMapper.Indexes.Vendor_JobLWType, false);
+            bool ok = lw.FetchGE((int)LienWaiverComplianceDataMapper.Indexes.Vendor_JobLWType, false);
             while (ok && 
                 lw.Data.PrimaryVendor.Equals(primaryVendor, StringComparison.CurrentCultureIgnoreCase)
                 && lw.Data.Job.Equals(job)
@@ -1021,7 +1021,7 @@ namespace Sage.CRE300.Accounting
                 {
                     return true;
                 }
-                ok = lw.FetchNext((int)LienWaiverDataMapper.Indexes.Vendor_JobLWType, false);
+                ok = lw.FetchNext((int)LienWaiverComplianceDataMapper.Indexes.Vendor_JobLWType, false);
             }
 
             return false;
@@ -1029,12 +1029,12 @@ namespace Sage.CRE300.Accounting
 
         public bool SecondaryVendorLienWaiverExists(double secondaryVendorID)
         {
-            GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+            GenericRecord<LienWaiverCompliance> lw = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
             lw.Data = new LienWaiverCompliance();
             lw.Data.SecondaryVendorId = secondaryVendorID;
             // FetchGE lands on the nearest ID at or above the requested one, so an equality test
             // decides whether that exact secondary vendor is referenced.
-            bool ok = lw.FetchGE((int)LienWaiverDataMapper.Indexes.SecondaryVendorId, false);
+            bool ok = lw.FetchGE((int)LienWaiverComplianceDataMapper.Indexes.SecondaryVendorId, false);
             if (ok)
                 return (lw.Data.SecondaryVendorId.Equals(secondaryVendorID));
             return false;
@@ -1109,7 +1109,7 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<ILienWaiverCompliance> thisLW = new GenericRecord<ILienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<ILienWaiverCompliance> thisLW = new GenericRecord<ILienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 thisLW.Data = new LienWaiverCompliance();
                 thisLW.Data.LienWaiverId = lienWaiver.LienWaiverId;
 
@@ -1149,7 +1149,7 @@ namespace Sage.CRE300.Accounting
             }
 
             // Unlike Add, this method does not check _fileNum itself.
-            GenericRecord<LienWaiverCompliance> newLW = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+            GenericRecord<LienWaiverCompliance> newLW = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
             newLW.Data = newLienWaiver;
 
             //Insert the new record to the database
@@ -1183,7 +1183,7 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                GenericRecord<LienWaiverCompliance> thisLW = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverDataMapper.RecordId, LienWaiverDataMapper);
+                GenericRecord<LienWaiverCompliance> thisLW = new GenericRecord<LienWaiverCompliance>(_fileNum, _dataFolder, LienWaiverComplianceDataMapper.RecordId, LienWaiverDataMapper);
                 thisLW.Data = new LienWaiverCompliance();
                 thisLW.Data.LienWaiverId = lw.LienWaiverId;
 
@@ -2061,7 +2061,7 @@ namespace Sage.CRE300.Accounting
             List<JCSecondaryVendor> result = new List<JCSecondaryVendor>();
             if (_fileNum != 0)
             {
-                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
                 scndryRec.Data = new JCSecondaryVendor();
                 scndryRec.Data.Commitment = commitment;
 
@@ -2093,7 +2093,7 @@ namespace Sage.CRE300.Accounting
             if (_fileNum != 0)
             {
                 GenericRecord<CommitmentItemLookup> ciInJobRec = new GenericRecord<CommitmentItemLookup>(_fileNum, _dataFolder, CommitmentItemLookupDataMapper.RecordId, new CommitmentItemLookupDataMapper());
-                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
 
                 ciInJobRec.Data = new CommitmentItemLookup();
                 ciInJobRec.Data.Job = job;
@@ -2140,7 +2140,7 @@ namespace Sage.CRE300.Accounting
             List<JCSecondaryVendor> result = new List<JCSecondaryVendor>();
             if (_fileNum != 0)
             {
-                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
                 
                 scndryRec.Data = new JCSecondaryVendor();
                 scndryRec.Data.PrimaryVendor = vendor;
@@ -2166,7 +2166,7 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> scndryRec = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
                 scndryRec.Data = new JCSecondaryVendor();
                 scndryRec.Data.SecondaryVendorId = secondaryVendorID;
 
@@ -2208,7 +2208,7 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                GenericRecord<JCSecondaryVendor> thisSCDV = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> thisSCDV = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
                 thisSCDV.Data = new JCSecondaryVendor();
                 thisSCDV.Data.SecondaryVendorId = scdv.SecondaryVendorId;
 
@@ -2235,7 +2235,7 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                GenericRecord<JCSecondaryVendor> thisSCDV = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> thisSCDV = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
                 thisSCDV.Data = new JCSecondaryVendor();
                 thisSCDV.Data.SecondaryVendorId = scdv.SecondaryVendorId;
 
@@ -2271,7 +2271,7 @@ namespace Sage.CRE300.Accounting
             // confirmed by reading it back.
             if (_fileNum != 0 && scdv.SecondaryVendorId > 0)
             {
-                GenericRecord<JCSecondaryVendor> newSCDV = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, SecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
+                GenericRecord<JCSecondaryVendor> newSCDV = new GenericRecord<JCSecondaryVendor>(_fileNum, _dataFolder, JCSecondaryVendorDataMapper.RecordId, SecondaryVendorDataMapper);
                 newSCDV.Data = scdv;
 
                 newSCDV.Insert();

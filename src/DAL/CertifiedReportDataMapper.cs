@@ -11,6 +11,25 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class CertifiedReportDataMapper : Sage.Data.CRE.IDataMapper, Sage.Data.CRE.IDataMapperNotesAndAttachments
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.CertifiedReportRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            Job = JCMasterDefs.CertifiedReportByJobVendorFinal,
+            JobVendorCompliant = JCMasterDefs.CertifiedReportByJobVendorCompliant,
+            CertifiedCommitmentPrimaryVendorVendorJobFinal = JCMasterDefs.CertifiedReportByJobCommitmentVendorSecondaryVendorFinal,
+            SecondaryVendor = JCMasterDefs.CertifiedReportBySecondaryVendor,
+            JobComplaint = JCMasterDefs.CertifiedReportByJobCompliantVendor,
+            Vendor = JCMasterDefs.CertifiedReportByPrimaryVendor,
+            CertifiedCommitment = JCMasterDefs.CertifiedReportByCommitment
+        }
+
 
         #region IDataMapper Members
 

@@ -10,6 +10,19 @@ namespace Sage.CRE300.Accounting.DAL
   /// </summary>
   public class CommitmentComboItemDataMapper : IDataMapper
   {
+      /// <summary>
+      /// The record number in the job cost master file.
+      /// </summary>
+      public const int RecordId = JCMasterDefs.CommitmentRecordNum;
+
+      /// <summary>
+      /// The keys the repository reads this record by.
+      /// </summary>
+      public enum Indexes
+      {
+          Vendor = JCMasterDefs.CommitmentByVendorCommitmentAlternateKey
+      }
+
     #region IDataMapper Members
 
     /// <summary>

@@ -11,6 +11,11 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class CommitmentDataMapper : IDataMapper
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.CommitmentRecordNum;
+
         #region IDataMapper Members
 
         /// <summary>

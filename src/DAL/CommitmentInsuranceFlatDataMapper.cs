@@ -10,6 +10,11 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class CommitmentInsuranceFlatDataMapper : IDataMapper, IDataMapperNotesAndAttachments
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.CommitmentRecordNum;
+
         #region IDataMapper Members
 
         /// <summary>

@@ -10,6 +10,11 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class CommitmentItemDetailDataMapper : IDataMapper
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.CommitmentItemRecordNum;
+
         #region IDataMapper Members
 
         public void BeginLoadData(object dataObject)

@@ -10,6 +10,19 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     internal class CommitmentItemJobSearchDataMapper : IDataMapper
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.CommitmentItemRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            Job = JCMasterDefs.CommitmentItemByJobCommitmentAlternateKey
+        }
+
         #region IDataMapper Members
 
         /// <summary>

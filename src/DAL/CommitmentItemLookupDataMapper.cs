@@ -10,6 +10,19 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class CommitmentItemLookupDataMapper : IDataMapper
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.CommitmentItemRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            JobCommitmentItem = JCMasterDefs.CommitmentItemByCommitmentJobAlternateKey
+        }
+
         #region IDataMapper Members
 
         /// <summary>

@@ -10,6 +10,11 @@ namespace Sage.CRE300.Accounting.DAL
 	/// </summary>
 	public class JCCostControlsDataMapper : IDataMapper
 	{
+	    /// <summary>
+	    /// The header number in the job cost master file.
+	    /// </summary>
+	    public const int RecordId = JCMasterDefs.JCCostControlsHeaderNum;
+
 		public void BeginLoadData(object dataObject)
 		{
 

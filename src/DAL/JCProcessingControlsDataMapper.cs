@@ -9,6 +9,16 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class JCProcessingControlsDataMapper : Sage.Data.CRE.IDataMapper
     {
+        /// <summary>
+        /// The header number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.JCProcessingControlsHeaderNum;
+
+        /// <summary>
+        /// The processing controls are a single header record.
+        /// </summary>
+        public const int SingleRecordNumber = RecordId;
+
 
         #region IDataMapper Members
 

@@ -11,6 +11,20 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class JCSecondaryVendorDataMapper : Sage.Data.CRE.IDataMapper, Sage.Data.CRE.IDataMapperNotesAndAttachments
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.SecondaryVendorRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            Commitment = JCMasterDefs.SecondaryVendorByCommitment,
+            Vendor = JCMasterDefs.SecondaryVendorByPrimaryVendor
+        }
+
 
         #region IDataMapper Members
 

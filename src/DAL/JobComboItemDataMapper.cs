@@ -9,6 +9,19 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     internal class JobComboItemDataMapper : Sage.Data.CRE.IDataMapper
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.JobRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            Job = 0
+        }
+
 
         #region IDataMapper Members
 

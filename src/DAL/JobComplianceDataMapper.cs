@@ -12,6 +12,11 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class JobComplianceDataMapper : IDataMapper
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.JobRecordNum;
+
         #region IDataMapper Members
 
         /// <summary>

@@ -12,6 +12,20 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class JobMiscDataMapper : IDataMapper, IDataMapperNotesAndAttachments
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.JobMiscRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            Job_Vendor = JCMasterDefs.JobMiscByJobVendor,
+            Vendor = JCMasterDefs.JobMiscByPrimaryVendor
+        }
+
         #region IDataMapper Members
 
         /// <summary>

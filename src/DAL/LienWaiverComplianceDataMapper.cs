@@ -12,6 +12,27 @@ namespace Sage.CRE300.Accounting.DAL
     /// </summary>
     public class LienWaiverComplianceDataMapper : IDataMapper, IDataMapperNotesAndAttachments
     {
+        /// <summary>
+        /// The record number in the job cost master file.
+        /// </summary>
+        public const int RecordId = JCMasterDefs.LienWaiverRecordNum;
+
+        /// <summary>
+        /// The keys the repository reads this record by.
+        /// </summary>
+        public enum Indexes
+        {
+            Job = JCMasterDefs.LienWaiverByJob,
+            Job_Vendor = JCMasterDefs.LienWaiverByJobVendor,
+            Job_Received = JCMasterDefs.LienWaiverByJobReceived,
+            Job_VendorReceived = JCMasterDefs.LienWaiverByJobVendorReceived,
+            Job_Voided = JCMasterDefs.LienWaiverByJobVoided,
+            Job_VendorVoided = JCMasterDefs.LienWaiverByJobVendorVoided,
+            Vendor_JobLWType = JCMasterDefs.LienWaiverByVendorJobCommitmentType,
+            SecondaryVendorId = JCMasterDefs.LienWaiverBySecondaryVendor,
+            PrimaryLienWaiverId = JCMasterDefs.LienWaiverByPrimaryLienWaiverID
+        }
+
 
         /// <summary>
         /// Called to notify the object that the data load process is about to begin.
