@@ -452,6 +452,7 @@ namespace Sage.CRE300.Accounting
                     }
                     else
                     {
+                        thisCIF.UnlockAllRecords();
                         // The message goes through RepTermCodeWrapper so the bracketed term code
                         // is replaced by the site's custom description.
                         throw new DataException(RepTermCodeWrapper.ReplaceCustomDescriptions(string.Format(@"Data Conflict:  [20I] {0} has changed.", cif.Commitment)));
