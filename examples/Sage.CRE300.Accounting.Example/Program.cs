@@ -17,6 +17,8 @@ namespace Sage.CRE300.Accounting.Example
         private const int JobCostTransactionFile = 4;
         private const int PayrollSystemFile = 5;
         private const int SecurityFile = 7;
+        private const int ReceivablesMasterFile = 10;
+        private const int CashManagementFile = 11;
 
         private static int Main(string[] args)
         {
@@ -43,6 +45,14 @@ namespace Sage.CRE300.Accounting.Example
             payrollSystem.OpenSession(dataFolder, PayrollSystemFile);
             Console.WriteLine("Aatrix groups: {0}", string.Join(", ", payrollSystem.GetAatrixGroups()
                 .Select(g => g.AatrixGroupId + " (" + payrollSystem.GetAatrixGroupItems(g.AatrixGroupId).Count() + " items)")));
+
+            var receivables = new ARMasterRepository();
+            receivables.OpenSession(dataFolder, ReceivablesMasterFile);
+            Console.WriteLine("Active customers: {0}", receivables.GetActiveCustomerCount());
+
+            var cashManagement = new CMMasterRepository();
+            cashManagement.OpenSession(dataFolder, CashManagementFile);
+            Console.WriteLine("AP bank accounts: {0}", string.Join(", ", cashManagement.GetAPBankAccountListItems().Select(b => b.BankAccount)));
 
             string notes;
             System.Collections.ArrayList links;
