@@ -14,6 +14,7 @@ namespace Sage.CRE300.Accounting.Example
     internal static class Program
     {
         // File numbers of the sample data folder.
+        private const int JobCostMasterFile = 1;
         private const int PayrollMasterFile = 2;
         private const int GeneralLedgerFile = 3;
         private const int JobCostTransactionFile = 4;
@@ -45,6 +46,11 @@ namespace Sage.CRE300.Accounting.Example
             var jobCostTransactions = new JCTransactionRepository();
             jobCostTransactions.OpenSession(dataFolder, JobCostTransactionFile);
             Console.WriteLine("Dollars paid on commitment SC-100: {0:N2}", jobCostTransactions.GetTransactionsTotalForCommitment("SC-100"));
+
+            var jobCostMaster = new JCMasterRepository();
+            jobCostMaster.OpenSession(dataFolder, JobCostMasterFile);
+            Console.WriteLine("Open jobs: {0}", string.Join(", ", jobCostMaster.GetAllJobComboItems().Select(j => j.JobDisplayMember)));
+            Console.WriteLine("Commitment SC-100: vendor {0}, jobs {1}", jobCostMaster.GetVendorOnCommitment("SC-100"), string.Join(", ", jobCostMaster.GetJobsOnCommitment("SC-100")));
 
             var payrollMaster = new PRMasterRepository();
             payrollMaster.OpenSession(dataFolder, PayrollMasterFile);
