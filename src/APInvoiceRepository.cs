@@ -135,14 +135,14 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                GenericHeader<LienWaiverQuickReceive> header =
-                    new GenericHeader<LienWaiverQuickReceive>(_fileNum, _dataFolder, 1, APIGeneralHeaderDataMapper);
-                header.Data = new LienWaiverQuickReceive();
+                GenericHeader<APIGeneral> header =
+                    new GenericHeader<APIGeneral>(_fileNum, _dataFolder, 1, APIGeneralHeaderDataMapper);
+                header.Data = new APIGeneral();
 
                 if (header.FetchCurrent(true))
                 {
-                    header.Data.LWQuickReceiveId += 1;
-                    lwqr.LWQuickReceiveId = (uint)header.Data.LWQuickReceiveId;
+                    header.Data.LastInvLWQuickReceive += 1;
+                    lwqr.LWQuickReceiveId = (uint)header.Data.LastInvLWQuickReceive;
                     header.Update();
                     header.ReleaseCurrent();
                 }
