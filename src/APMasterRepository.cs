@@ -279,8 +279,8 @@ namespace Sage.CRE300.Accounting
                 if (rv)
                 {
                     // Optimistic concurrency check. The update is written only when the stored
-                    // timestamp still equals the caller's copy. Otherwise -1 is returned and the
-                    // record locked by the fetch is not released here.
+                    // timestamp still equals the caller's copy. Otherwise the lock taken by the
+                    // fetch is released and -1 is returned.
                     rv = insVIF.Data.DateTimeStamp.Equals(vif.DateTimeStamp);
 
                     if (rv)
@@ -295,6 +295,10 @@ namespace Sage.CRE300.Accounting
                         {
                             result = 0;
                         }
+                    }
+                    else
+                    {
+                        insVIF.UnlockAllRecords();
                     }
                 }
             }
