@@ -18,7 +18,9 @@ namespace Sage.CRE300.Accounting.Example
         private const int GeneralLedgerFile = 3;
         private const int JobCostTransactionFile = 4;
         private const int PayrollSystemFile = 5;
+        private const int PayablesMasterFile = 6;
         private const int SecurityFile = 7;
+        private const int AddressBookFile = 9;
 
         private static int Main(string[] args)
         {
@@ -52,6 +54,16 @@ namespace Sage.CRE300.Accounting.Example
             payrollSystem.OpenSession(dataFolder, PayrollSystemFile);
             Console.WriteLine("Aatrix groups: {0}", string.Join(", ", payrollSystem.GetAatrixGroups()
                 .Select(g => g.AatrixGroupId + " (" + payrollSystem.GetAatrixGroupItems(g.AatrixGroupId).Count() + " items)")));
+
+            var payables = new APMasterRepository();
+            payables.OpenSession(dataFolder, PayablesMasterFile);
+            Console.WriteLine("Vendors: {0}; insurance of V100: {1}", string.Join(", ", payables.GetVendorComboItems().Select(v => v.Vendor + " " + v.Name)),
+                string.Join(", ", payables.GetVendorInsuranceMgrByVendor("V100").VendorInsurances.Select(i => i.Type + " " + i.Company + " " + i.Limit.ToString("N0"))));
+
+            var addressBook = new ABMasterRepository();
+            addressBook.OpenSession(dataFolder, AddressBookFile);
+            IABCompany company = addressBook.GetABCompany(payables.GetVendorABGUID("V100"));
+            Console.WriteLine("Address book company of V100: {0}, phone {1}, contact {2}", company.CompanyName, company.PrimaryPhone, addressBook.GetABPerson(company.PrimaryContactID).PersonName);
 
             string notes;
             System.Collections.ArrayList links;
