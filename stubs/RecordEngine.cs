@@ -188,7 +188,14 @@ namespace Sage.Data.CRE.Transactional
             }
             foreach (KeyValuePair<string, object> field in RecordStore.FieldsOf(_mapper, Data))
             {
-                buffer[field.Key] = field.Value;
+                if (field.Value == null)
+                {
+                    buffer.Remove(field.Key);
+                }
+                else
+                {
+                    buffer[field.Key] = field.Value;
+                }
             }
         }
 

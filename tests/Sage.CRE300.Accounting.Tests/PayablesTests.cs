@@ -171,14 +171,7 @@ namespace Sage.CRE300.Accounting.Tests
 
                 repository.GetVendorInsuranceByVendor("V1");
                 Assert.Equal("Acme Insurance", repository.GetVendorInsuranceFromRecordBuffer().GLInsCompany);
-                VendorInsuranceFlat put = Insured("V7", "Put Insurance");
-                put.Links = new System.Collections.ArrayList { "plan.pdf" };
-                // The stand-in's record buffer hands back null values, which dates and links refuse.
-                foreach (var date in typeof(VendorInsuranceFlat).GetProperties().Where(p => p.PropertyType == typeof(DateTime?)))
-                {
-                    date.SetValue(put, new DateTime(2024, 1, 1));
-                }
-                repository.PutDataToRecordBuffer(put);
+                repository.PutDataToRecordBuffer(Insured("V7", "Put Insurance"));
                 Assert.Equal("Put Insurance", repository.GetVendorInsuranceFromRecordBuffer().GLInsCompany);
             }
         }
