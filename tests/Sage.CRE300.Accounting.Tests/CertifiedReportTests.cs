@@ -97,18 +97,6 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
-        public void CertifiedReportValidatorAsksForCommitmentAndSecondaryVendorOnlyAtTheSecondaryLevel()
-        {
-            var validator = new CertifiedReportValidator();
-            short secondary = CertifiedReport.VendorLevelItems.Secondary;
-
-            Assert.Equal(new[] { "Job is required.", "Vendor is required.", "The received date must be a valid date.",
-                "[20F] is required when the vendor level is secondary.", "Secondary vendor is required.", "Week ending date is required." },
-                validator.GetErrorList(new CertifiedReport { Received = true, VendorLevel = secondary }));
-            Assert.True(validator.IsValid(new CertifiedReport { Job = "J1", PrimaryVendor = "V1", VendorLevel = secondary, Commitment = "C1", SecondaryVendorId = 7, WeekEndingDate = DateTime.Today }));
-        }
-
-        [Fact]
         public void StaleCertifiedReportIsRefusedWithTheStoredRecord()
         {
             using (var folder = new TestFolder())

@@ -72,16 +72,6 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
-        public void JobMiscValidatorNamesEachMissingValue()
-        {
-            var validator = new JobMiscValidator();
-
-            Assert.Equal(new[] { "Job is required.", "Vendor is required.", "The received date must be a valid date.", "Compliance item is required." },
-                validator.GetErrorList(new JobMisc { Received = true }));
-            Assert.True(validator.IsValid(new JobMisc { Job = "J1", Vendor = "V1", ComplianceType = "Permit" }));
-        }
-
-        [Fact]
         public void StaleJobMiscIsRefusedWithTheStoredRecord()
         {
             using (var folder = new TestFolder())

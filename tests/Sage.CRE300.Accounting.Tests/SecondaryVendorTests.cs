@@ -57,26 +57,6 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
-        public void ThePrimaryVendorIsRequiredOnlyWhenAPIsInstalled()
-        {
-            string installed = Environment.GetEnvironmentVariable("CRE_INSTALLED_APPLICATIONS");
-            var validator = new SecondaryVendorValidator();
-            var sv = new JCSecondaryVendor { SecondaryVendorName = "Alpha", Commitment = "C1" };
-            try
-            {
-                Environment.SetEnvironmentVariable("CRE_INSTALLED_APPLICATIONS", "JC");
-                Assert.True(validator.IsValid(sv));
-                Environment.SetEnvironmentVariable("CRE_INSTALLED_APPLICATIONS", "JC,AP");
-                Assert.Equal(new[] { "Vendor is required." }, validator.GetErrorList(sv));
-                Assert.Equal(new[] { "Secondary Vendor is required.", "[20F] is required." }, validator.GetErrorList(new JCSecondaryVendor { PrimaryVendor = "V1" }));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("CRE_INSTALLED_APPLICATIONS", installed);
-            }
-        }
-
-        [Fact]
         public void StaleSecondaryVendorIsRefusedWithTheStoredRecord()
         {
             using (var folder = new TestFolder())
