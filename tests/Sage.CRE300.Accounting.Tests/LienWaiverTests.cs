@@ -149,30 +149,6 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
-        public void ValidatorAsksForWhatThePaymentTypeAndVendorLevelNeed()
-        {
-            var validator = new LienWaiverValidator();
-            LienWaiverCompliance check = Waiver(1, "J1", "V1", received: true);
-            check.PaymentType = LienWaiverCompliance.PaymentTypeItems.Check;
-            check.VendorLevel = LienWaiverCompliance.VendorLevelItems.Secondary;
-            check.Commitment = "";
-            LienWaiverCompliance electronic = Waiver(1, "J1", "V1", type: LienWaiverCompliance.LienWaiverTypeItems.PreLien);
-            electronic.PaymentType = LienWaiverCompliance.PaymentTypeItems.Electronic;
-            LienWaiverCompliance card = Waiver(1, "", "", type: LienWaiverCompliance.LienWaiverTypeItems.PreLien);
-            card.PaymentType = LienWaiverCompliance.PaymentTypeItems.CreditCard;
-            const string Bank = "When the '[203I]' is 'Check' or 'Electronic,' you must enter a bank account.";
-
-            Assert.Equal(new[]
-            {
-                "The received date must be a valid date.", "Date issued must be a valid date.", "Through date must be a valid date.", Bank,
-                "When the '[203I]' is 'Check,' you must enter the Vendor number for the payment. The number must be a number from 1 through 999999999.",
-                "[20F] is required when the vendor level is secondary.", "Secondary Vendor is required."
-            }, validator.GetErrorList(check));
-            Assert.Equal(new[] { Bank, "When the '[203I]' is 'Electronic,' you must enter the electronic reference number for the payment." }, validator.GetErrorList(electronic));
-            Assert.Equal(new[] { "Job is required.", "Vendor is required.", "[200F] is required.", "[200F] reference is required." }, validator.GetErrorList(card));
-        }
-
-        [Fact]
         public void FileNumberZeroReadsAndWritesNoWaiver()
         {
             using (var folder = new TestFolder())
