@@ -188,14 +188,7 @@ namespace Sage.Data.CRE.Transactional
             }
             foreach (KeyValuePair<string, object> field in RecordStore.FieldsOf(_mapper, Data))
             {
-                if (field.Value == null)
-                {
-                    buffer.Remove(field.Key);
-                }
-                else
-                {
-                    buffer[field.Key] = field.Value;
-                }
+                buffer[field.Key] = field.Value ?? DBNull.Value;
             }
         }
 

@@ -118,7 +118,7 @@ namespace Sage.Data.CRE.Transactional
         }
 
         /// <summary>
-        /// The fields a mapper writes, taken from the object; null values are left out.
+        /// The fields a mapper writes, taken from the object.
         /// </summary>
         public static Dictionary<string, object> FieldsOf(IDataMapper mapper, object data)
         {
@@ -144,7 +144,7 @@ namespace Sage.Data.CRE.Transactional
 
         /// <summary>
         /// Writes a mapper's fields over a stored record, keeping the fields it does not map, and
-        /// stamps the date and time fields.
+        /// stamps the date and time fields. A null value is stored blank, as DBNull.
         /// </summary>
         public static void Write(StoredRecord record, Dictionary<string, object> fields)
         {
@@ -160,14 +160,7 @@ namespace Sage.Data.CRE.Transactional
                 {
                     value = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
                 }
-                if (value == null)
-                {
-                    record.Fields.Remove(field.Key);
-                }
-                else
-                {
-                    record.Fields[field.Key] = value;
-                }
+                record.Fields[field.Key] = value ?? DBNull.Value;
             }
         }
 
@@ -180,7 +173,11 @@ namespace Sage.Data.CRE.Transactional
             foreach (string name in mapper.GetFields())
             {
                 object value;
-                if (fields.TryGetValue(name, out value))
+                if (fields.TryGetValue(name, out value) && value is DBNull)
+                {
+                    SetBlank(mapper, data, name);
+                }
+                else if (value != null)
                 {
                     mapper.SetField(data, name, value);
                 }
@@ -189,11 +186,26 @@ namespace Sage.Data.CRE.Transactional
             if (notes != null)
             {
                 object value;
-                notes.SetNotes(data, fields.TryGetValue(StoredRecord.NotesField, out value) ? (string)value : string.Empty);
-                notes.SetLinks(data, fields.TryGetValue(StoredRecord.LinksField, out value) && ((string)value).Length > 0
-                    ? new ArrayList(((string)value).Split('\n')) : new ArrayList());
+                notes.SetNotes(data, fields.TryGetValue(StoredRecord.NotesField, out value) ? value as string ?? string.Empty : string.Empty);
+                string links = fields.TryGetValue(StoredRecord.LinksField, out value) ? value as string : null;
+                notes.SetLinks(data, string.IsNullOrEmpty(links) ? new ArrayList() : new ArrayList(links.Split('\n')));
             }
             mapper.EndLoadData(data);
+        }
+
+        /// <summary>
+        /// A blank field reads as empty text, or as DBNull where the field does not take text.
+        /// </summary>
+        private static void SetBlank(IDataMapper mapper, object data, string name)
+        {
+            try
+            {
+                mapper.SetField(data, name, string.Empty);
+            }
+            catch (InvalidCastException)
+            {
+                mapper.SetField(data, name, DBNull.Value);
+            }
         }
 
         /// <summary>

@@ -16,19 +16,13 @@ namespace Sage.CRE300.Accounting.Tests
         private const CommitmentInsurance.CommitmentInsuranceType Liability = CommitmentInsurance.CommitmentInsuranceType.GeneralLiability;
 
         /// <summary>
-        /// Writes a commitment item of the job and an insurance row of its commitment, with blank
-        /// text in the kinds the tests edit, as the product's records have.
+        /// Writes a commitment item of the job and an insurance row of its commitment.
         /// </summary>
         private static CommitmentInsuranceFlat Write(TestFolder folder, string job, string commitment, Action<CommitmentInsuranceFlat> fill)
         {
             folder.Insert(1, CommitmentItemLookupDataMapper.RecordId, new CommitmentItemLookupDataMapper(),
                 new CommitmentItemLookup { Commitment = commitment, ItemNumber = 1, Job = job });
-            var flat = new CommitmentInsuranceFlat
-            {
-                Commitment = commitment, Vendor = "V1", Job = job,
-                GeneralLiabilityCompany = "", GeneralLiabilityPolicy = "", GenLiabReceivedBy = "",
-                WorkersCompCompany = "", WorkersCompPolicy = "", WorkersCompReceivedBy = ""
-            };
+            var flat = new CommitmentInsuranceFlat { Commitment = commitment, Vendor = "V1", Job = job };
             fill(flat);
             return folder.Insert(1, CommitmentInsuranceFlatDataMapper.RecordId, new CommitmentInsuranceFlatDataMapper(), flat);
         }
@@ -85,6 +79,9 @@ namespace Sage.CRE300.Accounting.Tests
                 Assert.Equal("C1 GeneralLiability, C2 Automobile, C2 GeneralLiability", Kinds(manager));
                 Assert.Equal(new object[] { 5000.0, false, "cert.pdf|cover.pdf||call first" }, new object[] { c1.GeneralLiabilityLimit, c1.HasWorkersCompInsurance(), manager.GetCommitmentAttachments("C1") });
                 Assert.Equal(new object[] { "Shield", "Road", c2.DateTimeStamp }, new object[] { c2.GeneralLiabilityCompany, c2.AutomobileCompany, added.DateTimeStamp });
+
+                manager.Add(new CommitmentInsurance { Commitment = "C1", Type = workers.Type, Company = "Acme" });
+                Assert.True(repository.GetCommitmentInsuranceByCommitment("C1").HasWorkersCompInsurance());
             }
         }
 

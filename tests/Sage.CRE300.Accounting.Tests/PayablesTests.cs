@@ -384,12 +384,11 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         /// <summary>
-        /// A vendor with general liability cover; the automobile strings are blank, as a read of a
-        /// stored vendor gives them.
+        /// A vendor with general liability cover.
         /// </summary>
         private static VendorInsuranceFlat Insured(string vendor, string company)
         {
-            return new VendorInsuranceFlat { Vendor = vendor, GLInsCompany = company, GLInsPolicyNumber = "GL-1", AutoInsCompany = "", AutoInsPolicyNum = "" };
+            return new VendorInsuranceFlat { Vendor = vendor, GLInsCompany = company, GLInsPolicyNumber = "GL-1" };
         }
 
         private static VendorMiscFlat Misc(string vendor, string complianceType)
