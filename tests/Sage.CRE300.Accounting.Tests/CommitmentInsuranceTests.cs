@@ -27,13 +27,6 @@ namespace Sage.CRE300.Accounting.Tests
             return folder.Insert(1, CommitmentInsuranceFlatDataMapper.RecordId, new CommitmentInsuranceFlatDataMapper(), flat);
         }
 
-        private static JCMasterRepository Open(TestFolder folder)
-        {
-            var repository = new JCMasterRepository();
-            repository.OpenSession(folder.Path, 1);
-            return repository;
-        }
-
         private static string Kinds(CommitmentInsuranceMgr manager)
         {
             return string.Join(", ", manager.CommitmentInsurances.Select(i => i.Commitment + " " + i.Type));
@@ -48,7 +41,7 @@ namespace Sage.CRE300.Accounting.Tests
                 folder.Insert(1, CommitmentItemLookupDataMapper.RecordId, new CommitmentItemLookupDataMapper(), new CommitmentItemLookup { Commitment = "C1", ItemNumber = 2, Job = "J1" });
                 Write(folder, "J1", "C2", f => f.AutomobileCompany = "Road");
                 Write(folder, "J2", "C3", f => f.GeneralLiabilityCompany = "Other");
-                JCMasterRepository repository = Open(folder);
+                JCMasterRepository repository = JobMiscTests.Open(folder);
                 var validator = new CommitmentInsuranceValidator();
 
                 CommitmentInsuranceMgr manager = repository.GetCommitmentInsuranceForJob("J1");
@@ -91,9 +84,9 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 Write(folder, "J1", "C1", f => { f.GeneralLiabilityCompany = "Shield"; f.GeneralLiabilityLimit = 1000; });
-                JCMasterRepository repository = Open(folder);
+                JCMasterRepository repository = JobMiscTests.Open(folder);
                 CommitmentInsuranceMgr manager = repository.GetCommitmentInsuranceForJob("J1");
-                JCMasterRepository other = Open(folder);
+                JCMasterRepository other = JobMiscTests.Open(folder);
                 ICommitmentInsuranceFlat changed = other.GetCommitmentInsuranceByCommitment("C1");
                 changed.GeneralLiabilityLimit = 2000;
                 other.Update(changed);
@@ -119,12 +112,12 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 Write(folder, "J1", "C1", f => f.GeneralLiabilityCompany = "Shield");
-                CommitmentInsuranceMgr manager = Open(folder).GetCommitmentInsuranceForJob("J1");
+                CommitmentInsuranceMgr manager = JobMiscTests.Open(folder).GetCommitmentInsuranceForJob("J1");
                 var second = new CommitmentInsurance { Commitment = "C1", Type = Liability, Company = "Other" };
 
                 Assert.Throws<ConstraintException>(() => manager.Add(second));
                 manager.Remove(second);
-                Assert.Equal("Shield", Open(folder).GetCommitmentInsuranceByCommitment("C1").GeneralLiabilityCompany);
+                Assert.Equal("Shield", JobMiscTests.Open(folder).GetCommitmentInsuranceByCommitment("C1").GeneralLiabilityCompany);
 
                 File.Delete(Path.Combine(folder.Path, "1-" + CommitmentInsuranceFlatDataMapper.RecordId + ".txt"));
                 CommitmentInsurance liability = manager.CommitmentInsurances.Single();
@@ -142,8 +135,8 @@ namespace Sage.CRE300.Accounting.Tests
             {
                 Write(folder, "J1", "C1", f => { });
                 folder.BackdateStamps();
-                JCMasterRepository first = Open(folder);
-                JCMasterRepository second = Open(folder);
+                JCMasterRepository first = JobMiscTests.Open(folder);
+                JCMasterRepository second = JobMiscTests.Open(folder);
                 ICommitmentInsuranceFlat stale = first.GetCommitmentInsuranceByCommitment("C1");
                 ICommitmentInsuranceFlat current = second.GetCommitmentInsuranceByCommitment("C1");
                 current.UmbrellaLimit = 100;

@@ -14,13 +14,6 @@ namespace Sage.CRE300.Accounting.Tests
     {
         private const int JobCostFile = 1;
 
-        private static JCMasterRepository Open(TestFolder folder, int fileNum)
-        {
-            var repository = new JCMasterRepository();
-            repository.OpenSession(folder.Path, fileNum);
-            return repository;
-        }
-
         private static void WriteLines(TestFolder folder, int recordNum, params string[] lines)
         {
             File.WriteAllLines(Path.Combine(folder.Path, JobCostFile + "-" + recordNum + ".txt"), lines);
@@ -64,7 +57,7 @@ namespace Sage.CRE300.Accounting.Tests
                     "JOB=String:J1\tJDESC=String:Main office\tJSTATUS=Int16:2",
                     "JOB=String:J2\tJDESC=String:Old warehouse\tJSTATUS=Int16:3",
                     "JOB=String:J3\tJDESC=String:Bid\tJSTATUS=Int16:1");
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 Assert.Equal(new[] { "J1", "J3" }, repository.GetAllJobComboItems().Select(j => j.Job));
                 Assert.Equal("Old warehouse", repository.GetJobComboItemByJob("J2").Description);
@@ -84,7 +77,7 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 folder.Insert(JobCostFile, JobDetailDataMapper.RecordId, new JobDetailDataMapper(), new JobDetail { Job = "J1", JTDWorkBilled = 1000.5, JTDDollarsPaid = 250 });
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 IJobDetail detail = repository.GetJobDetail("J1");
 
@@ -101,7 +94,7 @@ namespace Sage.CRE300.Accounting.Tests
             {
                 InsertCompliance(folder, "J1", 7);
                 folder.Header(JobCostFile, JCCostControlsDataMapper.RecordId, new JCCostControlsDataMapper(), new JCCostControls { ProbhibClosedJob = true });
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 IJobCompliance compliance = repository.GetJobCompliance("J1");
                 Assert.Equal("CA", compliance.Jurisdiction);
@@ -124,8 +117,8 @@ namespace Sage.CRE300.Accounting.Tests
             {
                 InsertCompliance(folder, "J1", 2);
                 folder.BackdateStamps();
-                var first = Open(folder, JobCostFile);
-                var second = Open(folder, JobCostFile);
+                var first = JobMiscTests.Open(folder, JobCostFile);
+                var second = JobMiscTests.Open(folder, JobCostFile);
                 IJobCompliance current = first.GetJobCompliance("J1");
                 IJobCompliance stale = second.GetJobCompliance("J1");
                 current.Jurisdiction = "NV";
@@ -152,8 +145,8 @@ namespace Sage.CRE300.Accounting.Tests
             {
                 InsertCompliance(folder, "J1", 2);
                 WriteLines(folder, JCMasterDefs.CommitmentRecordNum, "SUB=String:C1\tSVENDOR=String:V1");
-                var first = Open(folder, JobCostFile);
-                var second = Open(folder, JobCostFile);
+                var first = JobMiscTests.Open(folder, JobCostFile);
+                var second = JobMiscTests.Open(folder, JobCostFile);
                 IJobCompliance compliance = second.GetJobCompliance("J1");
                 var date = new DateTime(2024, 4, 5);
                 Assert.True(Lock(first, JobComplianceDataMapper.RecordId, new JobComplianceDataMapper(), new JobCompliance { Job = "J1" }));
@@ -177,7 +170,7 @@ namespace Sage.CRE300.Accounting.Tests
             {
                 InsertCompliance(folder, "J0", 0);
                 InsertCompliance(folder, "J8", 8);
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 Assert.Equal(DayOfWeek.Friday, repository.GetDayOfWeekEndForCertifiedReports("J0"));
                 Assert.Equal(DayOfWeek.Friday, repository.GetDayOfWeekEndForCertifiedReports("J8"));
@@ -193,7 +186,7 @@ namespace Sage.CRE300.Accounting.Tests
                 WriteLines(folder, JCMasterDefs.CommitmentRecordNum,
                     "SUB=String:C1\tSDESC=String:Framing\tSVENDOR=String:V1\tSJOB=String:J1\tSACTSD=DateTime:2024-01-15\tSACTCD=DateTime:2024-06-30\tSCRLGDT=DateTime:2024-03-01\tSAMT=Double:5000\tSAPPRCO=Double:250\tSCLOSED=Boolean:False",
                     "SUB=String:C2\tSVENDOR=String:V2\tSACTSD=DBNull:\tSCLOSED=Boolean:True");
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 ICommitment detail = repository.GetCommitmentDetail("C1");
                 Assert.Equal("J1", detail.Job);
@@ -228,7 +221,7 @@ namespace Sage.CRE300.Accounting.Tests
                 folder.Insert(JobCostFile, CommitmentComboItemDataMapper.RecordId, mapper, new CommitmentComboItem { Commitment = "C2", Description = "Drywall", Vendor = "V2" });
                 folder.Insert(JobCostFile, CommitmentComboItemDataMapper.RecordId, mapper, new CommitmentComboItem { Commitment = "C3", Description = "Roofing", Vendor = "V1" });
                 InsertItems(folder);
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 Assert.Equal("Roofing", repository.GetCommitmentComboItemByCommitment("C3").Description);
                 Assert.Null(repository.GetCommitmentComboItemByCommitment("NONE"));
@@ -244,7 +237,7 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 InsertItems(folder);
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
 
                 var items = repository.GetAllCommitmentItemDetailForCommitment("C2").ToList();
 
@@ -260,7 +253,7 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 WriteLines(folder, JCMasterDefs.JobRecordNum, "JOB=String:J1\tJSTATUS=Int16:2");
-                var repository = Open(folder, JobCostFile);
+                var repository = JobMiscTests.Open(folder, JobCostFile);
                 var list = new ArrayList { new[] { JobCostFile, 7 } };
 
                 repository.EnableRLS(list);
@@ -279,7 +272,7 @@ namespace Sage.CRE300.Accounting.Tests
                 WriteLines(folder, JCMasterDefs.CommitmentRecordNum, "SUB=String:C1\tSVENDOR=String:V1\tSACTSD=DateTime:2024-01-15\tSCLOSED=Boolean:False");
                 folder.Header(JobCostFile, JCCostControlsDataMapper.RecordId, new JCCostControlsDataMapper(), new JCCostControls { ProbhibClosedJob = true });
                 InsertItems(folder);
-                var repository = Open(folder, 0);
+                var repository = JobMiscTests.Open(folder, 0);
                 var compliance = new JobCompliance { Job = "J1" };
 
                 Assert.Empty(repository.GetAllJobComboItems());
@@ -301,7 +294,7 @@ namespace Sage.CRE300.Accounting.Tests
                 Assert.Empty(repository.GetAllCommitmentComboItemsForJob("J1"));
                 Assert.Empty(repository.GetAllCommitmentItemDetailForCommitment("C2"));
                 Assert.Empty(repository.GetJobsOnCommitment("C2"));
-                Assert.NotNull(Open(folder, JobCostFile).GetJobCompliance("J1"));
+                Assert.NotNull(JobMiscTests.Open(folder, JobCostFile).GetJobCompliance("J1"));
             }
         }
     }

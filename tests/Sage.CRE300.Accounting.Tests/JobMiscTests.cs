@@ -10,10 +10,10 @@ namespace Sage.CRE300.Accounting.Tests
 {
     public class JobMiscTests
     {
-        internal static JCMasterRepository Open(TestFolder folder)
+        internal static JCMasterRepository Open(TestFolder folder, int fileNum = 1)
         {
             var repository = new JCMasterRepository();
-            repository.OpenSession(folder.Path, 1);
+            repository.OpenSession(folder.Path, fileNum);
             return repository;
         }
 

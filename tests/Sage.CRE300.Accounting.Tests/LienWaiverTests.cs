@@ -16,13 +16,6 @@ namespace Sage.CRE300.Accounting.Tests
         private const short ConditionalFinal = 3;
         private const short UnconditionalFinal = 4;
 
-        private static JCMasterRepository Open(TestFolder folder, int fileNum = 1)
-        {
-            var repository = new JCMasterRepository();
-            repository.OpenSession(folder.Path, fileNum);
-            return repository;
-        }
-
         private static LienWaiverCompliance Waiver(double id, string job, string vendor, string commitment = "C1", short type = Partial,
             bool received = false, bool voided = false, double secondary = 0, double primary = 0)
         {
@@ -44,7 +37,7 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 folder.Header(1, JCProcessingControlsDataMapper.RecordId, new JCProcessingControlsDataMapper(), new JCProcessingControls { LastLienWaiver = 41 });
-                JCMasterRepository repository = Open(folder);
+                JCMasterRepository repository = JobMiscTests.Open(folder);
                 var validator = new LienWaiverValidator();
 
                 var waiver = new LienWaiverCompliance();
@@ -80,7 +73,7 @@ namespace Sage.CRE300.Accounting.Tests
         {
             using (var folder = new TestFolder())
             {
-                JCMasterRepository repository = Open(folder);
+                JCMasterRepository repository = JobMiscTests.Open(folder);
                 foreach (LienWaiverCompliance waiver in new[]
                 {
                     Waiver(6, "J1", "V1", "C0"),
@@ -120,8 +113,8 @@ namespace Sage.CRE300.Accounting.Tests
         {
             using (var folder = new TestFolder())
             {
-                JCMasterRepository first = Open(folder);
-                JCMasterRepository second = Open(folder);
+                JCMasterRepository first = JobMiscTests.Open(folder);
+                JCMasterRepository second = JobMiscTests.Open(folder);
                 first.Add(Waiver(5, "J1", "V1"));
                 folder.BackdateStamps();
                 var stale = (LienWaiverCompliance)first.GetLienWaiver(5);
@@ -153,10 +146,10 @@ namespace Sage.CRE300.Accounting.Tests
         {
             using (var folder = new TestFolder())
             {
-                JCMasterRepository opened = Open(folder);
+                JCMasterRepository opened = JobMiscTests.Open(folder);
                 opened.Add(Waiver(5, "J1", "V1", secondary: 7, primary: 1));
                 var stored = (LienWaiverCompliance)opened.GetLienWaiver(5);
-                JCMasterRepository closed = Open(folder, 0);
+                JCMasterRepository closed = JobMiscTests.Open(folder, 0);
                 var waiver = new LienWaiverCompliance();
 
                 closed.Initialize(waiver);
