@@ -217,7 +217,7 @@ namespace Sage.Data.CRE.Transactional
             lock (Locks)
             {
                 DataFolder owner;
-                string key = file + "#" + id.ToString(CultureInfo.InvariantCulture);
+                string key = LockKey(file, id);
                 if (Locks.TryGetValue(key, out owner) && owner != session)
                 {
                     return false;
@@ -227,12 +227,17 @@ namespace Sage.Data.CRE.Transactional
             }
         }
 
+        private static string LockKey(string file, int id)
+        {
+            return file + "#" + id.ToString(CultureInfo.InvariantCulture);
+        }
+
         public static bool IsLockedByOther(DataFolder session, string file, int id)
         {
             lock (Locks)
             {
                 DataFolder owner;
-                return Locks.TryGetValue(file + "#" + id.ToString(CultureInfo.InvariantCulture), out owner) && owner != session;
+                return Locks.TryGetValue(LockKey(file, id), out owner) && owner != session;
             }
         }
 
@@ -246,7 +251,7 @@ namespace Sage.Data.CRE.Transactional
             {
                 foreach (string key in Locks.Where(l => l.Value == session).Select(l => l.Key).ToList())
                 {
-                    if (file == null || (id == null ? key.StartsWith(file + "#") : key == file + "#" + id.Value.ToString(CultureInfo.InvariantCulture)))
+                    if (file == null || (id == null ? key.StartsWith(file + "#") : key == LockKey(file, id.Value)))
                     {
                         Locks.Remove(key);
                     }
