@@ -92,8 +92,8 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// Seeks on key 54 from the invoice and vendor, then reads forward while the invoice
-        /// matches without regard to case. Returns an empty list when there is no session or no
+        /// Seeks on key 54 from the vendor and invoice, then reads forward while both match
+        /// without regard to case. Returns an empty list when there is no session or no
         /// match.
         /// </summary>
         public IEnumerable<LienWaiverQuickReceive> GetQuickReceiveLienWaiversByVendorInvoice(string vendor, string invoice)
@@ -110,7 +110,8 @@ namespace Sage.CRE300.Accounting
 
                 for (bool bGoodSeek = lwqr.FetchGE(54, false); bGoodSeek; bGoodSeek = lwqr.FetchNext(54, false))
                 {
-                    if (string.Compare(lwqr.Data.Invoice, invoice, true) == 0)
+                    if (string.Compare(lwqr.Data.PrimaryVendor, vendor, true) == 0 &&
+                        string.Compare(lwqr.Data.Invoice, invoice, true) == 0)
                     {
                         lwqrList.Add(lwqr.Data);
                         // Each match gets a new Data object so the next fetch does not overwrite a

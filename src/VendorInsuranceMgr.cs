@@ -298,19 +298,28 @@ namespace Sage.CRE300.Accounting
 		/// <summary>
 		/// The vendor-name comparison ignores case. Saves for the locked vendor go through the lock
 		/// repository, and the lock is taken again after the write. Every other vendor uses the
-		/// normal repository.
+		/// normal repository. A write the repository refuses throws a data conflict.
 		/// </summary>
 		private void _Update(IVendorInsuranceFlat vfi)
 		{
+			int rc;
+
 			if (string.IsNullOrEmpty(_lockedVendor) ||
 			    !_lockedVendor.Equals(vfi.Vendor, StringComparison.InvariantCultureIgnoreCase))
 			{
-				_apmRepository.Update(vfi);
+				rc = _apmRepository.Update(vfi);
 			}
 			else
 			{
-				_apmRepositoryVendorLock.Update(vfi);
+				rc = _apmRepositoryVendorLock.Update(vfi);
 				_apmRepositoryVendorLock.LockVendor(vfi.Vendor);
+			}
+
+			if (rc != 0)
+			{
+				throw new DataConflictWithObjectException(
+					RepTermCodeWrapper.ReplaceCustomDescriptions(
+						string.Format("Data Conflict:  Vendor {0} has changed.", vfi.Vendor)), null);
 			}
 		}
 		/// <summary>

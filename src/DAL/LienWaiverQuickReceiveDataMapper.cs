@@ -45,8 +45,7 @@ namespace Sage.CRE300.Accounting.DAL
         /// <returns>A List of string representing the field names.</returns>
         public IEnumerable<string> GetFields()
         {
-            // Every name here has a matching case in SetField and GetField; the two stamp fields
-            // are listed but are only read, never written.
+            // Every name here has a matching case in SetField and GetField.
             return new List<string>( new string[] {
                                          "QRID",
                                          "QRVND",
@@ -187,9 +186,14 @@ namespace Sage.CRE300.Accounting.DAL
                         obj.OperatorStamp = (string)value;
                         break;
                     case "QRDSTMP":
+                        // Keeps the time already stored and replaces only the date, so QRDSTMP and
+                        // QRTSTMP can be loaded in either order.
+                        DateTime dateValue = (DateTime)value;
+                        obj.DateTimeStamp = new DateTime(dateValue.Year, dateValue.Month, dateValue.Day, obj.DateTimeStamp.Hour, obj.DateTimeStamp.Minute, obj.DateTimeStamp.Second);
+                        break;
                     case "QRTSTMP":
-                        // Cannot update these fields
-                        value = obj.DateTimeStamp;
+                        DateTime timeValue = (DateTime)value;
+                        obj.DateTimeStamp = new DateTime(obj.DateTimeStamp.Year, obj.DateTimeStamp.Month, obj.DateTimeStamp.Day, timeValue.Hour, timeValue.Minute, timeValue.Second);
                         break;
                 }
             }

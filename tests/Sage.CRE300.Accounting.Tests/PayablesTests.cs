@@ -162,6 +162,23 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
+        public void AnInsuranceAddIsRefusedWhileASecondSessionHoldsTheVendor()
+        {
+            using (var folder = new TestFolder())
+            {
+                folder.Insert(APFile, 9, new VendorInsuranceFlatDataMapper(), Insured("V1", "Acme Insurance"));
+                var repository = Open(folder);
+                VendorInsuranceMgr manager = repository.GetVendorInsuranceMgrByVendor("V1");
+                Assert.True(Open(folder).LockVendor("V1"));
+                var automobile = new VendorInsurance { Vendor = "V1", Type = VendorInsurance.VendorInsuranceType.Automobile, Company = "Road Insurance" };
+
+                Assert.Throws<DataConflictWithObjectException>(() => manager.Add(automobile));
+                Assert.Single(manager.VendorInsurances);
+                Assert.False(repository.GetVendorInsuranceByVendor("V1").HasAutomobileInsurance());
+            }
+        }
+
+        [Fact]
         public void TheVendorRecordBufferHoldsWhatWasPutOrLastFetched()
         {
             using (var folder = new TestFolder())
@@ -351,6 +368,40 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
+        public void AQuickReceiveLienWaiverChangedByASecondSessionIsNotOverwritten()
+        {
+            using (var folder = new TestFolder())
+            {
+                APInvoiceRepository first = OpenInvoices(folder);
+                APInvoiceRepository second = OpenInvoices(folder);
+                first.Add(Waiver("V1", "I1", 100));
+                folder.BackdateStamps();
+                LienWaiverQuickReceive mine = first.GetQuickReceiveLienWaiversByVendorInvoice("V1", "I1").Single();
+                LienWaiverQuickReceive theirs = second.GetQuickReceiveLienWaiversByVendorInvoice("V1", "I1").Single();
+                theirs.LienWaiverAmount = 200;
+                Assert.Equal(0, second.Update(theirs));
+                mine.LienWaiverAmount = 300;
+
+                var conflict = Assert.Throws<DataConflictWithObjectException>(() => first.Update(mine));
+                Assert.Equal(200, ((LienWaiverQuickReceive)conflict.DataObject).LienWaiverAmount);
+            }
+        }
+
+        [Fact]
+        public void QuickReceiveLienWaiversOfAnotherVendorOnTheInvoiceAreLeftAlone()
+        {
+            using (var folder = new TestFolder())
+            {
+                APInvoiceRepository repository = OpenInvoices(folder);
+                repository.Add(Waiver("V2", "I1", 100));
+
+                Assert.Empty(repository.GetQuickReceiveLienWaiversByVendorInvoice("V1", "I1"));
+                repository.RemoveQuickReceiveLienWaiversByVendorInvoice("V1", "I1");
+                Assert.Single(repository.GetQuickReceiveLienWaiversByVendorInvoice("V2", "I1"));
+            }
+        }
+
+        [Fact]
         public void NothingIsReadWhileTheFileNumberIsZero()
         {
             using (var folder = new TestFolder())
@@ -380,6 +431,13 @@ namespace Sage.CRE300.Accounting.Tests
         {
             var repository = new APMasterRepository();
             repository.OpenSession(folder.Path, fileNum);
+            return repository;
+        }
+
+        private static APInvoiceRepository OpenInvoices(TestFolder folder)
+        {
+            var repository = new APInvoiceRepository();
+            repository.OpenSession(folder.Path, InvoiceFile);
             return repository;
         }
 
