@@ -1548,7 +1548,8 @@ namespace Sage.CRE300.Accounting
 
         /// <summary>
         /// Runs without the _fileNum check. It looks at only the first index entry at or after the
-        /// key. The secondary vendor is part of the start key but is not compared afterward.
+        /// key, which must be a final report of this commitment, primary vendor, secondary vendor
+        /// and job.
         /// </summary>
         public bool FinalCertifiedReportExists(string commitment, string primaryVendor, double secondaryVendor, string job)
         {
@@ -1562,7 +1563,7 @@ namespace Sage.CRE300.Accounting
             bool ok = cr.FetchGE((int)CertifiedReportDataMapper.Indexes.CertifiedCommitmentPrimaryVendorVendorJobFinal, false);
             return ok && cr.Data.Commitment.Equals(commitment, StringComparison.CurrentCultureIgnoreCase)
                    && cr.Data.PrimaryVendor.Equals(primaryVendor, StringComparison.CurrentCultureIgnoreCase) && cr.Data.Final
-                   && cr.Data.Job.Equals(job);
+                   && cr.Data.SecondaryVendorId == secondaryVendor && cr.Data.Job.Equals(job);
         }
 
         /// <summary>

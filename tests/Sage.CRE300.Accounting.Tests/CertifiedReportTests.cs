@@ -73,6 +73,19 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
+        public void AFinalReportCountsOnlyForItsOwnSecondaryVendor()
+        {
+            using (var folder = new TestFolder())
+            {
+                JCMasterRepository repository = JobMiscTests.Open(folder);
+                Add(repository, "J1", "V1", "C1", true, false, 401);
+
+                Assert.False(repository.FinalCertifiedReportExists("C1", "V1", 0, "J1"));
+                Assert.False(repository.FinalCertifiedReportExists("C1", "V1", 300, "J1"));
+            }
+        }
+
+        [Fact]
         public void TheGeneratorIsCalledForEveryCommitmentInKeyOrder()
         {
             using (var folder = new TestFolder())
