@@ -262,7 +262,8 @@ namespace Sage.CRE300.Accounting
 
         /// <summary>
         /// Rewrites an existing counter. The fetch locks it, so a counter another session holds is
-        /// left as it is; the write releases the lock.
+        /// left as it is; the write releases the lock, but the counter this session holds through
+        /// LockLastNumber stays locked until UnlockLastNumber.
         /// </summary>
         public void UpdateLastNumber(string key, double value)
         {
@@ -274,6 +275,10 @@ namespace Sage.CRE300.Accounting
                 {
                     last.Data.Value = value;
                     last.Update();
+                    if (_lockedLastNumber != null)
+                    {
+                        _lockedLastNumber.LockRecord();
+                    }
                 }
             }
         }

@@ -113,6 +113,29 @@ namespace Sage.CRE300.Accounting.Tests
         }
 
         [Fact]
+        public void ALockedCounterStaysLockedFromItsUpdateUntilItsUnlock()
+        {
+            using (var folder = new TestFolder())
+            {
+                var first = new CMMasterRepository();
+                var second = new CMMasterRepository();
+                first.OpenSession(folder.Path, 11);
+                second.OpenSession(folder.Path, 11);
+                first.WriteLastNumber("CHECK", 100);
+
+                Assert.True(first.LockLastNumber("CHECK"));
+                first.UpdateLastNumber("CHECK", 101);
+                Assert.False(second.LockLastNumber("CHECK"));
+                first.UpdateLastNumber("CHECK", 102);
+                Assert.True(first.UnlockLastNumber());
+                Assert.True(second.LockLastNumber("CHECK"));
+                double value;
+                Assert.True(second.ReadLastNumber("CHECK", out value));
+                Assert.Equal(102, value);
+            }
+        }
+
+        [Fact]
         public void MissingCountersAndFileNumberZeroReadNothing()
         {
             using (var folder = new TestFolder())
