@@ -322,8 +322,7 @@ namespace Sage.CRE300.Accounting.Tests
         {
             using (var folder = new TestFolder())
             {
-                var repository = new APInvoiceRepository();
-                repository.OpenSession(folder.Path, InvoiceFile);
+                APInvoiceRepository repository = OpenInvoices(folder);
                 var first = Waiver("V1", "I1", 100);
                 var second = Waiver("V1", "I1", 200);
                 repository.Add(first);
@@ -347,8 +346,7 @@ namespace Sage.CRE300.Accounting.Tests
         {
             using (var folder = new TestFolder())
             {
-                var repository = new APInvoiceRepository();
-                repository.OpenSession(folder.Path, InvoiceFile);
+                APInvoiceRepository repository = OpenInvoices(folder);
                 var reserved = new[] { new LienWaiverQuickReceive(), new LienWaiverQuickReceive() };
                 foreach (var waiver in reserved)
                 {
