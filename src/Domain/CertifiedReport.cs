@@ -313,13 +313,17 @@ namespace Sage.CRE300.Accounting.Domain
         #endregion Public Properties
         #region IDataObject Members
         /// <summary>
-        /// The source's backup is taken over first, then each field goes through its setter so that
-        /// every field raises PropertyChanged. Links is shared, not cloned, and inTxn is not
-        /// copied, so the taken backup is used only if this object is already inside an edit.
+        /// The source's backup is taken over first, unless this object is inside an edit, then each
+        /// field goes through its setter so that every field raises PropertyChanged. Links is
+        /// shared, not cloned, and inTxn is not copied, so CancelEdit restores this object's own
+        /// pre-edit values.
         /// </summary>
         public void CopyData(CertifiedReport cr)
         {
-            this.backupData = cr.backupData;
+            if (!inTxn)
+            {
+                this.backupData = cr.backupData;
+            }
             this.CertifiedReportId = cr.CertifiedReportId;
             this.PrimaryVendor = cr.PrimaryVendor;
             this.SecondaryVendorId = cr.SecondaryVendorId;

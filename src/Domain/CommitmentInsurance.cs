@@ -161,12 +161,15 @@ namespace Sage.CRE300.Accounting.Domain
 
         /// <summary>
         /// Copies every field through the setters, so one PropertyChanged fires per field. The
-        /// source's backup snapshot is taken over too, but its edit state is not. The Links list is
-        /// shared with ci, not cloned.
+        /// source's backup snapshot is taken over too unless this object is inside an edit, but its
+        /// edit state is not. The Links list is shared with ci, not cloned.
         /// </summary>
         public void CopyData(CommitmentInsurance ci)
         {
-            this.backupData = ci.backupData;
+            if (!inTxn)
+            {
+                this.backupData = ci.backupData;
+            }
 
             this.Commitment = ci.Commitment;
             this.Vendor = ci.Vendor;

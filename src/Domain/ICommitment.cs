@@ -3,7 +3,7 @@ using System;
 namespace Sage.CRE300.Accounting.Domain
 {
 	/// <summary>A Commitment</summary>
-	public partial interface ICommitment
+	public interface ICommitment
 	{
 		/// <summary>The vendor-side key to the Commitment</summary>
 		string CommitmentKey { get; set; }
@@ -19,6 +19,9 @@ namespace Sage.CRE300.Accounting.Domain
 
 		/// <summary>The tax portion of the Original Amount</summary>
 		double TaxAmount { get; set; }
+
+		/// <summary>The amount of approved COs</summary>
+		double ApprovedCOAmount { get; set; }
 
 		/// <summary>The original amount plus the amount of approved COs</summary>
 		double RevisedAmount { get; }

@@ -4,7 +4,8 @@ using System.Collections;
 namespace Sage.CRE300.Accounting.Domain
 {
 	/// <summary>A Lien Waiver Compliance Certificate</summary>
-	public partial interface ILienWaiverCompliance
+	[CLSCompliant(false)]
+	public interface ILienWaiverCompliance
 	{
 		/// <summary>The key to the LienWaiver record</summary>
 		double LienWaiverId { get; set; }

@@ -255,11 +255,14 @@ namespace Sage.CRE300.Accounting.Domain
         /// Takes over the source's backup, then copies each field through its setter so that every
         /// field raises PropertyChanged. Links is shared with the source, not cloned. inTxn is not
         /// copied: outside an edit, the next BeginEdit overwrites the taken backup. Inside an edit,
-        /// CancelEdit restores the source's backup.
+        /// the backup is kept, so CancelEdit restores this object's own pre-edit values.
         /// </summary>
         public void CopyData(JCSecondaryVendor sv)
         {
-            this.backupData = sv.backupData;
+            if (!inTxn)
+            {
+                this.backupData = sv.backupData;
+            }
             this.SecondaryVendorId = sv.SecondaryVendorId;
             this.PrimaryVendor = sv.PrimaryVendor;
             this.Commitment = sv.Commitment;

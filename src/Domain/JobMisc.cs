@@ -284,10 +284,12 @@ namespace Sage.CRE300.Accounting.Domain
 		/// <summary>See IJobMisc interface help</summary>
 		public void CopyData(JobMisc jm)
 		{
-			// Takes the source's snapshot, so a later CancelEdit here restores the source's
-			// pre-edit values. inTxn is not copied, so that happens only if this object already
-			// began an edit.
-			backupData = jm.backupData;
+			// Takes the source's snapshot only outside an edit, so a CancelEdit here still
+			// restores this object's own pre-edit values. inTxn is not copied.
+			if (!inTxn)
+			{
+				backupData = jm.backupData;
+			}
 			
 			JobMiscComplianceId = jm.JobMiscComplianceId;
 			Job = jm.Job;

@@ -498,10 +498,12 @@ namespace Sage.CRE300.Accounting.Domain
 		/// <param name="lw">The lienwaiver to take data from</param>
 		public void CopyData(LienWaiverCompliance lw)
 		{
-			// Takes the source's snapshot, so a CancelEdit here restores the source's pre-edit
-			// state. The in-edit flag is not copied, so that restore happens only if this object
-			// already has an edit open.
-			backupData = lw.backupData;
+			// Takes the source's snapshot only when this object has no edit open, so a CancelEdit
+			// here restores this object's own pre-edit state. The in-edit flag is not copied.
+			if (!inTxn)
+			{
+				backupData = lw.backupData;
+			}
 
 			// Each assignment goes through its property, so one PropertyChanged fires per field.
 			LienWaiverId = lw.LienWaiverId;

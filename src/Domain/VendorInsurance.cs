@@ -303,10 +303,12 @@ namespace Sage.CRE300.Accounting.Domain
         /// <param name="vi">VendorInsurance object</param>
         public void CopyData(VendorInsurance vi)
         {
-            // The other object's snapshot is taken over as it is, while inTxn is left unchanged. A
-            // later CancelEdit here restores vi's saved values only if this object is already
-            // inside an edit.
-            backupData = vi.backupData;
+            // The other object's snapshot is taken over only outside an edit, and inTxn is left
+            // unchanged, so a CancelEdit here restores this object's own pre-edit values.
+            if (!inTxn)
+            {
+                backupData = vi.backupData;
+            }
 
             // Each assignment goes through its setter, so PropertyChanged is raised once per
             // property, sixteen times in all, but never for Attachments.

@@ -320,9 +320,12 @@ namespace Sage.CRE300.Accounting.Domain
         /// </summary>        
         public void CopyData(VendorMiscFlat vm)
         {
-            // Takes vm's edit snapshot as its own, but leaves this object's edit state flag as it
-            // was.
-            this.backupData = vm.backupData;
+            // Takes vm's edit snapshot only outside an edit, so a CancelEdit here still restores
+            // this object's own pre-edit values. The edit state flag stays as it was.
+            if (!inTxn)
+            {
+                this.backupData = vm.backupData;
+            }
             // Each assignment goes through the property setter, so one call raises a change event
             // per field.
             this.VMId = vm.VMId;

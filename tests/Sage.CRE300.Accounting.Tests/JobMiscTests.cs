@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using Sage.CRE300.Accounting.DAL;
 using Sage.CRE300.Accounting.Domain;
@@ -147,6 +148,28 @@ namespace Sage.CRE300.Accounting.Tests
                 Assert.Equal(new[] { 1, 1, 1 }, new[] { JobMiscDataMapper.RecordId, CertifiedReportDataMapper.RecordId, JCSecondaryVendorDataMapper.RecordId }
                     .Select(record => new XioRecord(session, 0, record, new XioDictionary(session, 0)).NumRecords));
             }
+        }
+
+        /// <summary>CancelEdit after a CopyData inside the edit restores the object's own values.</summary>
+        [Fact]
+        public void CancelEditAfterCopyDataRestoresTheObjectsOwnValues()
+        {
+            AssertCancelRestoresOwnValue(new JobMisc { Vendor = "V1" }, new JobMisc { Vendor = "V2" }, (t, s) => t.CopyData(s), o => o.Vendor);
+            AssertCancelRestoresOwnValue(new VendorMiscFlat { VMVendor = "V1" }, new VendorMiscFlat { VMVendor = "V2" }, (t, s) => t.CopyData(s), o => o.VMVendor);
+            AssertCancelRestoresOwnValue(new VendorInsurance { Vendor = "V1" }, new VendorInsurance { Vendor = "V2" }, (t, s) => t.CopyData(s), o => o.Vendor);
+            AssertCancelRestoresOwnValue(new CertifiedReport { PrimaryVendor = "V1" }, new CertifiedReport { PrimaryVendor = "V2" }, (t, s) => t.CopyData(s), o => o.PrimaryVendor);
+            AssertCancelRestoresOwnValue(new JCSecondaryVendor { PrimaryVendor = "V1" }, new JCSecondaryVendor { PrimaryVendor = "V2" }, (t, s) => t.CopyData(s), o => o.PrimaryVendor);
+            AssertCancelRestoresOwnValue(new LienWaiverCompliance { PrimaryVendor = "V1" }, new LienWaiverCompliance { PrimaryVendor = "V2" }, (t, s) => t.CopyData(s), o => o.PrimaryVendor);
+            AssertCancelRestoresOwnValue(new CommitmentInsurance { Vendor = "V1" }, new CommitmentInsurance { Vendor = "V2" }, (t, s) => t.CopyData(s), o => o.Vendor);
+        }
+
+        private static void AssertCancelRestoresOwnValue<T>(T target, T source, Action<T, T> copy, Func<T, string> value) where T : IEditableObject
+        {
+            target.BeginEdit();
+            copy(target, source);
+            Assert.Equal("V2", value(target));
+            target.CancelEdit();
+            Assert.Equal("V1", value(target));
         }
     }
 }
