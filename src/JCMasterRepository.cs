@@ -488,6 +488,7 @@ namespace Sage.CRE300.Accounting
             while (ok && ciJobs.Data.Job.Equals(job))
             {
                 // Looks up the insurance record for the commitment found in the job-search record.
+                // A commitment without one is passed over.
                 thisCIF.Data.Commitment = ciJobs.Data.Commitment;
                 ok = thisCIF.FetchEQ(PRIMARY_KEY, false);
                 if (ok)
@@ -496,10 +497,10 @@ namespace Sage.CRE300.Accounting
                     // The manager keeps the added object, so Data must be replaced before the next
                     // FetchEQ fills it.
                     thisCIF.Data = new CommitmentInsuranceFlat();
-                    // FetchGT moves past the current key on the Job index to the next job-search
-                    // record.
-                    ok = ciJobs.FetchGT((int)CommitmentItemJobSearchDataMapper.Indexes.Job, false);
                 }
+                // FetchGT moves past the current key on the Job index to the next job-search
+                // record.
+                ok = ciJobs.FetchGT((int)CommitmentItemJobSearchDataMapper.Indexes.Job, false);
             } 
 
             return commitmentMgr;
@@ -2030,14 +2031,18 @@ namespace Sage.CRE300.Accounting
                 GenericRecord<CertifiedReport> reportRec = new GenericRecord<CertifiedReport>(_fileNum, _dataFolder, CertifiedReportDataMapper.RecordId, CertifiedReportDataMapper);
                 reportRec.Data = jcr;
                 
-                // Reserves a certified report ID from the control record and inserts the report
-                // with it. The ID is written to the passed-in report object.
+                // Reserves a certified report ID from the locked control record and inserts the
+                // report with it. The ID is written to the passed-in report object.
                 GenericHeader<JCProcessingControls> certifiedReportProcessingControlsHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.RecordId, ProcessingControlsDataMapper);
                 certifiedReportProcessingControlsHeader.Data = new JCProcessingControls();
-                certifiedReportProcessingControlsHeader.FetchCurrent(true);
+                if (!certifiedReportProcessingControlsHeader.FetchCurrent(true))
+                {
+                    throw new DataException("Data Conflict:  Cannot retrieve last Certified Report ID.");
+                }
                 certifiedReportProcessingControlsHeader.Data.LastCertifiedReport = certifiedReportProcessingControlsHeader.Data.LastCertifiedReport + 1;
                 reportRec.Data.CertifiedReportId = certifiedReportProcessingControlsHeader.Data.LastCertifiedReport;
                 certifiedReportProcessingControlsHeader.Update();
+                certifiedReportProcessingControlsHeader.ReleaseCurrent();
                 reportRec.Insert();
             }
         }

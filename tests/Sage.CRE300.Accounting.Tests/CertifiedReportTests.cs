@@ -147,6 +147,7 @@ namespace Sage.CRE300.Accounting.Tests
                 Assert.Throws<DataException>(() => repository.Initialize(new JobMisc()));
                 Assert.Throws<DataException>(() => repository.Initialize(new CertifiedReport()));
                 Assert.Throws<DataException>(() => repository.Initialize(new JCSecondaryVendor()));
+                Assert.Throws<DataException>(() => repository.CreateCertifiedReport(new CertifiedReport { Job = "J2" }));
                 header.ReleaseCurrent();
 
                 repository.Add(new JobMisc { Job = "J2" });

@@ -38,6 +38,7 @@ namespace Sage.CRE300.Accounting.Tests
             using (var folder = new TestFolder())
             {
                 Write(folder, "J1", "C1", f => { f.WorkersCompCompany = "Acme"; f.GeneralLiabilityCompany = "Shield"; f.Notes = "call first"; f.Links = new ArrayList { "cert.pdf" }; });
+                folder.Insert(1, CommitmentItemLookupDataMapper.RecordId, new CommitmentItemLookupDataMapper(), new CommitmentItemLookup { Commitment = "C0", ItemNumber = 1, Job = "J1" });
                 folder.Insert(1, CommitmentItemLookupDataMapper.RecordId, new CommitmentItemLookupDataMapper(), new CommitmentItemLookup { Commitment = "C1", ItemNumber = 2, Job = "J1" });
                 Write(folder, "J1", "C2", f => f.AutomobileCompany = "Road");
                 Write(folder, "J2", "C3", f => f.GeneralLiabilityCompany = "Other");
