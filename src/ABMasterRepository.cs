@@ -192,6 +192,10 @@ namespace Sage.CRE300.Accounting
         }
         protected virtual void Dispose(bool disposing)
         {
+            if (disposing && _dataFolder != null)
+            {
+                _dataFolder.Close();
+            }
         }
 
         #endregion IDisposable

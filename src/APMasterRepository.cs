@@ -1144,6 +1144,10 @@ namespace Sage.CRE300.Accounting
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
+            if (disposing && _dataFolder != null)
+            {
+                _dataFolder.Close();
+            }
         }
     }
 }

@@ -46,6 +46,10 @@ namespace Sage.CRE300.Accounting
         // Protected implementation of Dispose pattern. 
         protected virtual void Dispose(bool disposing)
         {
+            if (disposing && _dataFolder != null)
+            {
+                _dataFolder.Close();
+            }
         }
         #endregion
     }

@@ -100,6 +100,10 @@ namespace Sage.CRE300.Accounting
         /// <param name="disposing">Indicator to determine if resources should be released.</param>
         protected virtual void Dispose(bool disposing)
         {
+            if (disposing && _dataFolder != null)
+            {
+                _dataFolder.Close();
+            }
         }
 
         #endregion

@@ -121,7 +121,10 @@ namespace Sage.CRE300.Accounting
         /// <param name="disposing">Indicator to determine if resources should be released.</param>
         protected virtual void Dispose(bool disposing)
         {
-            //do nothing
+            if (disposing && _dataFolder != null)
+            {
+                _dataFolder.Close();
+            }
         }
 
         #endregion

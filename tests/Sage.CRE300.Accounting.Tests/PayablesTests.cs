@@ -58,6 +58,8 @@ namespace Sage.CRE300.Accounting.Tests
                 Assert.False(secondSession.LockVendor("V1"));
                 Assert.True(repository.LockVendor("V1"));
                 Assert.False(repository.LockVendor("V9"));
+                repository.Dispose();
+                Assert.True(secondSession.LockVendor("V1"));
             }
         }
 
