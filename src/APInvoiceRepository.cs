@@ -229,7 +229,8 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// The new ID comes from the batch header counter. The counter is written before the
+        /// The new ID comes from the batch header counter, read with a lock and released once
+        /// written; throws if the header cannot be read. The counter is written before the
         /// insert, so an insert that fails still uses up that number. For example, if the last
         /// value was 17, the new record gets 18 and the next Add gets 19.
         /// </summary>
@@ -244,12 +245,16 @@ namespace Sage.CRE300.Accounting
                 GenericHeader<APIGeneral> aPIBatchHead =
                new GenericHeader<APIGeneral>(_fileNum, _dataFolder, 1, APIGenDataMapper);
                 aPIBatchHead.Data = new APIGeneral();
-                aPIBatchHead.FetchCurrent(true);
+                if (!aPIBatchHead.FetchCurrent(true))
+                {
+                    throw new DataException("Data Conflict:  Cannot retrieve last Certified Report ID.");
+                }
 
                 aPIBatchHead.Data.LastInvLWQuickReceive += 1;
 
                 quickrece.Data.LWQuickReceiveId = aPIBatchHead.Data.LastInvLWQuickReceive;
                 aPIBatchHead.Update();
+                aPIBatchHead.ReleaseCurrent();
 
 
                 try

@@ -713,7 +713,7 @@ namespace Sage.CRE300.Accounting
         /// <summary>
         /// Clears every lien waiver reference equal to lienWaiverId on both the open and the paid
         /// distributions of one vendor invoice. A matching field is set to 0, and a row is
-        /// rewritten only when at least one field changed.
+        /// rewritten only when at least one field changed. No row is left locked.
         /// </summary>
         public void RemoveLienWaiverIdFromInvoice(string invoice, string vendor, double lienWaiverId)
         {
@@ -782,6 +782,8 @@ namespace Sage.CRE300.Accounting
 
                     found = SDV.FetchNext(PrimaryKey, true);
                 }
+                // Releases the locks on rows left unchanged and on the row that ended the walk.
+                SDV.UnlockAllRecords();
 
                 var PDT = new GenericRecord<IPaidDistribution>(_fileNum, _dataFolder, PaidDistributionIndex, PaidDistributionMapper) { Data = new PaidDistribution() };
 
@@ -814,6 +816,7 @@ namespace Sage.CRE300.Accounting
 
                     found = PDT.FetchNext(PrimaryKey, true);
                 }
+                PDT.UnlockAllRecords();
             }
         }
         #endregion

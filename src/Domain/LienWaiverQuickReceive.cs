@@ -211,8 +211,7 @@ namespace Sage.CRE300.Accounting.Domain
         public string SecondaryVendorName
         {
             get { return _secondaryVendorName; }
-            // Unlike the other setters, this one raises no PropertyChanged event, and Copy leaves
-            // the property out.
+            // Unlike the other setters, this one raises no PropertyChanged event.
             set { _secondaryVendorName = value; }
         }
 
@@ -541,6 +540,7 @@ namespace Sage.CRE300.Accounting.Domain
                 LWQuickReceiveId = this.LWQuickReceiveId,
                 PrimaryVendor = this.PrimaryVendor,
                 SecondaryVendorId = this.SecondaryVendorId,
+                SecondaryVendorName = this.SecondaryVendorName,
                 SecondaryVendorRelationship = this.SecondaryVendorRelationship,
                 LienWaiverType = this.LienWaiverType,
                 VendorLevel = this.VendorLevel,

@@ -4,6 +4,7 @@ using System.Linq;
 using Sage.CRE300.Accounting.DAL;
 using Sage.CRE300.Accounting.Domain;
 using Sage.Data.CRE;
+using Sage.Data.CRE.Transactional;
 using Xunit;
 
 namespace Sage.CRE300.Accounting.Tests
@@ -291,6 +292,9 @@ namespace Sage.CRE300.Accounting.Tests
                 Assert.Equal(new[] { "0 0 8", "8 0 0" }, repository.GetOpenDistributions("V1", "I1").Select(d => d.PostCondLienWaiverId + " " + d.SelectUncondLienWaiverId + " " + d.OverrideCondLienWaiverId));
                 Assert.Equal(7, repository.GetOpenDistributions("V1", "I2").Single().PostCondLienWaiverId);
                 Assert.Equal("0 9", repository.GetPaidDistributions("V1", "I1").Select(d => d.CondLienWaiverId + " " + d.UncondLienWaiverId).Single());
+                var second = Open(folder);
+                Assert.Equal(0, second.Update(second.GetOpenDistributions("V1", "I1").Last()));
+                Assert.Equal(0, second.Update(second.GetOpenDistributions("V1", "I2").Single()));
             }
         }
 
@@ -364,6 +368,11 @@ namespace Sage.CRE300.Accounting.Tests
                 var conflict = Assert.Throws<DataConflictWithObjectException>(() => repository.Update(stale));
                 Assert.Equal(100, ((LienWaiverQuickReceive)conflict.DataObject).LienWaiverAmount);
                 Assert.Throws<DataConflictWithObjectException>(() => repository.Remove(stale));
+
+                var header = new GenericHeader<APIGeneral>(InvoiceFile, new DataFolder(folder.Path), 1, new APIGeneralDataMapper()) { Data = new APIGeneral() };
+                Assert.True(header.FetchCurrent(true));
+                Assert.Throws<System.Data.DataException>(() => repository.Add(Waiver("V1", "I9", 1)));
+                Assert.Empty(repository.GetQuickReceiveLienWaiversByVendorInvoice("V1", "I9"));
             }
         }
 
