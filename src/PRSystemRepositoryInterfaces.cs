@@ -22,10 +22,10 @@ namespace Sage.CRE300.Accounting
         /// PRAatrixGroup type.
         /// </summary>
         IPRAatrixGroup GetAatrixGroup(string groupId);
-        void Initialize(PRAatrixGroup scdv);
-        void Remove(PRAatrixGroup scdv);
-        int Update(PRAatrixGroup scdv);
-        void Add(PRAatrixGroup scdv);
+        void Initialize(PRAatrixGroup group);
+        void Remove(PRAatrixGroup group);
+        int Update(PRAatrixGroup group);
+        void Add(PRAatrixGroup group);
 
     }
 }
