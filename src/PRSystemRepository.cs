@@ -338,8 +338,8 @@ namespace Sage.CRE300.Accounting
         /// <summary>
         /// Initializes the aatrix group item for add.
         /// </summary>
-        /// <param name="group">The group.</param>
-        public void Initialize(PRAatrixGroupItem group)
+        /// <param name="groupItem">The group item.</param>
+        public void Initialize(PRAatrixGroupItem groupItem)
         {
         }
 
