@@ -210,30 +210,30 @@ namespace Sage.CRE300.Accounting.Domain
             // over the exact value it was built from, so concurrent subscriptions are not lost.
             add
             {
-                PropertyChangedEventHandler _pc = this._propChanged;
-                PropertyChangedEventHandler _spc;
+                PropertyChangedEventHandler current = this._propChanged;
+                PropertyChangedEventHandler expected;
                 do
                 {
-                    _spc = _pc;
-                    PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Combine(_spc, value);
-                    _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, _obj, _spc);
+                    expected = current;
+                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, combined, expected);
                 }
-                while (_pc != _spc);
+                while (current != expected);
             }
 
             // Same retry loop using Delegate.Remove. Removing a handler that is absent leaves the
             // list unchanged.
             remove
             {
-                PropertyChangedEventHandler _pc = this._propChanged;
-                PropertyChangedEventHandler _spc;
+                PropertyChangedEventHandler current = this._propChanged;
+                PropertyChangedEventHandler expected;
                 do
                 {
-                    _spc = _pc;
-                    PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Remove(_spc, value);
-                    _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, _obj, _spc);
+                    expected = current;
+                    PropertyChangedEventHandler remaining = (PropertyChangedEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, remaining, expected);
                 }
-                while (_pc != _spc);
+                while (current != expected);
             }
         }
 
@@ -243,10 +243,10 @@ namespace Sage.CRE300.Accounting.Domain
             // The field is read once into a local, so a concurrent unsubscribe cannot null it
             // between the check and the call. The field is already updated when handlers run, so a
             // handler that throws leaves the new value in place.
-            PropertyChangedEventHandler _pc = this._propChanged;
-            if (_pc != null)
+            PropertyChangedEventHandler handler = this._propChanged;
+            if (handler != null)
             {
-                _pc(this, new PropertyChangedEventArgs(name));
+                handler(this, new PropertyChangedEventArgs(name));
             }
         }
 

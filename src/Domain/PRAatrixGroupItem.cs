@@ -113,30 +113,30 @@ namespace Sage.CRE300.Accounting.Domain
             // the value it read, so concurrent adds are not lost.
             add
             {
-                PropertyChangedEventHandler _pc = this._propChanged;
-                PropertyChangedEventHandler _spc;
+                PropertyChangedEventHandler current = this._propChanged;
+                PropertyChangedEventHandler expected;
                 do
                 {
-                    _spc = _pc;
-                    PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Combine(_spc, value);
-                    _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, _obj, _spc);
+                    expected = current;
+                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, combined, expected);
                 }
-                while (_pc != _spc);
+                while (current != expected);
             }
 
             // Same retry loop using Delegate.Remove. A handler that is absent leaves the list as
             // it is.
             remove
             {
-                PropertyChangedEventHandler _pc = this._propChanged;
-                PropertyChangedEventHandler _spc;
+                PropertyChangedEventHandler current = this._propChanged;
+                PropertyChangedEventHandler expected;
                 do
                 {
-                    _spc = _pc;
-                    PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Remove(_spc, value);
-                    _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, _obj, _spc);
+                    expected = current;
+                    PropertyChangedEventHandler remaining = (PropertyChangedEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, remaining, expected);
                 }
-                while (_pc != _spc);
+                while (current != expected);
             }
         }
 
@@ -145,10 +145,10 @@ namespace Sage.CRE300.Accounting.Domain
         {
             // A local copy keeps a concurrent unsubscribe from nulling the delegate between the
             // check and the call.
-            PropertyChangedEventHandler _pc = this._propChanged;
-            if (_pc != null)
+            PropertyChangedEventHandler handler = this._propChanged;
+            if (handler != null)
             {
-                _pc(this, new PropertyChangedEventArgs(name));
+                handler(this, new PropertyChangedEventArgs(name));
             }
         }
 
