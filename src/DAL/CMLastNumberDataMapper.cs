@@ -14,20 +14,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.BeginLoadData();
+				notifyObject.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.EndLoadData();
+				notifyObject.EndLoadData();
 			}
 		}
 
@@ -42,16 +42,16 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				case (0):
-					hold.Add("LNUMKEY");
+					keys.Add("LNUMKEY");
 					break;
 				default:
 					throw new NotImplementedException();
 			}
-			return hold;
+			return keys;
 		}
 
 		/// <summary>
@@ -60,16 +60,16 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			ICMLastNumber x = dataObject as ICMLastNumber;
-			if (x != null)
+			ICMLastNumber lastNumber = dataObject as ICMLastNumber;
+			if (lastNumber != null)
 			{
 				switch (fieldName)
 				{
 					case "LNUMKEY":
-						x.Key = (string)value;
+						lastNumber.Key = (string)value;
 						break;
 					case "LNUMVAL":
-						x.Value = (double)value;
+						lastNumber.Value = (double)value;
 						break;
 					default:
 						break;
@@ -82,23 +82,23 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			ICMLastNumber x = dataObject as ICMLastNumber;
-			object hold = null;
-			if (x != null)
+			ICMLastNumber lastNumber = dataObject as ICMLastNumber;
+			object value = null;
+			if (lastNumber != null)
 			{
 				switch (fieldName)
 				{
 					case "LNUMKEY":
-						hold = x.Key;
+						value = lastNumber.Key;
 						break;
 					case "LNUMVAL":
-						hold = x.Value;
+						value = lastNumber.Value;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }
