@@ -13,20 +13,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.BeginLoadData();
+				notifyObject.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.EndLoadData();
+				notifyObject.EndLoadData();
 			}
 		}
 
@@ -41,16 +41,16 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				case (0):
-					hold.Add("FILEABR");
+					keys.Add("FILEABR");
 					break;
 				default:
 					throw new NotImplementedException();
 			}
-			return hold;
+			return keys;
 		}
 
 		/// <summary>
@@ -59,22 +59,22 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			IControlFileLocations x = dataObject as IControlFileLocations;
-			if (x != null)
+			IControlFileLocations location = dataObject as IControlFileLocations;
+			if (location != null)
 			{
 				switch (fieldName)
 				{
 					case "FILEABR":
-						x.FileAbbreviation = (string)value;
+						location.FileAbbreviation = (string)value;
 						break;
 					case "FILECOD":
-						x.FileCode = (ushort)value;
+						location.FileCode = (ushort)value;
 						break;
 					case "ASKNAME":
-						x.AskName = (bool)value;
+						location.AskName = (bool)value;
 						break;
 					case "DATAPTH":
-						x.DataPath = (string)value;
+						location.DataPath = (string)value;
 						break;
 					default:
 						break;
@@ -88,29 +88,29 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			IControlFileLocations x = dataObject as IControlFileLocations;
-			object hold = null;
-			if (x != null)
+			IControlFileLocations location = dataObject as IControlFileLocations;
+			object value = null;
+			if (location != null)
 			{
 				switch (fieldName)
 				{
 					case "FILEABR":
-						hold = x.FileAbbreviation;
+						value = location.FileAbbreviation;
 						break;
 					case "FILECOD":
-						hold = x.FileCode;
+						value = location.FileCode;
 						break;
 					case "ASKNAME":
-						hold = x.AskName;
+						value = location.AskName;
 						break;
 					case "DATAPTH":
-						hold = x.DataPath;
+						value = location.DataPath;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }
