@@ -1,6 +1,7 @@
 namespace Sage.CRE300.Accounting
 {
     using System;
+    using Sage.CRE300.Accounting.DAL;
     using Sage.Data.CRE;
     using Sage.Data.CRE.Transactional;
 
@@ -27,7 +28,7 @@ namespace Sage.CRE300.Accounting
             if (_fileNum != 0)
             {
                 // Builds a fresh record and dictionary on every call.
-                XioRecord transactionRecord = new XioRecord(_dataFolder, _fileNum, 1,
+                XioRecord transactionRecord = new XioRecord(_dataFolder, _fileNum, GLTransactionDefs.TransactionRecordNum,
                     new XioDictionary(_dataFolder, _fileNum));
                 results = transactionRecord.NumRecords;
             }
