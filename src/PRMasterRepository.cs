@@ -55,7 +55,7 @@ namespace Sage.CRE300.Accounting
             {
                 // The settings are held in a header rather than in keyed records, so FetchCurrent
                 // reads them without seeding a key.
-                GenericHeader<PREFTSettings> mspeftseti = new GenericHeader<PREFTSettings>(_fileNum, _dataFolder, 1, PREFTSettingsDataMapper);
+                GenericHeader<PREFTSettings> mspeftseti = new GenericHeader<PREFTSettings>(_fileNum, _dataFolder, PRMasterDefs.PRControlsHeaderNum, PREFTSettingsDataMapper);
                 mspeftseti.Data = new PREFTSettings();
                 bool found = mspeftseti.FetchCurrent(false);
                 if (found)
