@@ -55,12 +55,12 @@ namespace Sage.CRE300.Accounting
             {
                 // The settings are held in a header rather than in keyed records, so FetchCurrent
                 // reads them without seeding a key.
-                GenericHeader<PREFTSettings> mspeftseti = new GenericHeader<PREFTSettings>(_fileNum, _dataFolder, PRMasterDefs.PRControlsHeaderNum, PREFTSettingsDataMapper);
-                mspeftseti.Data = new PREFTSettings();
-                bool found = mspeftseti.FetchCurrent(false);
+                GenericHeader<PREFTSettings> eftSettingsHeader = new GenericHeader<PREFTSettings>(_fileNum, _dataFolder, PRMasterDefs.PRControlsHeaderNum, PREFTSettingsDataMapper);
+                eftSettingsHeader.Data = new PREFTSettings();
+                bool found = eftSettingsHeader.FetchCurrent(false);
                 if (found)
                 {
-                    return mspeftseti.Data;
+                    return eftSettingsHeader.Data;
                 }
             }
             return null;
