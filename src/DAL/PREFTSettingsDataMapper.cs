@@ -44,8 +44,6 @@ namespace Sage.CRE300.Accounting.DAL
 
         public IEnumerable<string> GetKeyFields(int keyNum)
         {
-            List<string> keys = new List<string>();
-
             // No key number is supported; every call throws, so callers must not look this record
             // up by key.
             switch (keyNum)
