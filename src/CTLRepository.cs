@@ -73,7 +73,7 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// Nothing is held that needs releasing. The override point is kept for derived types.
+        /// Closes the data folder OpenSession opened. The override point is kept for derived types.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
