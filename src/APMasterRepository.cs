@@ -842,20 +842,20 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var apVendorCombo = new GenericRecord<ICreditCardListItem>(_fileNum, _dataFolder, CreditCardIndex, CreditCardListItemMapper) { Data = new CreditCardListItem() };
+                var creditCard = new GenericRecord<ICreditCardListItem>(_fileNum, _dataFolder, CreditCardIndex, CreditCardListItemMapper) { Data = new CreditCardListItem() };
                 // Inactive cards are skipped. The list is ordered by key 43, the same key
                 // GetCreditCardListItemByCreditCard searches on.
-                var found = apVendorCombo.FetchFirst(CreditCardDescKey, false);
+                var found = creditCard.FetchFirst(CreditCardDescKey, false);
 
                 while (found)
                 {
-                    if (!apVendorCombo.Data.Inactive)
+                    if (!creditCard.Data.Inactive)
                     {
-                        ccs.Add(apVendorCombo.Data);
-                        apVendorCombo.Data = new CreditCardListItem();
+                        ccs.Add(creditCard.Data);
+                        creditCard.Data = new CreditCardListItem();
                     }
 
-                    found = apVendorCombo.FetchNext(CreditCardDescKey, false);
+                    found = creditCard.FetchNext(CreditCardDescKey, false);
                 }
             }
 
