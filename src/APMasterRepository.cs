@@ -924,15 +924,15 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var bAccts = new GenericRecord<ICheckPaymentLookup>(_fileNum, _dataFolder, CheckPaymentIndex, CheckPaymentLookupMapper) { Data = new CheckPaymentLookup() };
+                var checkPayment = new GenericRecord<ICheckPaymentLookup>(_fileNum, _dataFolder, CheckPaymentIndex, CheckPaymentLookupMapper) { Data = new CheckPaymentLookup() };
 
-                bAccts.Data.BankAccount = bankAccount;
-                bAccts.Data.Check = check;
-                var found = bAccts.FetchEQ(PrimaryKey, false);
+                checkPayment.Data.BankAccount = bankAccount;
+                checkPayment.Data.Check = check;
+                var found = checkPayment.FetchEQ(PrimaryKey, false);
 
                 if (found)
                 {
-                    paymentID = bAccts.Data.PaymentID;
+                    paymentID = checkPayment.Data.PaymentID;
                 }
             }
 
@@ -962,17 +962,17 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var bAccts = new GenericRecord<ICreditCardPaymentLookup>(_fileNum, _dataFolder, CreditCardPaymentIndex, CreditCardPaymentLookupMapper) { Data = new CreditCardPaymentLookup() };
+                var creditCardPayment = new GenericRecord<ICreditCardPaymentLookup>(_fileNum, _dataFolder, CreditCardPaymentIndex, CreditCardPaymentLookupMapper) { Data = new CreditCardPaymentLookup() };
 
-                bAccts.Data.CreditCardID = creditCardId;
-                bAccts.Data.CreditCardReferenceNum = reference;
-                var found = bAccts.FetchGE(CreditCardRefNumKey, false);
+                creditCardPayment.Data.CreditCardID = creditCardId;
+                creditCardPayment.Data.CreditCardReferenceNum = reference;
+                var found = creditCardPayment.FetchGE(CreditCardRefNumKey, false);
 
                 // A GE fetch may land on a different card or reference, so both are checked before
                 // the ID is taken. The reference comparison ignores case. 0 means no match.
-                if (found && bAccts.Data.CreditCardID == creditCardId && bAccts.Data.CreditCardReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
+                if (found && creditCardPayment.Data.CreditCardID == creditCardId && creditCardPayment.Data.CreditCardReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    paymentID = bAccts.Data.PaymentID;
+                    paymentID = creditCardPayment.Data.PaymentID;
                 }
             }
 
@@ -1001,17 +1001,17 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var bAccts = new GenericRecord<IElectronicPaymentLookup>(_fileNum, _dataFolder, ElectronicPaymentIndex, ElectronicPaymentLookupMapper) { Data = new ElectronicPaymentLookup() };
+                var electronicPayment = new GenericRecord<IElectronicPaymentLookup>(_fileNum, _dataFolder, ElectronicPaymentIndex, ElectronicPaymentLookupMapper) { Data = new ElectronicPaymentLookup() };
 
-                bAccts.Data.BankAccount = bankAccount;
-                bAccts.Data.ElectronicReferenceNum = reference;
-                var found = bAccts.FetchGE(ElectronicRefNumKey, false);
+                electronicPayment.Data.BankAccount = bankAccount;
+                electronicPayment.Data.ElectronicReferenceNum = reference;
+                var found = electronicPayment.FetchGE(ElectronicRefNumKey, false);
 
                 // As above, GE positioning is confirmed by comparing the bank account and the
                 // reference without regard to case. 0 is returned when they differ.
-                if (found && bAccts.Data.BankAccount.Equals(bankAccount, StringComparison.CurrentCultureIgnoreCase) && bAccts.Data.ElectronicReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
+                if (found && electronicPayment.Data.BankAccount.Equals(bankAccount, StringComparison.CurrentCultureIgnoreCase) && electronicPayment.Data.ElectronicReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    paymentID = bAccts.Data.PaymentID;
+                    paymentID = electronicPayment.Data.PaymentID;
                 }
             }
 
