@@ -719,104 +719,104 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                var SDV = new GenericRecord<IOpenDistribution>(_fileNum, _dataFolder, OpenDistributionIndex, OpenDistributionMapper) { Data = new OpenDistribution() };
+                var openDistribution = new GenericRecord<IOpenDistribution>(_fileNum, _dataFolder, OpenDistributionIndex, OpenDistributionMapper) { Data = new OpenDistribution() };
                 bool found;
 
-                SDV.Data.Vendor = vendor;
-                SDV.Data.Invoice = invoice;
+                openDistribution.Data.Vendor = vendor;
+                openDistribution.Data.Invoice = invoice;
 
                 // The GE fetch from vendor and invoice lands on the first distribution of that
                 // invoice. Rows are fetched with locks because they may be rewritten.
-                found = SDV.FetchGE(PrimaryKey, true);
+                found = openDistribution.FetchGE(PrimaryKey, true);
 
                 // The walk stops at the first row whose vendor or invoice differs, compared
                 // without regard to case.
-                while (found && SDV.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && SDV.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
+                while (found && openDistribution.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && openDistribution.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
                 {
                     bool distUpdated = false;
 
                     // The ID is compared with double.Equals, so only an exact value match is
                     // cleared. Each of the six fields is checked on its own, so one row can have
                     // several fields cleared.
-                    if (SDV.Data.PostCondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.PostCondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.PostCondLienWaiverId = 0;
+                        openDistribution.Data.PostCondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.PostUncondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.PostUncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.PostUncondLienWaiverId = 0;
+                        openDistribution.Data.PostUncondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.SelectCondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.SelectCondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.SelectCondLienWaiverId = 0;
+                        openDistribution.Data.SelectCondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.SelectUncondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.SelectUncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.SelectUncondLienWaiverId = 0;
+                        openDistribution.Data.SelectUncondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.OverrideCondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.OverrideCondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.OverrideCondLienWaiverId = 0;
+                        openDistribution.Data.OverrideCondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.OverrideUncondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.OverrideUncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.OverrideUncondLienWaiverId = 0;
+                        openDistribution.Data.OverrideUncondLienWaiverId = 0;
                     }
 
                     // Rows with no matching reference are not rewritten.
                     if (distUpdated)
                     {
-                        SDV.Update();
+                        openDistribution.Update();
                     }
 
-                    found = SDV.FetchNext(PrimaryKey, true);
+                    found = openDistribution.FetchNext(PrimaryKey, true);
                 }
                 // Releases the locks on rows left unchanged and on the row that ended the walk.
-                SDV.UnlockAllRecords();
+                openDistribution.UnlockAllRecords();
 
-                var PDT = new GenericRecord<IPaidDistribution>(_fileNum, _dataFolder, PaidDistributionIndex, PaidDistributionMapper) { Data = new PaidDistribution() };
+                var paidDistribution = new GenericRecord<IPaidDistribution>(_fileNum, _dataFolder, PaidDistributionIndex, PaidDistributionMapper) { Data = new PaidDistribution() };
 
-                PDT.Data.Vendor = vendor;
-                PDT.Data.Invoice = invoice;
+                paidDistribution.Data.Vendor = vendor;
+                paidDistribution.Data.Invoice = invoice;
 
                 // Paid distributions share the vendor and invoice key prefix and are cleared the
                 // same way, but only their two waiver fields are checked.
-                found = PDT.FetchGE(PrimaryKey, true);
-                while (found && PDT.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && PDT.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
+                found = paidDistribution.FetchGE(PrimaryKey, true);
+                while (found && paidDistribution.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && paidDistribution.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
                 {
                     bool distUpdated = false;
 
-                    if (PDT.Data.CondLienWaiverId.Equals(lienWaiverId))
+                    if (paidDistribution.Data.CondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        PDT.Data.CondLienWaiverId = 0;
+                        paidDistribution.Data.CondLienWaiverId = 0;
                     }
 
-                    if (PDT.Data.UncondLienWaiverId.Equals(lienWaiverId))
+                    if (paidDistribution.Data.UncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        PDT.Data.UncondLienWaiverId = 0;
+                        paidDistribution.Data.UncondLienWaiverId = 0;
                     }
 
                     if (distUpdated)
                     {
-                        PDT.Update();
+                        paidDistribution.Update();
                     }
 
-                    found = PDT.FetchNext(PrimaryKey, true);
+                    found = paidDistribution.FetchNext(PrimaryKey, true);
                 }
-                PDT.UnlockAllRecords();
+                paidDistribution.UnlockAllRecords();
             }
         }
         #endregion
