@@ -1143,7 +1143,7 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// Nothing is held that needs releasing. The override point is kept for derived types.
+        /// The data folder is closed only on an explicit Dispose, not from a finalizer.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
