@@ -253,14 +253,14 @@ namespace Sage.CRE300.Accounting.DAL
 					case "OIDSTMP":
 						// Takes the date from the value and keeps the current time; for example, a
 						// date of 3/5 on a stamp of 1/1 10:20:30 gives 3/5 10:20:30.
-						DateTime hold = (DateTime)value;
-						x.DateTimeStamp = new DateTime(hold.Year, hold.Month, hold.Day, x.DateTimeStamp.Hour, x.DateTimeStamp.Minute, x.DateTimeStamp.Second);
+						DateTime dateValue = (DateTime)value;
+						x.DateTimeStamp = new DateTime(dateValue.Year, dateValue.Month, dateValue.Day, x.DateTimeStamp.Hour, x.DateTimeStamp.Minute, x.DateTimeStamp.Second);
 						break;
 					case "OITSTMP":
 						// Takes the hour, minute and second from the value and keeps the current
 						// date. Milliseconds are dropped because the constructor stops at seconds.
-						DateTime hold2 = (DateTime)value;
-						x.DateTimeStamp = new DateTime(x.DateTimeStamp.Year, x.DateTimeStamp.Month, x.DateTimeStamp.Day, hold2.Hour, hold2.Minute, hold2.Second);
+						DateTime timeValue = (DateTime)value;
+						x.DateTimeStamp = new DateTime(x.DateTimeStamp.Year, x.DateTimeStamp.Month, x.DateTimeStamp.Day, timeValue.Hour, timeValue.Minute, timeValue.Second);
 						break;
 					default:
 						break;
