@@ -599,31 +599,31 @@ namespace Sage.CRE300.Accounting.Domain
         {
             add
             {
-                PropertyChangedEventHandler _pc = _propChanged;
-                PropertyChangedEventHandler _spc;
+                PropertyChangedEventHandler current = _propChanged;
+                PropertyChangedEventHandler expected;
                 do
                 {
-                    _spc = _pc;
-                    PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Combine(_spc, value);
+                    expected = current;
+                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(expected, value);
                     // CompareExchange returns the value the field held before the call; when that
-                    // equals _spc, the swap took place.
-                    _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propChanged, _obj, _spc);
+                    // equals expected, the swap took place.
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propChanged, combined, expected);
                 }
-                while (_pc != _spc);
+                while (current != expected);
             }
             remove
             {
-                PropertyChangedEventHandler _pc = _propChanged;
-                PropertyChangedEventHandler _spc;
+                PropertyChangedEventHandler current = _propChanged;
+                PropertyChangedEventHandler expected;
                 do
                 {
-                    _spc = _pc;
+                    expected = current;
                     // Removing a handler that was never added leaves the list as it was; removing
                     // the last handler leaves null.
-                    PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Remove(_spc, value);
-                    _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propChanged, _obj, _spc);
+                    PropertyChangedEventHandler remaining = (PropertyChangedEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propChanged, remaining, expected);
                 }
-                while (_pc != _spc);
+                while (current != expected);
             }
         }
 
@@ -633,13 +633,13 @@ namespace Sage.CRE300.Accounting.Domain
             // The field is read once into a local, so a removal on another thread between the null
             // check and the call cannot cause a NullReferenceException. A handler removed just
             // after this read may still receive this one event.
-            PropertyChangedEventHandler _pc = _propChanged;
-            if (_pc != null)
+            PropertyChangedEventHandler handler = _propChanged;
+            if (handler != null)
             {
                 // Handlers run synchronously on the thread that called the setter. The field has
                 // already been updated, so an exception from a handler leaves the new value in
                 // place and propagates out of the setter.
-                _pc(this, new PropertyChangedEventArgs(name));
+                handler(this, new PropertyChangedEventArgs(name));
             }
         }
 

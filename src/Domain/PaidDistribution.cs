@@ -627,30 +627,30 @@ public class PaidDistribution : Sage.Data.CRE.INotifyLoadData, IPaidDistribution
                 //--------------------------------------------------
                 add
                 {
-                    PropertyChangedEventHandler _pc = this._propChanged;
-                    PropertyChangedEventHandler _spc;
+                    PropertyChangedEventHandler current = this._propChanged;
+                    PropertyChangedEventHandler expected;
                     do
                     {
-                        _spc = _pc;
-                        PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Combine(_spc, value);
-                        // CompareExchange returns the prior value of the field; a match with _spc
-                        // ends the loop.
-                        _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, _obj, _spc);
-                    } while (_pc != _spc);
+                        expected = current;
+                        PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(expected, value);
+                        // CompareExchange returns the prior value of the field; a match with
+                        // expected ends the loop.
+                        current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, combined, expected);
+                    } while (current != expected);
                 } 
                 //--------------------------------------------------
                 remove
                 {
-                    PropertyChangedEventHandler _pc = this._propChanged;
-                    PropertyChangedEventHandler _spc;
+                    PropertyChangedEventHandler current = this._propChanged;
+                    PropertyChangedEventHandler expected;
                     do
                     {
-                        _spc = _pc;
+                        expected = current;
                         // Removing a handler that is not present leaves the list unchanged, and
                         // removing the last one leaves null.
-                        PropertyChangedEventHandler _obj = (PropertyChangedEventHandler)Delegate.Remove(_spc, value);
-                        _pc = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, _obj, _spc);
-                    } while (_pc != _spc);
+                        PropertyChangedEventHandler remaining = (PropertyChangedEventHandler)Delegate.Remove(expected, value);
+                        current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propChanged, remaining, expected);
+                    } while (current != expected);
                 }
             }
             //#----------------------------------------------------
@@ -659,13 +659,13 @@ public class PaidDistribution : Sage.Data.CRE.INotifyLoadData, IPaidDistribution
             {
                 // Reading the field once means a concurrent unsubscribe cannot null it between the
                 // check and the call.
-                PropertyChangedEventHandler _pc = this._propChanged;
-                if (_pc != null)
+                PropertyChangedEventHandler handler = this._propChanged;
+                if (handler != null)
                 {
                     // Handlers run synchronously on the setter's thread after the field has been
                     // updated. An exception from a handler propagates out of the setter, and the
                     // new value stays in place.
-                    _pc(this, new PropertyChangedEventArgs(name));
+                    handler(this, new PropertyChangedEventArgs(name));
                 }
             }
 
