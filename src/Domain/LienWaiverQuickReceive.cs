@@ -51,8 +51,7 @@ namespace Sage.CRE300.Accounting.Domain
         private short _LienWaiverType;
         /// <summary>
         /// This is the only field with an initializer, so it starts as an empty string. Neither
-        /// constructor nor Copy assigns it, so a converted or copied instance reads empty here
-        /// until it is set.
+        /// constructor assigns it, so a converted instance reads empty here until it is set.
         /// </summary>
         private string _secondaryVendorName = string.Empty;
         private short _VendorLevel;
