@@ -27,7 +27,7 @@ namespace Sage.CRE300.Accounting
 		private Dictionary<string, IVendorInsuranceFlat> _originalVendors = new Dictionary<string, IVendorInsuranceFlat>();
 
 		/// <summary>
-		/// When set, saves for this vendor go through the lock repository. See _Update.
+		/// When set, saves for this vendor go through the lock repository. See SaveFlatData.
 		/// </summary>
 		private string _lockedVendor = string.Empty;
 
@@ -158,7 +158,7 @@ namespace Sage.CRE300.Accounting
 				viNew.Type = vi.Type;
 				
 				PushChangesToFlatData(viNew, vfi, false);
-				_Update(vfi);
+				SaveFlatData(vfi);
 				
 				// Refreshes the snapshot for this type only. This relies on the vendor being
 				// cached; the indexer throws KeyNotFoundException otherwise.
@@ -184,7 +184,7 @@ namespace Sage.CRE300.Accounting
 					string vfiAttachments = AttachmentsHelper.FormatAttachments(vfi.Notes, vfi.Links);
 
 					PushChangesToFlatData(vi, vfi, true);
-					_Update(vfi);
+					SaveFlatData(vfi);
 					UpdateOriginalVendor(vi, _originalVendors[vi.Vendor], vfi, true);
 					// Carries the new stamp back to the caller's item so its next save checks
 					// against the new state.
@@ -273,7 +273,7 @@ namespace Sage.CRE300.Accounting
 					string vfiAttachments = AttachmentsHelper.FormatAttachments(vfi.Notes, vfi.Links);
 
 					PushChangesToFlatData(vi, vfi, true);
-					_Update(vfi);
+					SaveFlatData(vfi);
 					UpdateOriginalVendor(vi, _originalVendors[vi.Vendor], vfi, true);
 					vi.DateTimeStamp = vfi.DateTimeStamp;
 					// The item is listed only after the save succeeds. A conflict exception leaves
@@ -300,7 +300,7 @@ namespace Sage.CRE300.Accounting
 		/// repository, and the lock is taken again after the write. Every other vendor uses the
 		/// normal repository. A write the repository refuses throws a data conflict.
 		/// </summary>
-		private void _Update(IVendorInsuranceFlat vfi)
+		private void SaveFlatData(IVendorInsuranceFlat vfi)
 		{
 			int rc;
 
