@@ -131,11 +131,9 @@ namespace Sage.CRE300.Accounting
 
 		public int Initialize(VendorInsurance vi)
 		{
-			int retVal = 0;
-
 			vi.Type = VendorInsurance.VendorInsuranceType.GeneralLiability;
 
-			return retVal;
+			return 0;
 		}
 
 		public void Remove(VendorInsurance vi)
