@@ -400,7 +400,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetWorkersCompInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
 				Type = VendorInsurance.VendorInsuranceType.WorkersComp,
                 Vendor = vfi.Vendor,
@@ -418,8 +418,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-			
-			return vi;
 		}
 
 		/// <summary>
@@ -427,7 +425,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetAutomobileInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Automobile,
                 Vendor = vfi.Vendor,
@@ -445,8 +443,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -454,7 +450,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetGeneralLiabilityInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.GeneralLiability,
                 Vendor = vfi.Vendor,
@@ -472,8 +468,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes =vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -481,7 +475,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetUmbrellaInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Umbrella,
                 Vendor = vfi.Vendor,
@@ -499,8 +493,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -508,7 +500,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetMisc1InsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Miscellaneous1,
                 Vendor = vfi.Vendor,
@@ -526,8 +518,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -535,7 +525,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetMisc2InsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Miscellaneous2,
                 Vendor = vfi.Vendor,
@@ -553,8 +543,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
