@@ -719,104 +719,104 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                var SDV = new GenericRecord<IOpenDistribution>(_fileNum, _dataFolder, OpenDistributionIndex, OpenDistributionMapper) { Data = new OpenDistribution() };
+                var openDistribution = new GenericRecord<IOpenDistribution>(_fileNum, _dataFolder, OpenDistributionIndex, OpenDistributionMapper) { Data = new OpenDistribution() };
                 bool found;
 
-                SDV.Data.Vendor = vendor;
-                SDV.Data.Invoice = invoice;
+                openDistribution.Data.Vendor = vendor;
+                openDistribution.Data.Invoice = invoice;
 
                 // The GE fetch from vendor and invoice lands on the first distribution of that
                 // invoice. Rows are fetched with locks because they may be rewritten.
-                found = SDV.FetchGE(PrimaryKey, true);
+                found = openDistribution.FetchGE(PrimaryKey, true);
 
                 // The walk stops at the first row whose vendor or invoice differs, compared
                 // without regard to case.
-                while (found && SDV.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && SDV.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
+                while (found && openDistribution.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && openDistribution.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
                 {
                     bool distUpdated = false;
 
                     // The ID is compared with double.Equals, so only an exact value match is
                     // cleared. Each of the six fields is checked on its own, so one row can have
                     // several fields cleared.
-                    if (SDV.Data.PostCondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.PostCondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.PostCondLienWaiverId = 0;
+                        openDistribution.Data.PostCondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.PostUncondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.PostUncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.PostUncondLienWaiverId = 0;
+                        openDistribution.Data.PostUncondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.SelectCondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.SelectCondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.SelectCondLienWaiverId = 0;
+                        openDistribution.Data.SelectCondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.SelectUncondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.SelectUncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.SelectUncondLienWaiverId = 0;
+                        openDistribution.Data.SelectUncondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.OverrideCondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.OverrideCondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.OverrideCondLienWaiverId = 0;
+                        openDistribution.Data.OverrideCondLienWaiverId = 0;
                     }
 
-                    if (SDV.Data.OverrideUncondLienWaiverId.Equals(lienWaiverId))
+                    if (openDistribution.Data.OverrideUncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        SDV.Data.OverrideUncondLienWaiverId = 0;
+                        openDistribution.Data.OverrideUncondLienWaiverId = 0;
                     }
 
                     // Rows with no matching reference are not rewritten.
                     if (distUpdated)
                     {
-                        SDV.Update();
+                        openDistribution.Update();
                     }
 
-                    found = SDV.FetchNext(PrimaryKey, true);
+                    found = openDistribution.FetchNext(PrimaryKey, true);
                 }
                 // Releases the locks on rows left unchanged and on the row that ended the walk.
-                SDV.UnlockAllRecords();
+                openDistribution.UnlockAllRecords();
 
-                var PDT = new GenericRecord<IPaidDistribution>(_fileNum, _dataFolder, PaidDistributionIndex, PaidDistributionMapper) { Data = new PaidDistribution() };
+                var paidDistribution = new GenericRecord<IPaidDistribution>(_fileNum, _dataFolder, PaidDistributionIndex, PaidDistributionMapper) { Data = new PaidDistribution() };
 
-                PDT.Data.Vendor = vendor;
-                PDT.Data.Invoice = invoice;
+                paidDistribution.Data.Vendor = vendor;
+                paidDistribution.Data.Invoice = invoice;
 
                 // Paid distributions share the vendor and invoice key prefix and are cleared the
                 // same way, but only their two waiver fields are checked.
-                found = PDT.FetchGE(PrimaryKey, true);
-                while (found && PDT.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && PDT.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
+                found = paidDistribution.FetchGE(PrimaryKey, true);
+                while (found && paidDistribution.Data.Invoice.Equals(invoice, StringComparison.CurrentCultureIgnoreCase) && paidDistribution.Data.Vendor.Equals(vendor, StringComparison.CurrentCultureIgnoreCase))
                 {
                     bool distUpdated = false;
 
-                    if (PDT.Data.CondLienWaiverId.Equals(lienWaiverId))
+                    if (paidDistribution.Data.CondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        PDT.Data.CondLienWaiverId = 0;
+                        paidDistribution.Data.CondLienWaiverId = 0;
                     }
 
-                    if (PDT.Data.UncondLienWaiverId.Equals(lienWaiverId))
+                    if (paidDistribution.Data.UncondLienWaiverId.Equals(lienWaiverId))
                     {
                         distUpdated = true;
-                        PDT.Data.UncondLienWaiverId = 0;
+                        paidDistribution.Data.UncondLienWaiverId = 0;
                     }
 
                     if (distUpdated)
                     {
-                        PDT.Update();
+                        paidDistribution.Update();
                     }
 
-                    found = PDT.FetchNext(PrimaryKey, true);
+                    found = paidDistribution.FetchNext(PrimaryKey, true);
                 }
-                PDT.UnlockAllRecords();
+                paidDistribution.UnlockAllRecords();
             }
         }
         #endregion
@@ -842,20 +842,20 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var apVendorCombo = new GenericRecord<ICreditCardListItem>(_fileNum, _dataFolder, CreditCardIndex, CreditCardListItemMapper) { Data = new CreditCardListItem() };
+                var creditCard = new GenericRecord<ICreditCardListItem>(_fileNum, _dataFolder, CreditCardIndex, CreditCardListItemMapper) { Data = new CreditCardListItem() };
                 // Inactive cards are skipped. The list is ordered by key 43, the same key
                 // GetCreditCardListItemByCreditCard searches on.
-                var found = apVendorCombo.FetchFirst(CreditCardDescKey, false);
+                var found = creditCard.FetchFirst(CreditCardDescKey, false);
 
                 while (found)
                 {
-                    if (!apVendorCombo.Data.Inactive)
+                    if (!creditCard.Data.Inactive)
                     {
-                        ccs.Add(apVendorCombo.Data);
-                        apVendorCombo.Data = new CreditCardListItem();
+                        ccs.Add(creditCard.Data);
+                        creditCard.Data = new CreditCardListItem();
                     }
 
-                    found = apVendorCombo.FetchNext(CreditCardDescKey, false);
+                    found = creditCard.FetchNext(CreditCardDescKey, false);
                 }
             }
 
@@ -924,15 +924,15 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var bAccts = new GenericRecord<ICheckPaymentLookup>(_fileNum, _dataFolder, CheckPaymentIndex, CheckPaymentLookupMapper) { Data = new CheckPaymentLookup() };
+                var checkPayment = new GenericRecord<ICheckPaymentLookup>(_fileNum, _dataFolder, CheckPaymentIndex, CheckPaymentLookupMapper) { Data = new CheckPaymentLookup() };
 
-                bAccts.Data.BankAccount = bankAccount;
-                bAccts.Data.Check = check;
-                var found = bAccts.FetchEQ(PrimaryKey, false);
+                checkPayment.Data.BankAccount = bankAccount;
+                checkPayment.Data.Check = check;
+                var found = checkPayment.FetchEQ(PrimaryKey, false);
 
                 if (found)
                 {
-                    paymentID = bAccts.Data.PaymentID;
+                    paymentID = checkPayment.Data.PaymentID;
                 }
             }
 
@@ -962,17 +962,17 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var bAccts = new GenericRecord<ICreditCardPaymentLookup>(_fileNum, _dataFolder, CreditCardPaymentIndex, CreditCardPaymentLookupMapper) { Data = new CreditCardPaymentLookup() };
+                var creditCardPayment = new GenericRecord<ICreditCardPaymentLookup>(_fileNum, _dataFolder, CreditCardPaymentIndex, CreditCardPaymentLookupMapper) { Data = new CreditCardPaymentLookup() };
 
-                bAccts.Data.CreditCardID = creditCardId;
-                bAccts.Data.CreditCardReferenceNum = reference;
-                var found = bAccts.FetchGE(CreditCardRefNumKey, false);
+                creditCardPayment.Data.CreditCardID = creditCardId;
+                creditCardPayment.Data.CreditCardReferenceNum = reference;
+                var found = creditCardPayment.FetchGE(CreditCardRefNumKey, false);
 
                 // A GE fetch may land on a different card or reference, so both are checked before
                 // the ID is taken. The reference comparison ignores case. 0 means no match.
-                if (found && bAccts.Data.CreditCardID == creditCardId && bAccts.Data.CreditCardReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
+                if (found && creditCardPayment.Data.CreditCardID == creditCardId && creditCardPayment.Data.CreditCardReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    paymentID = bAccts.Data.PaymentID;
+                    paymentID = creditCardPayment.Data.PaymentID;
                 }
             }
 
@@ -1001,17 +1001,17 @@ namespace Sage.CRE300.Accounting
 
             if (_fileNum != 0)
             {
-                var bAccts = new GenericRecord<IElectronicPaymentLookup>(_fileNum, _dataFolder, ElectronicPaymentIndex, ElectronicPaymentLookupMapper) { Data = new ElectronicPaymentLookup() };
+                var electronicPayment = new GenericRecord<IElectronicPaymentLookup>(_fileNum, _dataFolder, ElectronicPaymentIndex, ElectronicPaymentLookupMapper) { Data = new ElectronicPaymentLookup() };
 
-                bAccts.Data.BankAccount = bankAccount;
-                bAccts.Data.ElectronicReferenceNum = reference;
-                var found = bAccts.FetchGE(ElectronicRefNumKey, false);
+                electronicPayment.Data.BankAccount = bankAccount;
+                electronicPayment.Data.ElectronicReferenceNum = reference;
+                var found = electronicPayment.FetchGE(ElectronicRefNumKey, false);
 
                 // As above, GE positioning is confirmed by comparing the bank account and the
                 // reference without regard to case. 0 is returned when they differ.
-                if (found && bAccts.Data.BankAccount.Equals(bankAccount, StringComparison.CurrentCultureIgnoreCase) && bAccts.Data.ElectronicReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
+                if (found && electronicPayment.Data.BankAccount.Equals(bankAccount, StringComparison.CurrentCultureIgnoreCase) && electronicPayment.Data.ElectronicReferenceNum.Equals(reference, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    paymentID = bAccts.Data.PaymentID;
+                    paymentID = electronicPayment.Data.PaymentID;
                 }
             }
 
@@ -1143,7 +1143,7 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// Nothing is held that needs releasing. The override point is kept for derived types.
+        /// The data folder is closed only on an explicit Dispose, not from a finalizer.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {

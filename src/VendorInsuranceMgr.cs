@@ -27,7 +27,7 @@ namespace Sage.CRE300.Accounting
 		private Dictionary<string, IVendorInsuranceFlat> _originalVendors = new Dictionary<string, IVendorInsuranceFlat>();
 
 		/// <summary>
-		/// When set, saves for this vendor go through the lock repository. See _Update.
+		/// When set, saves for this vendor go through the lock repository. See SaveFlatData.
 		/// </summary>
 		private string _lockedVendor = string.Empty;
 
@@ -131,11 +131,9 @@ namespace Sage.CRE300.Accounting
 
 		public int Initialize(VendorInsurance vi)
 		{
-			int retVal = 0;
-
 			vi.Type = VendorInsurance.VendorInsuranceType.GeneralLiability;
 
-			return retVal;
+			return 0;
 		}
 
 		public void Remove(VendorInsurance vi)
@@ -158,7 +156,7 @@ namespace Sage.CRE300.Accounting
 				viNew.Type = vi.Type;
 				
 				PushChangesToFlatData(viNew, vfi, false);
-				_Update(vfi);
+				SaveFlatData(vfi);
 				
 				// Refreshes the snapshot for this type only. This relies on the vendor being
 				// cached; the indexer throws KeyNotFoundException otherwise.
@@ -184,7 +182,7 @@ namespace Sage.CRE300.Accounting
 					string vfiAttachments = AttachmentsHelper.FormatAttachments(vfi.Notes, vfi.Links);
 
 					PushChangesToFlatData(vi, vfi, true);
-					_Update(vfi);
+					SaveFlatData(vfi);
 					UpdateOriginalVendor(vi, _originalVendors[vi.Vendor], vfi, true);
 					// Carries the new stamp back to the caller's item so its next save checks
 					// against the new state.
@@ -273,7 +271,7 @@ namespace Sage.CRE300.Accounting
 					string vfiAttachments = AttachmentsHelper.FormatAttachments(vfi.Notes, vfi.Links);
 
 					PushChangesToFlatData(vi, vfi, true);
-					_Update(vfi);
+					SaveFlatData(vfi);
 					UpdateOriginalVendor(vi, _originalVendors[vi.Vendor], vfi, true);
 					vi.DateTimeStamp = vfi.DateTimeStamp;
 					// The item is listed only after the save succeeds. A conflict exception leaves
@@ -300,7 +298,7 @@ namespace Sage.CRE300.Accounting
 		/// repository, and the lock is taken again after the write. Every other vendor uses the
 		/// normal repository. A write the repository refuses throws a data conflict.
 		/// </summary>
-		private void _Update(IVendorInsuranceFlat vfi)
+		private void SaveFlatData(IVendorInsuranceFlat vfi)
 		{
 			int rc;
 
@@ -402,7 +400,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetWorkersCompInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
 				Type = VendorInsurance.VendorInsuranceType.WorkersComp,
                 Vendor = vfi.Vendor,
@@ -420,8 +418,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-			
-			return vi;
 		}
 
 		/// <summary>
@@ -429,7 +425,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetAutomobileInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Automobile,
                 Vendor = vfi.Vendor,
@@ -447,8 +443,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -456,7 +450,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetGeneralLiabilityInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.GeneralLiability,
                 Vendor = vfi.Vendor,
@@ -474,8 +468,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes =vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -483,7 +475,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetUmbrellaInsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Umbrella,
                 Vendor = vfi.Vendor,
@@ -501,8 +493,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -510,7 +500,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetMisc1InsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Miscellaneous1,
                 Vendor = vfi.Vendor,
@@ -528,8 +518,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
@@ -537,7 +525,7 @@ namespace Sage.CRE300.Accounting
 		/// </summary>
 		private VendorInsurance GetMisc2InsuranceFromVendor(IVendorInsuranceFlat vfi)
 		{
-			VendorInsurance vi = new VendorInsurance()
+			return new VendorInsurance()
 			{
                 Type = VendorInsurance.VendorInsuranceType.Miscellaneous2,
                 Vendor = vfi.Vendor,
@@ -555,8 +543,6 @@ namespace Sage.CRE300.Accounting
                 Links = vfi.Links,
                 Notes = vfi.Notes
             };
-
-			return vi;
 		}
 
 		/// <summary>
