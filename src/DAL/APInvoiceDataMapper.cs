@@ -14,20 +14,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.BeginLoadData();
+				notifyObject.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.EndLoadData();
+				notifyObject.EndLoadData();
 			}
 		}
 
@@ -49,17 +49,17 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				case (0):
-					hold.Add("OIVND");
-					hold.Add("OIINV");
+					keys.Add("OIVND");
+					keys.Add("OIINV");
 					break;
 				default:
 					throw new NotImplementedException();
 			}
-			return hold;
+			return keys;
 		}
 
 		/// <summary>
@@ -68,184 +68,184 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			IAPInvoice x = dataObject as IAPInvoice;
-			if (x != null)
+			IAPInvoice invoice = dataObject as IAPInvoice;
+			if (invoice != null)
 			{
 				switch (fieldName)
 				{
 					case "OIVND":
-						x.Vendor = (string)value;
+						invoice.Vendor = (string)value;
 						break;
 					case "OIINV":
-						x.Invoice = (string)value;
+						invoice.Invoice = (string)value;
 						break;
 					case "OIDESC":
-						x.Description = (string)value;
+						invoice.Description = (string)value;
 						break;
 					case "OISTAT":
-						x.Status = (short)value;
+						invoice.Status = (short)value;
 						break;
 					case "OIAMT":
-						x.Amount = (double)value;
+						invoice.Amount = (double)value;
 						break;
 					case "OITAX":
-						x.Tax = (double)value;
+						invoice.Tax = (double)value;
 						break;
 					case "OIDSC":
-						x.DiscountOffered = (double)value;
+						invoice.DiscountOffered = (double)value;
 						break;
 					case "OIRET":
-						x.Retainage = (double)value;
+						invoice.Retainage = (double)value;
 						break;
 					case "OIMDED":
-						x.WorkersComp = (double)value;
+						invoice.WorkersComp = (double)value;
 						break;
 					case "OIAMTPD":
-						x.AmountPaid = (double)value;
+						invoice.AmountPaid = (double)value;
 						break;
 					case "OITAXPD":
-						x.TaxPaid = (double)value;
+						invoice.TaxPaid = (double)value;
 						break;
 					case "OIDSCT":
-						x.DiscountTaken = (double)value;
+						invoice.DiscountTaken = (double)value;
 						break;
 					case "OIDSCL":
-						x.DiscountLost = (double)value;
+						invoice.DiscountLost = (double)value;
 						break;
 					case "OIRETH":
-						x.RetainageHeld = (double)value;
+						invoice.RetainageHeld = (double)value;
 						break;
 					case "OIRETPD":
-						x.RetainagePaid = (double)value;
+						invoice.RetainagePaid = (double)value;
 						break;
 					case "OIMDEDA":
-						x.WorkersCompApplied = (double)value;
+						invoice.WorkersCompApplied = (double)value;
 						break;
 					case "OIPPSD":
-						x.MiscDeduction2Deducted = (double)value;
+						invoice.MiscDeduction2Deducted = (double)value;
 						break;
 					// DBNull becomes null here; value.GetType() would throw NullReferenceException
 					// if value were a plain null.
 					case "OIDATE":
-						if(value.GetType()==typeof(DBNull)) x.InvoiceDate=null; else
-						x.InvoiceDate = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.InvoiceDate=null; else
+						invoice.InvoiceDate = (DateTime?)value;
 						break;
 					case "OIDTRCV":
-						if(value.GetType()==typeof(DBNull)) x.DateReceived=null; else
-						x.DateReceived = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.DateReceived=null; else
+						invoice.DateReceived = (DateTime?)value;
 						break;
 					case "OIDSCDT":
-						if(value.GetType()==typeof(DBNull)) x.DiscountDate=null; else
-						x.DiscountDate = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.DiscountDate=null; else
+						invoice.DiscountDate = (DateTime?)value;
 						break;
 					case "OIPMTDT":
-						if(value.GetType()==typeof(DBNull)) x.PaymentDate=null; else
-						x.PaymentDate = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.PaymentDate=null; else
+						invoice.PaymentDate = (DateTime?)value;
 						break;
 					case "OIACCDT":
-						if(value.GetType()==typeof(DBNull)) x.AccountingDate=null; else
-						x.AccountingDate = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.AccountingDate=null; else
+						invoice.AccountingDate = (DateTime?)value;
 						break;
 					case "OICRTBY":
-						x.Createdby = (string)value;
+						invoice.Createdby = (string)value;
 						break;
 					case "OIAPPL":
-						x.ApplofOrigin = (string)value;
+						invoice.ApplofOrigin = (string)value;
 						break;
 					case "OIBATCH":
-						x.Batch = (string)value;
+						invoice.Batch = (string)value;
 						break;
 					case "OISRC":
-						x.BatchSource = (short)value;
+						invoice.BatchSource = (short)value;
 						break;
 					case "OIDPLOC":
-						x.DPLocation = (string)value;
+						invoice.DPLocation = (string)value;
 						break;
 					case "OIDPMAP":
-						x.DPMapID = (string)value;
+						invoice.DPMapID = (string)value;
 						break;
 					case "OIRUN":
-						x.Run = (uint)value;
+						invoice.Run = (uint)value;
 						break;
 					case "OISEQ":
-						x.Sequence = (uint)value;
+						invoice.Sequence = (uint)value;
 						break;
 					case "OIPNDNG":
-						x.PendingInvoice = (bool)value;
+						invoice.PendingInvoice = (bool)value;
 						break;
 					case "OISESSN":
-						x.Session = (string)value;
+						invoice.Session = (string)value;
 						break;
 					case "OIDUEDT":
-						if(value.GetType()==typeof(DBNull)) x.DueBackDate=null; else
-						x.DueBackDate = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.DueBackDate=null; else
+						invoice.DueBackDate = (DateTime?)value;
 						break;
 					case "OICMPLT":
-						x.Completed = (bool)value;
+						invoice.Completed = (bool)value;
 						break;
 					case "OIAPRVD":
-						x.Approved = (bool)value;
+						invoice.Approved = (bool)value;
 						break;
 					case "OICODE1":
-						x.InvoiceCode1 = (string)value;
+						invoice.InvoiceCode1 = (string)value;
 						break;
 					case "OICODE2":
-						x.InvoiceCode2 = (string)value;
+						invoice.InvoiceCode2 = (string)value;
 						break;
 					case "OIOJRN":
-						x.Journal = (byte)value;
+						invoice.Journal = (byte)value;
 						break;
 					case "OISNAME":
-						x.SmryPayeeName = (string)value;
+						invoice.SmryPayeeName = (string)value;
 						break;
 					case "OISADR1":
-						x.SmryPayeeAddress1 = (string)value;
+						invoice.SmryPayeeAddress1 = (string)value;
 						break;
 					case "OISADR2":
-						x.SmryPayeeAddress2 = (string)value;
+						invoice.SmryPayeeAddress2 = (string)value;
 						break;
 					case "OISCITY":
-						x.SmryPayeeCity = (string)value;
+						invoice.SmryPayeeCity = (string)value;
 						break;
 					case "OISST":
-						x.SmryPayeeState = (string)value;
+						invoice.SmryPayeeState = (string)value;
 						break;
 					case "OISZIP":
-						x.SmryPayeeZIP = (string)value;
+						invoice.SmryPayeeZIP = (string)value;
 						break;
 					case "OIGENDT":
-						if(value.GetType()==typeof(DBNull)) x.GenerateDate=null; else
-						x.GenerateDate = (DateTime?)value;
+						if(value.GetType()==typeof(DBNull)) invoice.GenerateDate=null; else
+						invoice.GenerateDate = (DateTime?)value;
 						break;
 					case "OIHOLD":
-						x.OnholdStatus = (byte)value;
+						invoice.OnholdStatus = (byte)value;
 						break;
 					case "OIINCLD":
-						x.IncludedforPmt = (bool)value;
+						invoice.IncludedforPmt = (bool)value;
 						break;
 					case "OIPAMT":
-						x.PmtAmount = (double)value;
+						invoice.PmtAmount = (double)value;
 						break;
 					case "OIPRETP":
-						x.PmtRetainagetoPay = (double)value;
+						invoice.PmtRetainagetoPay = (double)value;
 						break;
 					case "OIPDSC":
-						x.PmtDisctoApply = (double)value;
+						invoice.PmtDisctoApply = (double)value;
 						break;
 					case "OIPRETH":
-						x.PmtRetainagetoHold = (double)value;
+						invoice.PmtRetainagetoHold = (double)value;
 						break;
 					case "OIPMDED":
-						x.PmtWorkersCompDeduct = (double)value;
+						invoice.PmtWorkersCompDeduct = (double)value;
 						break;
 					case "OIMEMO":
-						x.PaymentMemo = (string)value;
+						invoice.PaymentMemo = (string)value;
 						break;
 					case "OISAMTV":
-						x.SkipAmountVerifications = (bool)value;
+						invoice.SkipAmountVerifications = (bool)value;
 						break;
 					case "OIOSTMP":
-						x.OperatorStamp = (string)value;
+						invoice.OperatorStamp = (string)value;
 						// OIDSTMP and OITSTMP share the single DateTimeStamp property. Each one
 						// replaces only its own half and keeps the other half, so they can be
 						// applied in either order.
@@ -254,13 +254,13 @@ namespace Sage.CRE300.Accounting.DAL
 						// Takes the date from the value and keeps the current time; for example, a
 						// date of 3/5 on a stamp of 1/1 10:20:30 gives 3/5 10:20:30.
 						DateTime dateValue = (DateTime)value;
-						x.DateTimeStamp = new DateTime(dateValue.Year, dateValue.Month, dateValue.Day, x.DateTimeStamp.Hour, x.DateTimeStamp.Minute, x.DateTimeStamp.Second);
+						invoice.DateTimeStamp = new DateTime(dateValue.Year, dateValue.Month, dateValue.Day, invoice.DateTimeStamp.Hour, invoice.DateTimeStamp.Minute, invoice.DateTimeStamp.Second);
 						break;
 					case "OITSTMP":
 						// Takes the hour, minute and second from the value and keeps the current
 						// date. Milliseconds are dropped because the constructor stops at seconds.
 						DateTime timeValue = (DateTime)value;
-						x.DateTimeStamp = new DateTime(x.DateTimeStamp.Year, x.DateTimeStamp.Month, x.DateTimeStamp.Day, timeValue.Hour, timeValue.Minute, timeValue.Second);
+						invoice.DateTimeStamp = new DateTime(invoice.DateTimeStamp.Year, invoice.DateTimeStamp.Month, invoice.DateTimeStamp.Day, timeValue.Hour, timeValue.Minute, timeValue.Second);
 						break;
 					default:
 						break;
@@ -274,190 +274,190 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			IAPInvoice x = dataObject as IAPInvoice;
-			object hold = null;
-			if (x != null)
+			IAPInvoice invoice = dataObject as IAPInvoice;
+			object value = null;
+			if (invoice != null)
 			{
 				switch (fieldName)
 				{
 					case "OIVND":
-						hold = x.Vendor;
+						value = invoice.Vendor;
 						break;
 					case "OIINV":
-						hold = x.Invoice;
+						value = invoice.Invoice;
 						break;
 					case "OIDESC":
-						hold = x.Description;
+						value = invoice.Description;
 						break;
 					case "OISTAT":
-						hold = x.Status;
+						value = invoice.Status;
 						break;
 					case "OIAMT":
-						hold = x.Amount;
+						value = invoice.Amount;
 						break;
 					case "OITAX":
-						hold = x.Tax;
+						value = invoice.Tax;
 						break;
 					case "OIDSC":
-						hold = x.DiscountOffered;
+						value = invoice.DiscountOffered;
 						break;
 					case "OIRET":
-						hold = x.Retainage;
+						value = invoice.Retainage;
 						break;
 					case "OIMDED":
-						hold = x.WorkersComp;
+						value = invoice.WorkersComp;
 						break;
 					case "OIAMTPD":
-						hold = x.AmountPaid;
+						value = invoice.AmountPaid;
 						break;
 					case "OITAXPD":
-						hold = x.TaxPaid;
+						value = invoice.TaxPaid;
 						break;
 					case "OIDSCT":
-						hold = x.DiscountTaken;
+						value = invoice.DiscountTaken;
 						break;
 					case "OIDSCL":
-						hold = x.DiscountLost;
+						value = invoice.DiscountLost;
 						break;
 					case "OIRETH":
-						hold = x.RetainageHeld;
+						value = invoice.RetainageHeld;
 						break;
 					case "OIRETPD":
-						hold = x.RetainagePaid;
+						value = invoice.RetainagePaid;
 						break;
 					case "OIMDEDA":
-						hold = x.WorkersCompApplied;
+						value = invoice.WorkersCompApplied;
 						break;
 					case "OIPPSD":
-						hold = x.MiscDeduction2Deducted;
+						value = invoice.MiscDeduction2Deducted;
 						break;
 					case "OIDATE":
-						hold = x.InvoiceDate;
+						value = invoice.InvoiceDate;
 						break;
 					case "OIDTRCV":
-						hold = x.DateReceived;
+						value = invoice.DateReceived;
 						break;
 					case "OIDSCDT":
-						hold = x.DiscountDate;
+						value = invoice.DiscountDate;
 						break;
 					case "OIPMTDT":
-						hold = x.PaymentDate;
+						value = invoice.PaymentDate;
 						break;
 					case "OIACCDT":
-						hold = x.AccountingDate;
+						value = invoice.AccountingDate;
 						break;
 					case "OICRTBY":
-						hold = x.Createdby;
+						value = invoice.Createdby;
 						break;
 					case "OIAPPL":
-						hold = x.ApplofOrigin;
+						value = invoice.ApplofOrigin;
 						break;
 					case "OIBATCH":
-						hold = x.Batch;
+						value = invoice.Batch;
 						break;
 					case "OISRC":
-						hold = x.BatchSource;
+						value = invoice.BatchSource;
 						break;
 					case "OIDPLOC":
-						hold = x.DPLocation;
+						value = invoice.DPLocation;
 						break;
 					case "OIDPMAP":
-						hold = x.DPMapID;
+						value = invoice.DPMapID;
 						break;
 					case "OIRUN":
-						hold = x.Run;
+						value = invoice.Run;
 						break;
 					case "OISEQ":
-						hold = x.Sequence;
+						value = invoice.Sequence;
 						break;
 					case "OIPNDNG":
-						hold = x.PendingInvoice;
+						value = invoice.PendingInvoice;
 						break;
 					case "OISESSN":
-						hold = x.Session;
+						value = invoice.Session;
 						break;
 					case "OIDUEDT":
-						hold = x.DueBackDate;
+						value = invoice.DueBackDate;
 						break;
 					case "OICMPLT":
-						hold = x.Completed;
+						value = invoice.Completed;
 						break;
 					case "OIAPRVD":
-						hold = x.Approved;
+						value = invoice.Approved;
 						break;
 					case "OICODE1":
-						hold = x.InvoiceCode1;
+						value = invoice.InvoiceCode1;
 						break;
 					case "OICODE2":
-						hold = x.InvoiceCode2;
+						value = invoice.InvoiceCode2;
 						break;
 					case "OIOJRN":
-						hold = x.Journal;
+						value = invoice.Journal;
 						break;
 					case "OISNAME":
-						hold = x.SmryPayeeName;
+						value = invoice.SmryPayeeName;
 						break;
 					case "OISADR1":
-						hold = x.SmryPayeeAddress1;
+						value = invoice.SmryPayeeAddress1;
 						break;
 					case "OISADR2":
-						hold = x.SmryPayeeAddress2;
+						value = invoice.SmryPayeeAddress2;
 						break;
 					case "OISCITY":
-						hold = x.SmryPayeeCity;
+						value = invoice.SmryPayeeCity;
 						break;
 					case "OISST":
-						hold = x.SmryPayeeState;
+						value = invoice.SmryPayeeState;
 						break;
 					case "OISZIP":
-						hold = x.SmryPayeeZIP;
+						value = invoice.SmryPayeeZIP;
 						break;
 					case "OIGENDT":
-						hold = x.GenerateDate;
+						value = invoice.GenerateDate;
 						break;
 					case "OIHOLD":
-						hold = x.OnholdStatus;
+						value = invoice.OnholdStatus;
 						break;
 					case "OIINCLD":
-						hold = x.IncludedforPmt;
+						value = invoice.IncludedforPmt;
 						break;
 					case "OIPAMT":
-						hold = x.PmtAmount;
+						value = invoice.PmtAmount;
 						break;
 					case "OIPRETP":
-						hold = x.PmtRetainagetoPay;
+						value = invoice.PmtRetainagetoPay;
 						break;
 					case "OIPDSC":
-						hold = x.PmtDisctoApply;
+						value = invoice.PmtDisctoApply;
 						break;
 					case "OIPRETH":
-						hold = x.PmtRetainagetoHold;
+						value = invoice.PmtRetainagetoHold;
 						break;
 					case "OIPMDED":
-						hold = x.PmtWorkersCompDeduct;
+						value = invoice.PmtWorkersCompDeduct;
 						break;
 					case "OIMEMO":
-						hold = x.PaymentMemo;
+						value = invoice.PaymentMemo;
 						break;
 					case "OISAMTV":
-						hold = x.SkipAmountVerifications;
+						value = invoice.SkipAmountVerifications;
 						break;
 					case "OIOSTMP":
-						hold = x.OperatorStamp;
+						value = invoice.OperatorStamp;
 						break;
 					// Both stamp codes return the full DateTimeStamp, so the caller must keep only
 					// the date part or the time part it needs.
 					case "OIDSTMP":
-						hold = x.DateTimeStamp;
+						value = invoice.DateTimeStamp;
 						break;
 					case "OITSTMP":
-						hold = x.DateTimeStamp;
+						value = invoice.DateTimeStamp;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }

@@ -14,20 +14,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.BeginLoadData();
+				notifyObject.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.EndLoadData();
+				notifyObject.EndLoadData();
 			}
 		}
 
@@ -43,19 +43,19 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				case (0):
-					hold.Add("CCID");
+					keys.Add("CCID");
 					break;
 				case (43):
-					hold.Add("CCCARD");
+					keys.Add("CCCARD");
 					break;
 				default:
 					throw new NotImplementedException();
 			}
-			return hold;
+			return keys;
 		}
 
 		/// <summary>
@@ -64,25 +64,25 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			ICreditCardListItem x = dataObject as ICreditCardListItem;
-			if (x != null)
+			ICreditCardListItem creditCard = dataObject as ICreditCardListItem;
+			if (creditCard != null)
 			{
 				switch (fieldName)
 				{
 					case "CCID":
-						x.CreditCardID = (double)value;
+						creditCard.CreditCardID = (double)value;
 						break;
 					case "CCCARD":
-						x.CreditCard = (string)value;
+						creditCard.CreditCard = (string)value;
 						break;
 					case "CCNAME":
-						x.Name = (string)value;
+						creditCard.Name = (string)value;
 						break;
 					case "CCVNDR":
-						x.Vendor = (string)value;
+						creditCard.Vendor = (string)value;
 						break;
 					case "CCINACT":
-						x.Inactive = (bool)value;
+						creditCard.Inactive = (bool)value;
 						break;
 					default:
 						break;
@@ -95,32 +95,32 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			ICreditCardListItem x = dataObject as ICreditCardListItem;
-			object hold = null;
-			if (x != null)
+			ICreditCardListItem creditCard = dataObject as ICreditCardListItem;
+			object value = null;
+			if (creditCard != null)
 			{
 				switch (fieldName)
 				{
 					case "CCID":
-						hold = x.CreditCardID;
+						value = creditCard.CreditCardID;
 						break;
 					case "CCCARD":
-						hold = x.CreditCard;
+						value = creditCard.CreditCard;
 						break;
 					case "CCNAME":
-						hold = x.Name;
+						value = creditCard.Name;
 						break;
 					case "CCVNDR":
-						hold = x.Vendor;
+						value = creditCard.Vendor;
 						break;
 					case "CCINACT":
-						hold = x.Inactive;
+						value = creditCard.Inactive;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }

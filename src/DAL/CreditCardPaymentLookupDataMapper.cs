@@ -13,20 +13,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.BeginLoadData();
+				notifyObject.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.EndLoadData();
+				notifyObject.EndLoadData();
 			}
 		}
 
@@ -42,20 +42,20 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				case (0):
-					hold.Add("CPPMTID");
+					keys.Add("CPPMTID");
 					break;
 				case (45):
-					hold.Add("CPCCID");
-					hold.Add("CPREF");
+					keys.Add("CPCCID");
+					keys.Add("CPREF");
 					break;
 				default:
 					throw new NotImplementedException();
 			}
-			return hold;
+			return keys;
 		}
 
 		/// <summary>
@@ -64,22 +64,22 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			ICreditCardPaymentLookup x = dataObject as ICreditCardPaymentLookup;
-			if (x != null)
+			ICreditCardPaymentLookup creditCardPayment = dataObject as ICreditCardPaymentLookup;
+			if (creditCardPayment != null)
 			{
 				switch (fieldName)
 				{
 					case "CPPMTID":
-						x.PaymentID = (double)value;
+						creditCardPayment.PaymentID = (double)value;
 						break;
 					case "CPCCID":
-						x.CreditCardID = (double)value;
+						creditCardPayment.CreditCardID = (double)value;
 						break;
 					case "CPREF":
-						x.CreditCardReferenceNum = (string)value;
+						creditCardPayment.CreditCardReferenceNum = (string)value;
 						break;
 					case "CPCCVND":
-						x.CreditCardVendor = (string)value;
+						creditCardPayment.CreditCardVendor = (string)value;
 						break;
 					default:
 						break;
@@ -92,29 +92,29 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			ICreditCardPaymentLookup x = dataObject as ICreditCardPaymentLookup;
-			object hold = null;
-			if (x != null)
+			ICreditCardPaymentLookup creditCardPayment = dataObject as ICreditCardPaymentLookup;
+			object value = null;
+			if (creditCardPayment != null)
 			{
 				switch (fieldName)
 				{
 					case "CPPMTID":
-						hold = x.PaymentID;
+						value = creditCardPayment.PaymentID;
 						break;
 					case "CPCCID":
-						hold = x.CreditCardID;
+						value = creditCardPayment.CreditCardID;
 						break;
 					case "CPREF":
-						hold = x.CreditCardReferenceNum;
+						value = creditCardPayment.CreditCardReferenceNum;
 						break;
 					case "CPCCVND":
-						hold = x.CreditCardVendor;
+						value = creditCardPayment.CreditCardVendor;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }

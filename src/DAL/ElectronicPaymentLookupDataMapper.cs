@@ -13,20 +13,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.BeginLoadData();
+				notifyObject.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyObject = dataObject as INotifyLoadData;
+			if (notifyObject != null)
 			{
-				x.EndLoadData();
+				notifyObject.EndLoadData();
 			}
 		}
 
@@ -42,20 +42,20 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				case (0):
-					hold.Add("EPPMTID");
+					keys.Add("EPPMTID");
 					break;
 				case (47):
-					hold.Add("EPBANK");
-					hold.Add("EPREF");
+					keys.Add("EPBANK");
+					keys.Add("EPREF");
 					break;
 				default:
 					throw new NotImplementedException();
 			}
-			return hold;
+			return keys;
 		}
 
 		/// <summary>
@@ -63,19 +63,19 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			IElectronicPaymentLookup x = dataObject as IElectronicPaymentLookup;
-			if (x != null)
+			IElectronicPaymentLookup electronicPayment = dataObject as IElectronicPaymentLookup;
+			if (electronicPayment != null)
 			{
 				switch (fieldName)
 				{
 					case "EPPMTID":
-						x.PaymentID = (double)value;
+						electronicPayment.PaymentID = (double)value;
 						break;
 					case "EPBANK":
-						x.BankAccount = (string)value;
+						electronicPayment.BankAccount = (string)value;
 						break;
 					case "EPREF":
-						x.ElectronicReferenceNum = (string)value;
+						electronicPayment.ElectronicReferenceNum = (string)value;
 						break;
 					default:
 						break;
@@ -88,26 +88,26 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			IElectronicPaymentLookup x = dataObject as IElectronicPaymentLookup;
-			object hold = null;
-			if (x != null)
+			IElectronicPaymentLookup electronicPayment = dataObject as IElectronicPaymentLookup;
+			object value = null;
+			if (electronicPayment != null)
 			{
 				switch (fieldName)
 				{
 					case "EPPMTID":
-						hold = x.PaymentID;
+						value = electronicPayment.PaymentID;
 						break;
 					case "EPBANK":
-						hold = x.BankAccount;
+						value = electronicPayment.BankAccount;
 						break;
 					case "EPREF":
-						hold = x.ElectronicReferenceNum;
+						value = electronicPayment.ElectronicReferenceNum;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }
