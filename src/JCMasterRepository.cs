@@ -2177,8 +2177,8 @@ namespace Sage.CRE300.Accounting
                 scndryRec.Data = new JCSecondaryVendor();
                 scndryRec.Data.SecondaryVendorId = secondaryVendorID;
 
-                // 0 is PRIMARY_KEY, the secondary vendor ID key.
-                bool ok = scndryRec.FetchEQ(0, false);
+                // The primary key is the secondary vendor ID.
+                bool ok = scndryRec.FetchEQ(PRIMARY_KEY, false);
                 if (ok)
                 {
                     return scndryRec.Data;
