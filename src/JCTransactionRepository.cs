@@ -58,21 +58,21 @@ namespace Sage.CRE300.Accounting
             // A file number of 0 reads nothing, so the total stays 0.
             if (_fileNum != 0)
             {
-                GenericRecord<JCNewTransaction> record = new GenericRecord<JCNewTransaction>(_fileNum, _dataFolder, 1, JCNewTransactionDataMapper);
+                GenericRecord<JCNewTransaction> record = new GenericRecord<JCNewTransaction>(_fileNum, _dataFolder, JCTransactionDefs.JCTransactionRecordNum, JCNewTransactionDataMapper);
                 record.Data = new JCNewTransaction();
                 record.Data.Commitment = commitment;
                 // The line item and type only seed the starting key for FetchGE. Records are then
-                // taken in key 4 order from that point.
+                // taken in commitment, item and type key order from that point.
                 record.Data.CommitmentLineItem = 1;
-                record.Data.TransactionType = 15;
+                record.Data.TransactionType = JCTransactionDefs.JCT_TransactionType_DollarsPaid;
                 bool result;
-                // Ends at the first record whose commitment differs, so it relies on key 4 keeping
+                // Ends at the first record whose commitment differs, so it relies on the key keeping
                 // each commitment's records together.
-                for (result = record.FetchGE(4, false); result && record.Data.Commitment == commitment; result = record.FetchNext(4, false))
+                for (result = record.FetchGE(JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType, false); result && record.Data.Commitment == commitment; result = record.FetchNext(JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType, false))
                 {
                     // Other transaction types inside the commitment are skipped rather than ending
-                    // the scan, so only type 15 amounts are summed.
-                    if (record.Data.TransactionType == 15)
+                    // the scan, so only dollars-paid amounts are summed.
+                    if (record.Data.TransactionType == JCTransactionDefs.JCT_TransactionType_DollarsPaid)
                     {
                         total += record.Data.Amount;
                     }
