@@ -106,7 +106,7 @@ namespace Sage.CRE300.Accounting.DAL
                     keyFields.Add("TRUN");
                     keyFields.Add("TSEQ");
                     break;
-                case 4:
+                case JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType:
                     keyFields.Add("TSUB");
                     keyFields.Add("TSITEM");
                     keyFields.Add("TRANTYP");
