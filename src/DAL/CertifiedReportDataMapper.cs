@@ -114,40 +114,40 @@ namespace Sage.CRE300.Accounting.DAL
                     break;
                 // Keys 35, 36 and 51 group a job's reports by vendor and by the final or compliant
                 // flag; 36 and 51 hold the same fields in a different order.
-                case 35:
+                case JCMasterDefs.CertifiedReportByJobVendorFinal:
                     keyFields.Add("CRJOB");
                     keyFields.Add("CRPVEND");
                     keyFields.Add("CRFNL");
                     keyFields.Add("CRID");
                     break;
-                case 36:
+                case JCMasterDefs.CertifiedReportByJobVendorCompliant:
                     keyFields.Add("CRJOB");
                     keyFields.Add("CRPVEND");
                     keyFields.Add("CRCMPL");
                     keyFields.Add("CRID");
                     break;
-                case 40:
+                case JCMasterDefs.CertifiedReportByJobCommitmentVendorSecondaryVendorFinal:
                     keyFields.Add("CRJOB");
                     keyFields.Add("CRCOMM");
                     keyFields.Add("CRPVEND");
                     keyFields.Add("CR2VID");
                     keyFields.Add("CRFNL");
                     break;
-                case 49:
+                case JCMasterDefs.CertifiedReportBySecondaryVendor:
                     keyFields.Add("CR2VID");
                     keyFields.Add("CRID");
                     break;
-                case 51:
+                case JCMasterDefs.CertifiedReportByJobCompliantVendor:
                     keyFields.Add("CRJOB");
                     keyFields.Add("CRCMPL");
                     keyFields.Add("CRPVEND");
                     keyFields.Add("CRID");
                     break;
-                case 52:
+                case JCMasterDefs.CertifiedReportByPrimaryVendor:
                     keyFields.Add("CRPVEND");
                     keyFields.Add("CRID");
                     break;
-                case 54:
+                case JCMasterDefs.CertifiedReportByCommitment:
                     keyFields.Add("CRCOMM");
                     keyFields.Add("CRID");
                     break;

@@ -88,7 +88,7 @@ namespace Sage.CRE300.Accounting.DAL
               break;
           // Key 2 orders by vendor first and then commitment, which lets a vendor's commitments be
           // read together; the order of the two fields matters.
-          case 2:
+          case JCMasterDefs.CommitmentByVendorCommitmentAlternateKey:
               keyFields.Add("SVENDOR");
               keyFields.Add("SUB");
               break;

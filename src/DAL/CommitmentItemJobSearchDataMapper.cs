@@ -69,7 +69,7 @@ namespace Sage.CRE300.Accounting.DAL
                     retVal.Add("ISUB");
                     retVal.Add("ITEM");
                     break;
-                case 30:
+                case JCMasterDefs.CommitmentItemByJobCommitmentAlternateKey:
                     retVal.Add("IJOB");
                     retVal.Add("ISUB");
                     break;

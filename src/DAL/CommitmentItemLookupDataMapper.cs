@@ -69,11 +69,11 @@ namespace Sage.CRE300.Accounting.DAL
                     retVal.Add("ISUB");
                     retVal.Add("ITEM");
                     break;
-                case 38:
+                case JCMasterDefs.CommitmentItemByCommitmentJobAlternateKey:
                     retVal.Add("ISUB");
                     retVal.Add("IJOB");
                     break;
-                case 30:
+                case JCMasterDefs.CommitmentItemByJobCommitmentAlternateKey:
                     retVal.Add("IJOB");
                     retVal.Add("ISUB");
                     break;

@@ -110,11 +110,11 @@ namespace Sage.CRE300.Accounting.DAL
                 case 0:
                     keyFields.Add("SVID");
                     break;
-                case 39:
+                case JCMasterDefs.SecondaryVendorByCommitment:
                     keyFields.Add("SVCOMM");
                     keyFields.Add("SVID");
                     break;
-                case 47:
+                case JCMasterDefs.SecondaryVendorByPrimaryVendor:
                     keyFields.Add("SVPVID");
                     keyFields.Add("SVID");
                     break;

@@ -97,14 +97,14 @@ namespace Sage.CRE300.Accounting.DAL
                     break;
 
                 // Job, then vendor, then id.
-                case 34:
+                case JCMasterDefs.JobMiscByJobVendor:
                     keyFields.Add( "MCJOB" );
                     keyFields.Add( "MCVEND" );
                     keyFields.Add( "MCID" );
                     break;
 
                 // Vendor, then id, without the job.
-                case 53:
+                case JCMasterDefs.JobMiscByPrimaryVendor:
                     keyFields.Add( "MCVEND" );
                     keyFields.Add( "MCID" );
                     break;

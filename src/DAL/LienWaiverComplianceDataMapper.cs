@@ -117,49 +117,49 @@ namespace Sage.CRE300.Accounting.DAL
                 case 0:
                     keys.Add("LWID");
                     break;
-                case 33:
+                case JCMasterDefs.LienWaiverByJobVendor:
                     keys.Add("LWVEND");
                     keys.Add("LWJOB");
                     keys.Add("LWID");
                     break;
-                case 41:
+                case JCMasterDefs.LienWaiverByJob:
                     keys.Add("LWJOB");
                     keys.Add("LWID");
                     break;
-                case 42:
+                case JCMasterDefs.LienWaiverByJobReceived:
                     keys.Add("LWJOB");
                     keys.Add("LWRECD");
                     keys.Add("LWID");
                     break;
-                case 43:
+                case JCMasterDefs.LienWaiverByJobVendorReceived:
                     keys.Add("LWJOB");
                     keys.Add("LWVEND");
                     keys.Add("LWRECD");
                     keys.Add("LWID");
                     break;
-                case 44:
+                case JCMasterDefs.LienWaiverByJobVoided:
                     keys.Add("LWJOB");
                     keys.Add("LWVOID");
                     keys.Add("LWID");
                     break;
-                case 45:
+                case JCMasterDefs.LienWaiverByJobVendorVoided:
                     keys.Add("LWJOB");
                     keys.Add("LWVEND");
                     keys.Add("LWVOID");
                     keys.Add("LWID");
                     break;
-                case 46:
+                case JCMasterDefs.LienWaiverByVendorJobCommitmentType:
                     keys.Add("LWVEND");
                     keys.Add("LWJOB");
                     keys.Add("LWCOMM");
                     keys.Add("LWTYPE");
                     keys.Add("LWID");
                     break;
-                case 48:
+                case JCMasterDefs.LienWaiverBySecondaryVendor:
                     keys.Add("LW2VID");
                     keys.Add("LWID");
                     break;
-                case 50:
+                case JCMasterDefs.LienWaiverByPrimaryLienWaiverID:
                     keys.Add("LWPID");
                     keys.Add("LWID");
                     break;
