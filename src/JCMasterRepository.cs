@@ -720,9 +720,9 @@ namespace Sage.CRE300.Accounting
                 ciJobs.Data = new CommitmentItemJobSearch();
                 ciJobs.Data.Job = job;
                 //Get a commitment record based on which commitment has been found for this job
-                GenericRecord<ICommitmentComboItem> thisCIF = new GenericRecord<ICommitmentComboItem>(_fileNum, _dataFolder,
+                GenericRecord<ICommitmentComboItem> comboItemRec = new GenericRecord<ICommitmentComboItem>(_fileNum, _dataFolder,
                         CommitmentComboItemDataMapper.RecordId, CommitmentComboItemDataMapper);
-                thisCIF.Data = new CommitmentComboItem();
+                comboItemRec.Data = new CommitmentComboItem();
 
                 bool ok = ciJobs.FetchGE((int)CommitmentItemJobSearchDataMapper.Indexes.Job, false);
                 // Same job-to-commitment walk as GetCommitmentInsuranceForJob, but it collects
@@ -730,12 +730,12 @@ namespace Sage.CRE300.Accounting
                 // once for each record.
                 while (ok && ciJobs.Data.Job.Equals(job))
                 {
-                    thisCIF.Data.Commitment = ciJobs.Data.Commitment;
-                    ok = thisCIF.FetchEQ(PRIMARY_KEY, false);
+                    comboItemRec.Data.Commitment = ciJobs.Data.Commitment;
+                    ok = comboItemRec.FetchEQ(PRIMARY_KEY, false);
                     if (ok)
                     {
-                        commitmentComboItems.Add(thisCIF.Data);
-                        thisCIF.Data = new CommitmentComboItem();
+                        commitmentComboItems.Add(comboItemRec.Data);
+                        comboItemRec.Data = new CommitmentComboItem();
                         ok = ciJobs.FetchGT((int)CommitmentItemJobSearchDataMapper.Indexes.Job, false);
                     }
                 } 
