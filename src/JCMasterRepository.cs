@@ -45,7 +45,7 @@ namespace Sage.CRE300.Accounting
         private LienWaiverComplianceDataMapper _lienWaiverDataMapper;
         private JobMiscDataMapper _jobMiscDataMapper;
         private CertifiedReportDataMapper _jobCertifiedReportDataMapper;
-        private JobComplianceDataMapper _jobDataMapper;
+        private JobComplianceDataMapper _jobComplianceDataMapper;
         private CommitmentDataMapper _commitmentDataMapper;
         private CommitmentItemLookupDataMapper _commitmentItemLookupDataMapper;
         private JCProcessingControlsDataMapper _processingControlsDataMapper;
@@ -1746,11 +1746,11 @@ namespace Sage.CRE300.Accounting
         {
             get
             {
-                if (_jobDataMapper == null)
+                if (_jobComplianceDataMapper == null)
                 {
-                    _jobDataMapper = new JobComplianceDataMapper();
+                    _jobComplianceDataMapper = new JobComplianceDataMapper();
                 }
-                return _jobDataMapper;
+                return _jobComplianceDataMapper;
             }
         }
 
