@@ -1085,12 +1085,12 @@ namespace Sage.CRE300.Accounting
             bool prohibAdjustment = false;
             if (_fileNum != 0)
             {
-                GenericHeader<JCCostControls> lienWaiverPCCHeader = new GenericHeader<JCCostControls>(_fileNum, _dataFolder, JCCostControlsDataMapper.RecordId, new JCCostControlsDataMapper());
-                lienWaiverPCCHeader.Data = new JCCostControls();
+                GenericHeader<JCCostControls> costControlsHeader = new GenericHeader<JCCostControls>(_fileNum, _dataFolder, JCCostControlsDataMapper.RecordId, new JCCostControlsDataMapper());
+                costControlsHeader.Data = new JCCostControls();
 
-                if (lienWaiverPCCHeader.FetchCurrent(false))
+                if (costControlsHeader.FetchCurrent(false))
                 {
-                    prohibAdjustment = lienWaiverPCCHeader.Data.ProbhibClosedJob;
+                    prohibAdjustment = costControlsHeader.Data.ProbhibClosedJob;
                 }
                 else
                 {
