@@ -1309,8 +1309,7 @@ namespace Sage.CRE300.Accounting
                 // Reserves the next miscellaneous compliance ID under a lock on the single control
                 // record: for example, a stored 9 gives the record 10. Add requires this ID,
                 // because Add inserts nothing while the ID is 0.
-                int number = JCProcessingControlsDataMapper.SingleRecordNumber;
-                GenericHeader<JCProcessingControls> jmPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, number, new JCProcessingControlsDataMapper());
+                GenericHeader<JCProcessingControls> jmPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.SingleRecordNumber, new JCProcessingControlsDataMapper());
                 jmPCCHeader.Data = new JCProcessingControls();
 
                 if (jmPCCHeader.FetchCurrent(true))
@@ -1641,8 +1640,7 @@ namespace Sage.CRE300.Accounting
                 // LastCertifiedReport under a lock on the control record.
                 cr.VendorLevel = CertifiedReport.VendorLevelItems.Primary;
 
-                int number = JCProcessingControlsDataMapper.SingleRecordNumber;
-                GenericHeader<JCProcessingControls> crPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, number, new JCProcessingControlsDataMapper());
+                GenericHeader<JCProcessingControls> crPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.SingleRecordNumber, new JCProcessingControlsDataMapper());
                 crPCCHeader.Data = new JCProcessingControls();
 
                 if (crPCCHeader.FetchCurrent(true))
@@ -2191,10 +2189,9 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                int number = JCProcessingControlsDataMapper.SingleRecordNumber;
                 // Reserves the next secondary vendor ID under a lock on the control record. Add
                 // will not insert a secondary vendor while its ID is 0.
-                GenericHeader<JCProcessingControls> scdvPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, number, new JCProcessingControlsDataMapper());
+                GenericHeader<JCProcessingControls> scdvPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.SingleRecordNumber, new JCProcessingControlsDataMapper());
                 scdvPCCHeader.Data = new JCProcessingControls();
 
                 if (scdvPCCHeader.FetchCurrent(true))
