@@ -2085,8 +2085,7 @@ namespace Sage.CRE300.Accounting
 
         public IEnumerable<JCSecondaryVendor> GetSecondaryVendorsForJob(string job)
         {
-            List<JCSecondaryVendor> result = _GetSecondaryVendorsForJobAndOptionalVendor(job);
-            return result;
+            return _GetSecondaryVendorsForJobAndOptionalVendor(job);
         }
 
         /// <summary>
@@ -2163,8 +2162,7 @@ namespace Sage.CRE300.Accounting
 
         public IEnumerable<JCSecondaryVendor> GetSecondaryVendorsForJobAndVendor(string job, string vendor)
         {
-            List<JCSecondaryVendor> result = _GetSecondaryVendorsForJobAndOptionalVendor(job, vendor);
-            return result;
+            return _GetSecondaryVendorsForJobAndOptionalVendor(job, vendor);
         }
 
         public JCSecondaryVendor GetSecondaryVendor(double secondaryVendorID)
