@@ -65,10 +65,10 @@ namespace Sage.CRE300.Accounting
                 // taken in commitment, item and type key order from that point.
                 record.Data.CommitmentLineItem = 1;
                 record.Data.TransactionType = JCTransactionDefs.JCT_TransactionType_DollarsPaid;
-                bool result;
+                bool found;
                 // Ends at the first record whose commitment differs, so it relies on the key keeping
                 // each commitment's records together.
-                for (result = record.FetchGE(JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType, false); result && record.Data.Commitment == commitment; result = record.FetchNext(JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType, false))
+                for (found = record.FetchGE(JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType, false); found && record.Data.Commitment == commitment; found = record.FetchNext(JCTransactionDefs.JCT_AltKey_Commitment_Item_TranType, false))
                 {
                     // Other transaction types inside the commitment are skipped rather than ending
                     // the scan, so only dollars-paid amounts are summed.
