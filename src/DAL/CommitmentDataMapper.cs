@@ -94,9 +94,9 @@ namespace Sage.CRE300.Accounting.DAL
         /// </summary>
         public void SetField(object dataObject, string fieldName, object value)
         {
-            ICommitment job = dataObject as ICommitment;
+            ICommitment commitment = dataObject as ICommitment;
 
-            if (job != null)
+            if (commitment != null)
             {
                 switch (fieldName)
                 {
@@ -105,7 +105,7 @@ namespace Sage.CRE300.Accounting.DAL
                     case "SUB":
                         // A DBNull here throws rather than producing null, so the key column must
                         // always hold a value.
-                        job.CommitmentKey = (string)value;
+                        commitment.CommitmentKey = (string)value;
                         break;
 
                     #endregion
@@ -117,11 +117,11 @@ namespace Sage.CRE300.Accounting.DAL
                         // would throw.
                         if (value.GetType() == typeof(DBNull))
                         {
-                            job.Vendor = null;
+                            commitment.Vendor = null;
                         }
                         else
                         {
-                            job.Vendor = (string)value;
+                            commitment.Vendor = (string)value;
                         }
 
                         break;
@@ -133,11 +133,11 @@ namespace Sage.CRE300.Accounting.DAL
                     case "SJOB":
                         if (value.GetType() == typeof(DBNull))
                         {
-                            job.Job = null;
+                            commitment.Job = null;
                         }
                         else
                         {
-                            job.Job = (string)value;
+                            commitment.Job = (string)value;
                         }
 
                         break;
@@ -149,13 +149,13 @@ namespace Sage.CRE300.Accounting.DAL
                     case "SACTSD":
                         if (value.GetType() == typeof(DBNull))
                         {
-                            job.ActualStartDate = null;
+                            commitment.ActualStartDate = null;
                         }
                         else
                         {
                             // Casting to DateTime? accepts a boxed DateTime. Any other boxed type
                             // throws.
-                            job.ActualStartDate = (DateTime?)value;
+                            commitment.ActualStartDate = (DateTime?)value;
                         }
 
                         break;
@@ -167,11 +167,11 @@ namespace Sage.CRE300.Accounting.DAL
                     case "SACTCD":
                         if (value.GetType() == typeof(DBNull))
                         {
-                            job.ActualCompletionDate = null;
+                            commitment.ActualCompletionDate = null;
                         }
                         else
                         {
-                            job.ActualCompletionDate = (DateTime?)value;
+                            commitment.ActualCompletionDate = (DateTime?)value;
                         }
 
                         break;
@@ -183,11 +183,11 @@ namespace Sage.CRE300.Accounting.DAL
                     case "SCRLGDT":
                         if (value.GetType() == typeof(DBNull))
                         {
-                            job.CertReportLastGenDate = null;
+                            commitment.CertReportLastGenDate = null;
                         }
                         else
                         {
-                            job.CertReportLastGenDate = (DateTime?)value;
+                            commitment.CertReportLastGenDate = (DateTime?)value;
                         }
 
                         break;
@@ -199,7 +199,7 @@ namespace Sage.CRE300.Accounting.DAL
                     case "SAMT":
                         // Unboxing requires an exact boxed double. A boxed float, decimal or int
                         // throws InvalidCastException even though the value would fit.
-                        job.OriginalAmount = (double)value;
+                        commitment.OriginalAmount = (double)value;
                         break;
 
                     #endregion
@@ -207,7 +207,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SITXAMT
 
                     case "SITXAMT":
-                        job.TaxAmount = (double)value;
+                        commitment.TaxAmount = (double)value;
                         break;
 
                     #endregion
@@ -215,7 +215,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAPPRCO
 
                     case "SAPPRCO":
-                        job.ApprovedCOAmount = (double)value;
+                        commitment.ApprovedCOAmount = (double)value;
                         break;
 
                     #endregion
@@ -223,7 +223,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAMTINV
 
                     case "SAMTINV":
-                        job.AmountInvoiced = (double)value;
+                        commitment.AmountInvoiced = (double)value;
                         break;
 
                     #endregion
@@ -231,7 +231,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAMTPD
 
                     case "SAMTPD":
-                        job.AmountPaid = (double)value;
+                        commitment.AmountPaid = (double)value;
                         break;
 
                     #endregion
@@ -240,7 +240,7 @@ namespace Sage.CRE300.Accounting.DAL
 
                     case "SMSTRCA":
                         // The column must arrive as a boxed bool. A numeric 0 or 1 throws.
-                        job.MasterComplianceApproval = (bool)value;
+                        commitment.MasterComplianceApproval = (bool)value;
                         break;
                         #endregion
 
@@ -254,17 +254,17 @@ namespace Sage.CRE300.Accounting.DAL
         /// </summary>
         public object GetField(object dataObject, string fieldName)
         {
-            ICommitment job = dataObject as ICommitment;
+            ICommitment commitment = dataObject as ICommitment;
             object valueToReturn = null;
 
-            if (job != null)
+            if (commitment != null)
             {
                 switch (fieldName)
                 {
                     #region SUB
 
                     case "SUB":
-                        valueToReturn = job.CommitmentKey;
+                        valueToReturn = commitment.CommitmentKey;
                         break;
 
                     #endregion
@@ -272,7 +272,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SVENDOR
 
                     case "SVENDOR":
-                        valueToReturn = job.Vendor;
+                        valueToReturn = commitment.Vendor;
                         break;
 
                     #endregion
@@ -280,7 +280,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SJOB
 
                     case "SJOB":
-                        valueToReturn = job.Job;
+                        valueToReturn = commitment.Job;
                         break;
 
                     #endregion
@@ -288,7 +288,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SACTSD
 
                     case "SACTSD":
-                        valueToReturn = job.ActualStartDate;
+                        valueToReturn = commitment.ActualStartDate;
                         break;
 
                     #endregion
@@ -296,7 +296,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SACTCD
 
                     case "SACTCD":
-                        valueToReturn = job.ActualCompletionDate;
+                        valueToReturn = commitment.ActualCompletionDate;
                         break;
 
                     #endregion
@@ -304,7 +304,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SCRLGDT
 
                     case "SCRLGDT":
-                        valueToReturn = job.CertReportLastGenDate;
+                        valueToReturn = commitment.CertReportLastGenDate;
                         break;
 
                     #endregion
@@ -312,7 +312,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAMT
 
                     case "SAMT":
-                        valueToReturn = job.OriginalAmount;
+                        valueToReturn = commitment.OriginalAmount;
                         break;
 
                     #endregion
@@ -320,7 +320,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SITXAMT
 
                     case "SITXAMT":
-                        valueToReturn = job.TaxAmount;
+                        valueToReturn = commitment.TaxAmount;
                         break;
 
                     #endregion
@@ -328,7 +328,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAPPRCO
 
                     case "SAPPRCO":
-                        valueToReturn = job.ApprovedCOAmount;
+                        valueToReturn = commitment.ApprovedCOAmount;
                         break;
 
                     #endregion
@@ -336,7 +336,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAMTINV
 
                     case "SAMTINV":
-                        valueToReturn = job.AmountInvoiced;
+                        valueToReturn = commitment.AmountInvoiced;
                         break;
 
                     #endregion
@@ -344,7 +344,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SAMTPD
 
                     case "SAMTPD":
-                        valueToReturn = job.AmountPaid;
+                        valueToReturn = commitment.AmountPaid;
                         break;
 
                     #endregion
@@ -352,7 +352,7 @@ namespace Sage.CRE300.Accounting.DAL
                     #region SMSTRCA
 
                     case "SMSTRCA":
-                        valueToReturn = job.MasterComplianceApproval;
+                        valueToReturn = commitment.MasterComplianceApproval;
                         break;
                         #endregion
 
