@@ -404,8 +404,8 @@ namespace Sage.CRE300.Accounting.DAL
                 // and day and keeps the time already held. For example, 10:15:30 on the entity
                 // plus a date value of 3 Mar gives 3 Mar 10:15:30. Sub-second parts are dropped.
                 case "SDSTAMP":
-                    var dt1 = (DateTime)value;
-                    entity.DateTimeStamp = new DateTime(dt1.Year, dt1.Month, dt1.Day,
+                    var date = (DateTime)value;
+                    entity.DateTimeStamp = new DateTime(date.Year, date.Month, date.Day,
                         entity.DateTimeStamp.Hour, entity.DateTimeStamp.Minute, entity.DateTimeStamp.Second);
                     break;
                 // The time half replaces only hour, minute and second and keeps the date already
@@ -413,9 +413,9 @@ namespace Sage.CRE300.Accounting.DAL
                 // order yields the full stamp; setting only one leaves the other part at whatever
                 // the entity held before.
                 case "STSTAMP":
-                    var dt2 = (DateTime)value;
+                    var time = (DateTime)value;
                     entity.DateTimeStamp = new DateTime(entity.DateTimeStamp.Year, entity.DateTimeStamp.Month, entity.DateTimeStamp.Day,
-                    dt2.Hour, dt2.Minute, dt2.Second);
+                    time.Hour, time.Minute, time.Second);
                     break;
                 default:
                     break;

@@ -124,15 +124,15 @@ namespace Sage.CRE300.Accounting.DAL
                 // entity. Order with ITSTAMP does not matter, since each half preserves the other;
                 // seconds are the finest unit kept.
                 case "IDSTAMP":
-                    var dt = (DateTime)value;
-                    entity.DateTimeStamp = new DateTime(dt.Year, dt.Month, dt.Day, entity.DateTimeStamp.Hour, entity.DateTimeStamp.Minute, entity.DateTimeStamp.Second);
+                    var date = (DateTime)value;
+                    entity.DateTimeStamp = new DateTime(date.Year, date.Month, date.Day, entity.DateTimeStamp.Hour, entity.DateTimeStamp.Minute, entity.DateTimeStamp.Second);
                     break;
                 // Replaces only the time part, keeping the date already held, so a load that sets
                 // both halves rebuilds the full stamp.
                 case "ITSTAMP":
-                    var dt5 = (DateTime)value;
+                    var time = (DateTime)value;
                     entity.DateTimeStamp = new DateTime(entity.DateTimeStamp.Year, entity.DateTimeStamp.Month, entity.DateTimeStamp.Day,
-                    dt5.Hour, dt5.Minute, dt5.Second);
+                    time.Hour, time.Minute, time.Second);
                     break;
                 default:
                     break;
