@@ -280,7 +280,6 @@ namespace Sage.CRE300.Accounting.DAL
                     // time columns can arrive in either order. Seconds are the finest unit kept.
                     case "MCDSTMP":
                         dt = ( DateTime )value;
-                        DateTime dt2 = jobMisc.DateTimeStamp;
                         jobMisc.DateTimeStamp = new DateTime( dt.Year, dt.Month, dt.Day, jobMisc.DateTimeStamp.Hour, jobMisc.DateTimeStamp.Minute, jobMisc.DateTimeStamp.Second );
                         break;
 
@@ -293,7 +292,6 @@ namespace Sage.CRE300.Accounting.DAL
                     // the same date at 16:45:10.
                     case "MCTSTMP":
                         dt = ( DateTime )value;
-                        dt2 = jobMisc.DateTimeStamp;
                         jobMisc.DateTimeStamp = new DateTime( jobMisc.DateTimeStamp.Year, jobMisc.DateTimeStamp.Month, jobMisc.DateTimeStamp.Day, dt.Hour, dt.Minute, dt.Second );
                         break;
 
