@@ -245,11 +245,11 @@ namespace Sage.CRE300.Accounting.Domain
 			}
 			set
 			{
-				string listString = string.Empty;
+				string notes = string.Empty;
 				ArrayList links = new ArrayList();
 				// Setting this raises Notes, Links, then Attachments notifications.
-				AttachmentsHelper.ParseAttachments(value, out listString, out links);
-				Notes = listString;
+				AttachmentsHelper.ParseAttachments(value, out notes, out links);
+				Notes = notes;
 				Links = links;
 				OnPropertyChanged("Attachments");
 			}

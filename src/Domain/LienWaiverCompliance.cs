@@ -457,12 +457,12 @@ namespace Sage.CRE300.Accounting.Domain
 			}
 			set
 			{
-				string listString = string.Empty;
+				string notes = string.Empty;
 				ArrayList links = new ArrayList();
 				// Splits the combined string into notes and links. The setter then raises Notes,
 				// Links and Attachments notifications, in that order.
-				AttachmentsHelper.ParseAttachments(value, out listString, out links);
-				Notes = listString;
+				AttachmentsHelper.ParseAttachments(value, out notes, out links);
+				Notes = notes;
 				Links = links;
 				OnPropertyChanged("Attachments");
 			}
