@@ -253,14 +253,14 @@ namespace Sage.CRE300.Accounting.Domain
                         // the same commitment receives the new attachments. Each record gets its
                         // own parsed ArrayList from newNotes rather than a shared reference to
                         // ci.Links.
-                        foreach (var cfi in otherRecordsInList)
+                        foreach (var otherRecord in otherRecordsInList)
                         {
                             string notesToStore;
                             var linksToStore = new ArrayList();
 
                             AttachmentsHelper.ParseAttachments(newNotes, out notesToStore, out linksToStore);
-                            cfi.Links = linksToStore;
-                            cfi.Notes = notesToStore;
+                            otherRecord.Links = linksToStore;
+                            otherRecord.Notes = notesToStore;
                         }
                     }
                 }
@@ -343,14 +343,14 @@ namespace Sage.CRE300.Accounting.Domain
                         //* Update Other Records *
                         var otherRecordsInList = _CommitmentInsuranceList.Where(ins => ins.Commitment == ci.Commitment
                                                                                        && ins.Type != ci.Type);
-                        foreach (var cfi in otherRecordsInList)
+                        foreach (var otherRecord in otherRecordsInList)
                         {
                             string notesToStore;
                             var linksToStore = new ArrayList();
 
                             AttachmentsHelper.ParseAttachments(newNotes, out notesToStore, out linksToStore);
-                            cfi.Links = linksToStore;
-                            cfi.Notes = notesToStore;
+                            otherRecord.Links = linksToStore;
+                            otherRecord.Notes = notesToStore;
                         }
                     }
                 }
