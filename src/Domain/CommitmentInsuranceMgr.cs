@@ -596,7 +596,7 @@ namespace Sage.CRE300.Accounting.Domain
 
             //* If _originalCommitments contains data for cfi.Commitment*
             ICommitmentInsuranceFlat origCfi = null;
-            CommitmentInsurance currentCfi = null;
+            CommitmentInsurance currentInsurance = null;
 
             // A commitment with no baseline is treated as unchanged, so the first write after
             // loading can never conflict.
@@ -631,7 +631,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasAutomobileInsurance())
                             {
-                                currentCfi = GetAutomobileInsuranceFromCommitment(cfi);
+                                currentInsurance = GetAutomobileInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -656,7 +656,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasGeneralLiabilityInsurance())
                             {
-                                currentCfi = GetGeneralLiabilityInsuranceFromCommitment(cfi);
+                                currentInsurance = GetGeneralLiabilityInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -681,7 +681,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasUmbrellaInsurance())
                             {
-                                currentCfi = GetUmbrellaInsuranceFromCommitment(cfi);
+                                currentInsurance = GetUmbrellaInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -706,7 +706,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasWorkersCompInsurance())
                             {
-                                currentCfi = GetWorkersCompInsuranceFromCommitment(cfi);
+                                currentInsurance = GetWorkersCompInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -731,7 +731,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasMisc1Insurance())
                             {
-                                currentCfi = GetMisc1InsuranceFromCommitment(cfi);
+                                currentInsurance = GetMisc1InsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -756,7 +756,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasMisc2Insurance())
                             {
-                                currentCfi = GetMisc2InsuranceFromCommitment(cfi);
+                                currentInsurance = GetMisc2InsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -789,7 +789,7 @@ namespace Sage.CRE300.Accounting.Domain
                     throw new DataConflictWithObjectException(
                         RepTermCodeWrapper.ReplaceCustomDescriptions(
                             string.Format("Data Conflict:  [20I] {0} has changed.", cfi.Commitment)),
-                        currentCfi);
+                        currentInsurance);
                 }
             }
 
