@@ -153,9 +153,8 @@ namespace Sage.CRE300.Accounting.Domain
         /// </returns>
         public int Initialize(CommitmentInsurance ci)
         {
-            var typeCount = 0;
             ci.Type = CommitmentInsurance.CommitmentInsuranceType.GeneralLiability;
-            return typeCount;
+            return 0;
         }
 
         /// <summary>
