@@ -18,20 +18,20 @@ namespace Sage.CRE300.Accounting.DAL
 		public void BeginLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyLoadData = dataObject as INotifyLoadData;
+			if (notifyLoadData != null)
 			{
-				x.BeginLoadData();
+				notifyLoadData.BeginLoadData();
 			}
 		}
 
 		public void EndLoadData(object dataObject)
 		{
 
-			INotifyLoadData x = dataObject as INotifyLoadData;
-			if (x != null)
+			INotifyLoadData notifyLoadData = dataObject as INotifyLoadData;
+			if (notifyLoadData != null)
 			{
-				x.EndLoadData();
+				notifyLoadData.EndLoadData();
 			}
 		}
 
@@ -60,13 +60,13 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public void SetField(object dataObject, string fieldName, object value)
 		{
-			IJCCostControls x = dataObject as IJCCostControls;
-			if (x != null)
+			IJCCostControls costControls = dataObject as IJCCostControls;
+			if (costControls != null)
 			{
 				switch (fieldName)
 				{
 					case "CPROHIB":
-						x.ProbhibClosedJob = (bool)value;
+						costControls.ProbhibClosedJob = (bool)value;
 						break;
 					default:
 						break;
@@ -79,14 +79,14 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public object GetField(object dataObject, string fieldName)
 		{
-			IJCCostControls x = dataObject as IJCCostControls;
+			IJCCostControls costControls = dataObject as IJCCostControls;
 			object hold = null;
-			if (x != null)
+			if (costControls != null)
 			{
 				switch (fieldName)
 				{
 					case "CPROHIB":
-						hold = x.ProbhibClosedJob;
+						hold = costControls.ProbhibClosedJob;
 						break;
 					default:
 						break;
