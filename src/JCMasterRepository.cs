@@ -1594,13 +1594,13 @@ namespace Sage.CRE300.Accounting
                 cr.Data.Compliant = compliant;
                 cr.Data.PrimaryVendor = "";
                 cr.Data.CertifiedReportId = 0;
-                bool ok = cr.FetchGE((int)CertifiedReportDataMapper.Indexes.JobComplaint, false);
+                bool ok = cr.FetchGE((int)CertifiedReportDataMapper.Indexes.JobCompliant, false);
 
                 while (ok && String.Compare(cr.Data.Job, job, true) == 0 && cr.Data.Compliant == compliant)
                 {
                     result.Add(cr.Data);
                     cr.Data = new CertifiedReport();
-                    ok = cr.FetchNext((int)CertifiedReportDataMapper.Indexes.JobComplaint, false);
+                    ok = cr.FetchNext((int)CertifiedReportDataMapper.Indexes.JobCompliant, false);
                 }
             }
 

@@ -25,7 +25,7 @@ namespace Sage.CRE300.Accounting.DAL
             JobVendorCompliant = JCMasterDefs.CertifiedReportByJobVendorCompliant,
             CertifiedCommitmentPrimaryVendorVendorJobFinal = JCMasterDefs.CertifiedReportByJobCommitmentVendorSecondaryVendorFinal,
             SecondaryVendor = JCMasterDefs.CertifiedReportBySecondaryVendor,
-            JobComplaint = JCMasterDefs.CertifiedReportByJobCompliantVendor,
+            JobCompliant = JCMasterDefs.CertifiedReportByJobCompliantVendor,
             Vendor = JCMasterDefs.CertifiedReportByPrimaryVendor,
             CertifiedCommitment = JCMasterDefs.CertifiedReportByCommitment
         }
