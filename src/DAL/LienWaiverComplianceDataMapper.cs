@@ -179,10 +179,10 @@ namespace Sage.CRE300.Accounting.DAL
         /// <param name="value">The new value for the field.</param>
         public void SetField(object dataObject, string fieldName, object value)
         {
-            ILienWaiverCompliance obj = dataObject as ILienWaiverCompliance;
+            ILienWaiverCompliance lienWaiver = dataObject as ILienWaiverCompliance;
             // A data object that is not an ILienWaiverCompliance is ignored without error, and so
             // is an unknown field name, because the switch has no default case.
-            if (obj != null)
+            if (lienWaiver != null)
             {
                 DateTime dtValue;
                 switch (fieldName)
@@ -191,113 +191,113 @@ namespace Sage.CRE300.Accounting.DAL
                         // Casts are unboxing conversions, so the value must arrive as exactly this
                         // type; a boxed int or decimal, or DBNull, throws InvalidCastException
                         // here.
-                        obj.LienWaiverId = (double)value;
+                        lienWaiver.LienWaiverId = (double)value;
                         break;
                     case "LWPID":
-                        obj.PrimaryLienWaiverId = (double)value;
+                        lienWaiver.PrimaryLienWaiverId = (double)value;
                         break;
                     case "LWVEND":
-                        obj.PrimaryVendor = (string)value;
+                        lienWaiver.PrimaryVendor = (string)value;
                         break;
                     case "LW2VID":
-                        obj.SecondaryVendorId = (double)value;
+                        lienWaiver.SecondaryVendorId = (double)value;
                         break;
                     case "LW2VPNM":
-                        obj.SecondaryVendorRelationship = (string)value;
+                        lienWaiver.SecondaryVendorRelationship = (string)value;
                         break;
                     case "LWTYPE":
-                        obj.LienWaiverType = (short)value;
+                        lienWaiver.LienWaiverType = (short)value;
                         break;
                     case "LWLEVEL":
-                        obj.VendorLevel = (short)value;
+                        lienWaiver.VendorLevel = (short)value;
                         break;
                     case "LWJOB":
-                        obj.Job = (string)value;
+                        lienWaiver.Job = (string)value;
                         break;
                     case "LWCOMM":
-                        obj.Commitment = (string)value;
+                        lienWaiver.Commitment = (string)value;
                         break;
                     case "LWINV":
-                        obj.Invoice = (string)value;
+                        lienWaiver.Invoice = (string)value;
                         break;
                     case "LWCPREF":
-                        obj.CreditCardRefNum = (string)value;
+                        lienWaiver.CreditCardRefNum = (string)value;
                         break;
                     case "LWEPREF":
-                        obj.EFTRefNum = (string)value;
+                        lienWaiver.EFTRefNum = (string)value;
                         break;
                     case "LWAMT":
-                        obj.LienWaiverAmount = (double)value;
+                        lienWaiver.LienWaiverAmount = (double)value;
                         break;
                     case "LWIAMT":
-                        obj.InvoiceAmount = (double)value;
+                        lienWaiver.InvoiceAmount = (double)value;
                         break;
                     case "LWDTISS":
                         // Only the three nullable date fields accept DBNull; a null reference here
                         // would throw on GetType before the check.
                         if (value.GetType() == typeof(System.DBNull))
                         {
-                            obj.DateIssued = null;
+                            lienWaiver.DateIssued = null;
                         }
                         else
                         {
-                            obj.DateIssued = (DateTime?)value;
+                            lienWaiver.DateIssued = (DateTime?)value;
                         }
                         break;
                     case "LWTHRUD":
                         if (value.GetType() == typeof(System.DBNull))
                         {
-                            obj.ThroughDate = null;
+                            lienWaiver.ThroughDate = null;
                         }
                         else
                         {
-                            obj.ThroughDate = (DateTime?)value;
+                            lienWaiver.ThroughDate = (DateTime?)value;
                         }
                         break;
                     case "LWRECD":
-                        obj.Received = (bool)value;
+                        lienWaiver.Received = (bool)value;
                         break;
                     case "LWVOID":
-                        obj.Voided = (bool)value;
+                        lienWaiver.Voided = (bool)value;
                         break;
                     case "LWRECDT":
                         if (value.GetType() == typeof(System.DBNull))
                         {
-                            obj.DateReceived = null;
+                            lienWaiver.DateReceived = null;
                         }
                         else
                         {
-                            obj.DateReceived = (DateTime?)value;
+                            lienWaiver.DateReceived = (DateTime?)value;
                         }
                         break;
                     case "LWRECBY":
-                        obj.ReceivedBy = (string)value;
+                        lienWaiver.ReceivedBy = (string)value;
                         break;
                     case "LWOVRRD":
-                        obj.Override = (bool)value;
+                        lienWaiver.Override = (bool)value;
                         break;
                     case "LWPMTID":
-                        obj.PaymentID = (double)value;
+                        lienWaiver.PaymentID = (double)value;
                         break;
                     case "LWPTYPE":
-                        obj.PaymentType = (short)value;
+                        lienWaiver.PaymentType = (short)value;
                         break;
                     case "LWBANK":
-                        obj.BankAccount = (string)value;
+                        lienWaiver.BankAccount = (string)value;
                         break;
                     case "LWCHECK":
                         // The check number must arrive as a boxed uint; a signed int from the
                         // source fails the cast.
-                        obj.Check = (uint)value;
+                        lienWaiver.Check = (uint)value;
                         break;
                     case "LWCCID":
-                        obj.CreditCardID = (double)value;
+                        lienWaiver.CreditCardID = (double)value;
                         break;
                     case "LWOSRC":
-                        obj.OriginalLWSource = (string)value;
+                        lienWaiver.OriginalLWSource = (string)value;
                         break;
                     case "LWOSTMP":
-                        obj.OperatorStamp = (string)value;
+                        lienWaiver.OperatorStamp = (string)value;
                         break;
                     case "LWDSTMP":
                         // The stamp is stored as two fields, one holding the date and one the
@@ -307,14 +307,14 @@ namespace Sage.CRE300.Accounting.DAL
                         dtValue = (DateTime)value;
                         // Milliseconds are dropped, and the result keeps DateTimeKind.Unspecified
                         // whatever the kind of either input.
-                        obj.DateTimeStamp = new DateTime(dtValue.Year, dtValue.Month, dtValue.Day, obj.DateTimeStamp.Hour, obj.DateTimeStamp.Minute, obj.DateTimeStamp.Second);
+                        lienWaiver.DateTimeStamp = new DateTime(dtValue.Year, dtValue.Month, dtValue.Day, lienWaiver.DateTimeStamp.Hour, lienWaiver.DateTimeStamp.Minute, lienWaiver.DateTimeStamp.Second);
                         break;
                     case "LWTSTMP":
                         // This case replaces only the time part and keeps the current date, so
                         // loading LWDSTMP and LWTSTMP in either order yields the same combined
                         // stamp.
                         dtValue = (DateTime)value;
-                        obj.DateTimeStamp = new DateTime(obj.DateTimeStamp.Year, obj.DateTimeStamp.Month, obj.DateTimeStamp.Day, dtValue.Hour, dtValue.Minute, dtValue.Second);
+                        lienWaiver.DateTimeStamp = new DateTime(lienWaiver.DateTimeStamp.Year, lienWaiver.DateTimeStamp.Month, lienWaiver.DateTimeStamp.Day, dtValue.Hour, dtValue.Minute, dtValue.Second);
                         break;
                 }
             }
@@ -328,107 +328,107 @@ namespace Sage.CRE300.Accounting.DAL
         /// <returns>The value of the requested field.</returns>
         public System.Object GetField(object dataObject, string fieldName)
         {
-            ILienWaiverCompliance obj = dataObject as ILienWaiverCompliance;
+            ILienWaiverCompliance lienWaiver = dataObject as ILienWaiverCompliance;
             object result = null;
-            if (obj != null)
+            if (lienWaiver != null)
             {
                 // Unknown field names fall through and return null, the same as a data object of
                 // the wrong type.
                 switch (fieldName)
                 {
                     case "LWID":
-                        result = obj.LienWaiverId;
+                        result = lienWaiver.LienWaiverId;
                         break;
                     case "LWPID":
-                        result = obj.PrimaryLienWaiverId;
+                        result = lienWaiver.PrimaryLienWaiverId;
                         break;
                     case "LWVEND":
-                        result = obj.PrimaryVendor;
+                        result = lienWaiver.PrimaryVendor;
                         break;
                     case "LW2VID":
-                        result = obj.SecondaryVendorId;
+                        result = lienWaiver.SecondaryVendorId;
                         break;
                     case "LW2VPNM":
-                        result = obj.SecondaryVendorRelationship;
+                        result = lienWaiver.SecondaryVendorRelationship;
                         break;
                     case "LWTYPE":
-                        result = obj.LienWaiverType;
+                        result = lienWaiver.LienWaiverType;
                         break;
                     case "LWLEVEL":
-                        result = obj.VendorLevel;
+                        result = lienWaiver.VendorLevel;
                         break;
                     case "LWJOB":
-                        result = obj.Job;
+                        result = lienWaiver.Job;
                         break;
                     case "LWCOMM":
-                        result = obj.Commitment;
+                        result = lienWaiver.Commitment;
                         break;
                     case "LWINV":
-                        result = obj.Invoice;
+                        result = lienWaiver.Invoice;
                         break;
                     case "LWCPREF":
-                        result = obj.CreditCardRefNum;
+                        result = lienWaiver.CreditCardRefNum;
                         break;
                     case "LWEPREF":
-                        result = obj.EFTRefNum;
+                        result = lienWaiver.EFTRefNum;
                         break;
                     case "LWAMT":
-                        result = obj.LienWaiverAmount;
+                        result = lienWaiver.LienWaiverAmount;
                         break;
                     case "LWIAMT":
-                        result = obj.InvoiceAmount;
+                        result = lienWaiver.InvoiceAmount;
                         break;
                     case "LWDTISS":
                         // A missing date is returned as null, not DBNull; the caller must convert
                         // it if the store needs DBNull.
-                        result = obj.DateIssued;
+                        result = lienWaiver.DateIssued;
                         break;
                     case "LWTHRUD":
-                        result = obj.ThroughDate;
+                        result = lienWaiver.ThroughDate;
                         break;
                     case "LWRECD":
-                        result = obj.Received;
+                        result = lienWaiver.Received;
                         break;
                     case "LWVOID":
-                        result = obj.Voided;
+                        result = lienWaiver.Voided;
                         break;
                     case "LWRECDT":
-                        result = obj.DateReceived;
+                        result = lienWaiver.DateReceived;
                         break;
                     case "LWRECBY":
-                        result = obj.ReceivedBy;
+                        result = lienWaiver.ReceivedBy;
                         break;
                     case "LWOVRRD":
-                        result = obj.Override;
+                        result = lienWaiver.Override;
                         break;
                     case "LWPMTID":
-                        result = obj.PaymentID;
+                        result = lienWaiver.PaymentID;
                         break;
                     case "LWPTYPE":
-                        result = obj.PaymentType;
+                        result = lienWaiver.PaymentType;
                         break;
                     case "LWBANK":
-                        result = obj.BankAccount;
+                        result = lienWaiver.BankAccount;
                         break;
                     case "LWCHECK":
-                        result = obj.Check;
+                        result = lienWaiver.Check;
                         break;
                     case "LWCCID":
-                        result = obj.CreditCardID;
+                        result = lienWaiver.CreditCardID;
                         break;
                     case "LWOSRC":
-                        result = obj.OriginalLWSource;
+                        result = lienWaiver.OriginalLWSource;
                         break;
                     case "LWOSTMP":
-                        result = obj.OperatorStamp;
+                        result = lienWaiver.OperatorStamp;
                         break;
                     case "LWDSTMP":
                         // Both stamp fields return the whole combined DateTimeStamp, so the caller
                         // takes the date or time part it needs.
-                        result = obj.DateTimeStamp;
+                        result = lienWaiver.DateTimeStamp;
                         break;
                     case "LWTSTMP":
-                        result = obj.DateTimeStamp;
+                        result = lienWaiver.DateTimeStamp;
                         break;
                 }
             }
@@ -442,13 +442,13 @@ namespace Sage.CRE300.Accounting.DAL
         /// <returns>The data object's updated collection of links.</returns>
         public ArrayList GetLinks(object dataObject)
         {
-            ILienWaiverCompliance obj = dataObject as ILienWaiverCompliance;
+            ILienWaiverCompliance lienWaiver = dataObject as ILienWaiverCompliance;
             ArrayList result = null;
-            if (obj != null)
+            if (lienWaiver != null)
             {
                 // The object's own list is returned, not a copy, so changes to the returned list
                 // change the object's links.
-                result = obj.Links;
+                result = lienWaiver.Links;
             }
             return result;
         }
@@ -460,13 +460,13 @@ namespace Sage.CRE300.Accounting.DAL
         /// <returns>The data object's updated notes.</returns>
         public string GetNotes(object dataObject)
         {
-            ILienWaiverCompliance obj = dataObject as ILienWaiverCompliance;
+            ILienWaiverCompliance lienWaiver = dataObject as ILienWaiverCompliance;
             // Returns an empty string only when the object is of the wrong type; a matching object
             // can still return null if its Notes are null.
             string result = string.Empty;
-            if (obj != null)
+            if (lienWaiver != null)
             {
-                result = obj.Notes;
+                result = lienWaiver.Notes;
             }
             return result;
         }
@@ -478,12 +478,12 @@ namespace Sage.CRE300.Accounting.DAL
         /// <param name="value">The link value that should be updated.</param>
         public void SetLinks(object dataObject, ArrayList value)
         {
-            ILienWaiverCompliance obj = dataObject as ILienWaiverCompliance;
-            if (obj != null)
+            ILienWaiverCompliance lienWaiver = dataObject as ILienWaiverCompliance;
+            if (lienWaiver != null)
             {
                 // The given list is stored as is, so the caller and the object share the same list
                 // afterwards.
-                obj.Links = value;
+                lienWaiver.Links = value;
             }
         }
 
@@ -494,10 +494,10 @@ namespace Sage.CRE300.Accounting.DAL
         /// <param name="value">The note value that should be updated.</param>
         public void SetNotes(object dataObject, string value)
         {
-            ILienWaiverCompliance obj = dataObject as ILienWaiverCompliance;
-            if (obj != null)
+            ILienWaiverCompliance lienWaiver = dataObject as ILienWaiverCompliance;
+            if (lienWaiver != null)
             {
-                obj.Notes = value;
+                lienWaiver.Notes = value;
             }
         }
     }
