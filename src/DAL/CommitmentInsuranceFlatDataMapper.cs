@@ -23,9 +23,9 @@ namespace Sage.CRE300.Accounting.DAL
         /// </summary>
         public void BeginLoadData(object dataObject)
         {
-            var obj = dataObject as INotifyLoadData;
-            if (obj != null)
-                obj.BeginLoadData();
+            var notifyLoadData = dataObject as INotifyLoadData;
+            if (notifyLoadData != null)
+                notifyLoadData.BeginLoadData();
         }
 
         /// <summary>
@@ -34,9 +34,9 @@ namespace Sage.CRE300.Accounting.DAL
         /// </summary>
         public void EndLoadData(object dataObject)
         {
-            var obj = dataObject as INotifyLoadData;
-            if (obj != null)
-                obj.EndLoadData();
+            var notifyLoadData = dataObject as INotifyLoadData;
+            if (notifyLoadData != null)
+                notifyLoadData.EndLoadData();
         }
 
         /// <summary>
