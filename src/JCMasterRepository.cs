@@ -2295,7 +2295,7 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// Nothing to release: the folder and mappers are held as fields and are not disposed here.
+        /// Closes the data folder that OpenSession opened; the mappers hold nothing to release.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
