@@ -45,7 +45,7 @@ namespace Sage.CRE300.Accounting
         private LienWaiverComplianceDataMapper _lienWaiverDataMapper;
         private JobMiscDataMapper _jobMiscDataMapper;
         private CertifiedReportDataMapper _jobCertifiedReportDataMapper;
-        private JobComplianceDataMapper _jobDataMapper;
+        private JobComplianceDataMapper _jobComplianceDataMapper;
         private CommitmentDataMapper _commitmentDataMapper;
         private CommitmentItemLookupDataMapper _commitmentItemLookupDataMapper;
         private JCProcessingControlsDataMapper _processingControlsDataMapper;
@@ -720,9 +720,9 @@ namespace Sage.CRE300.Accounting
                 ciJobs.Data = new CommitmentItemJobSearch();
                 ciJobs.Data.Job = job;
                 //Get a commitment record based on which commitment has been found for this job
-                GenericRecord<ICommitmentComboItem> thisCIF = new GenericRecord<ICommitmentComboItem>(_fileNum, _dataFolder,
+                GenericRecord<ICommitmentComboItem> comboItemRec = new GenericRecord<ICommitmentComboItem>(_fileNum, _dataFolder,
                         CommitmentComboItemDataMapper.RecordId, CommitmentComboItemDataMapper);
-                thisCIF.Data = new CommitmentComboItem();
+                comboItemRec.Data = new CommitmentComboItem();
 
                 bool ok = ciJobs.FetchGE((int)CommitmentItemJobSearchDataMapper.Indexes.Job, false);
                 // Same job-to-commitment walk as GetCommitmentInsuranceForJob, but it collects
@@ -730,12 +730,12 @@ namespace Sage.CRE300.Accounting
                 // once for each record.
                 while (ok && ciJobs.Data.Job.Equals(job))
                 {
-                    thisCIF.Data.Commitment = ciJobs.Data.Commitment;
-                    ok = thisCIF.FetchEQ(PRIMARY_KEY, false);
+                    comboItemRec.Data.Commitment = ciJobs.Data.Commitment;
+                    ok = comboItemRec.FetchEQ(PRIMARY_KEY, false);
                     if (ok)
                     {
-                        commitmentComboItems.Add(thisCIF.Data);
-                        thisCIF.Data = new CommitmentComboItem();
+                        commitmentComboItems.Add(comboItemRec.Data);
+                        comboItemRec.Data = new CommitmentComboItem();
                         ok = ciJobs.FetchGT((int)CommitmentItemJobSearchDataMapper.Indexes.Job, false);
                     }
                 } 
@@ -1085,12 +1085,12 @@ namespace Sage.CRE300.Accounting
             bool prohibAdjustment = false;
             if (_fileNum != 0)
             {
-                GenericHeader<JCCostControls> lienWaiverPCCHeader = new GenericHeader<JCCostControls>(_fileNum, _dataFolder, JCCostControlsDataMapper.RecordId, new JCCostControlsDataMapper());
-                lienWaiverPCCHeader.Data = new JCCostControls();
+                GenericHeader<JCCostControls> costControlsHeader = new GenericHeader<JCCostControls>(_fileNum, _dataFolder, JCCostControlsDataMapper.RecordId, new JCCostControlsDataMapper());
+                costControlsHeader.Data = new JCCostControls();
 
-                if (lienWaiverPCCHeader.FetchCurrent(false))
+                if (costControlsHeader.FetchCurrent(false))
                 {
-                    prohibAdjustment = lienWaiverPCCHeader.Data.ProbhibClosedJob;
+                    prohibAdjustment = costControlsHeader.Data.ProbhibClosedJob;
                 }
                 else
                 {
@@ -1309,8 +1309,7 @@ namespace Sage.CRE300.Accounting
                 // Reserves the next miscellaneous compliance ID under a lock on the single control
                 // record: for example, a stored 9 gives the record 10. Add requires this ID,
                 // because Add inserts nothing while the ID is 0.
-                int number = JCProcessingControlsDataMapper.SingleRecordNumber;
-                GenericHeader<JCProcessingControls> jmPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, number, new JCProcessingControlsDataMapper());
+                GenericHeader<JCProcessingControls> jmPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.SingleRecordNumber, new JCProcessingControlsDataMapper());
                 jmPCCHeader.Data = new JCProcessingControls();
 
                 if (jmPCCHeader.FetchCurrent(true))
@@ -1595,13 +1594,13 @@ namespace Sage.CRE300.Accounting
                 cr.Data.Compliant = compliant;
                 cr.Data.PrimaryVendor = "";
                 cr.Data.CertifiedReportId = 0;
-                bool ok = cr.FetchGE((int)CertifiedReportDataMapper.Indexes.JobComplaint, false);
+                bool ok = cr.FetchGE((int)CertifiedReportDataMapper.Indexes.JobCompliant, false);
 
                 while (ok && String.Compare(cr.Data.Job, job, true) == 0 && cr.Data.Compliant == compliant)
                 {
                     result.Add(cr.Data);
                     cr.Data = new CertifiedReport();
-                    ok = cr.FetchNext((int)CertifiedReportDataMapper.Indexes.JobComplaint, false);
+                    ok = cr.FetchNext((int)CertifiedReportDataMapper.Indexes.JobCompliant, false);
                 }
             }
 
@@ -1641,8 +1640,7 @@ namespace Sage.CRE300.Accounting
                 // LastCertifiedReport under a lock on the control record.
                 cr.VendorLevel = CertifiedReport.VendorLevelItems.Primary;
 
-                int number = JCProcessingControlsDataMapper.SingleRecordNumber;
-                GenericHeader<JCProcessingControls> crPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, number, new JCProcessingControlsDataMapper());
+                GenericHeader<JCProcessingControls> crPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.SingleRecordNumber, new JCProcessingControlsDataMapper());
                 crPCCHeader.Data = new JCProcessingControls();
 
                 if (crPCCHeader.FetchCurrent(true))
@@ -1746,11 +1744,11 @@ namespace Sage.CRE300.Accounting
         {
             get
             {
-                if (_jobDataMapper == null)
+                if (_jobComplianceDataMapper == null)
                 {
-                    _jobDataMapper = new JobComplianceDataMapper();
+                    _jobComplianceDataMapper = new JobComplianceDataMapper();
                 }
-                return _jobDataMapper;
+                return _jobComplianceDataMapper;
             }
         }
 
@@ -2087,8 +2085,7 @@ namespace Sage.CRE300.Accounting
 
         public IEnumerable<JCSecondaryVendor> GetSecondaryVendorsForJob(string job)
         {
-            List<JCSecondaryVendor> result = _GetSecondaryVendorsForJobAndOptionalVendor(job);
-            return result;
+            return _GetSecondaryVendorsForJobAndOptionalVendor(job);
         }
 
         /// <summary>
@@ -2165,8 +2162,7 @@ namespace Sage.CRE300.Accounting
 
         public IEnumerable<JCSecondaryVendor> GetSecondaryVendorsForJobAndVendor(string job, string vendor)
         {
-            List<JCSecondaryVendor> result = _GetSecondaryVendorsForJobAndOptionalVendor(job, vendor);
-            return result;
+            return _GetSecondaryVendorsForJobAndOptionalVendor(job, vendor);
         }
 
         public JCSecondaryVendor GetSecondaryVendor(double secondaryVendorID)
@@ -2177,8 +2173,8 @@ namespace Sage.CRE300.Accounting
                 scndryRec.Data = new JCSecondaryVendor();
                 scndryRec.Data.SecondaryVendorId = secondaryVendorID;
 
-                // 0 is PRIMARY_KEY, the secondary vendor ID key.
-                bool ok = scndryRec.FetchEQ(0, false);
+                // The primary key is the secondary vendor ID.
+                bool ok = scndryRec.FetchEQ(PRIMARY_KEY, false);
                 if (ok)
                 {
                     return scndryRec.Data;
@@ -2191,10 +2187,9 @@ namespace Sage.CRE300.Accounting
         {
             if (_fileNum != 0)
             {
-                int number = JCProcessingControlsDataMapper.SingleRecordNumber;
                 // Reserves the next secondary vendor ID under a lock on the control record. Add
                 // will not insert a secondary vendor while its ID is 0.
-                GenericHeader<JCProcessingControls> scdvPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, number, new JCProcessingControlsDataMapper());
+                GenericHeader<JCProcessingControls> scdvPCCHeader = new GenericHeader<JCProcessingControls>(_fileNum, _dataFolder, JCProcessingControlsDataMapper.SingleRecordNumber, new JCProcessingControlsDataMapper());
                 scdvPCCHeader.Data = new JCProcessingControls();
 
                 if (scdvPCCHeader.FetchCurrent(true))
@@ -2300,7 +2295,7 @@ namespace Sage.CRE300.Accounting
         }
 
         /// <summary>
-        /// Nothing to release: the folder and mappers are held as fields and are not disposed here.
+        /// Closes the data folder that OpenSession opened; the mappers hold nothing to release.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {

@@ -30,16 +30,16 @@ namespace Sage.CRE300.Accounting.DAL
         /// </summary>
         public void BeginLoadData(object dataObject)
         {
-            var obj = dataObject as INotifyLoadData;
-            if (obj != null)
-                obj.BeginLoadData();
+            var notifyLoadData = dataObject as INotifyLoadData;
+            if (notifyLoadData != null)
+                notifyLoadData.BeginLoadData();
         }
 
         public void EndLoadData(object dataObject)
         {
-            var obj = dataObject as INotifyLoadData;
-            if (obj != null)
-                obj.EndLoadData();
+            var notifyLoadData = dataObject as INotifyLoadData;
+            if (notifyLoadData != null)
+                notifyLoadData.EndLoadData();
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Sage.CRE300.Accounting.DAL
                     retVal.Add("ISUB");
                     retVal.Add("ITEM");
                     break;
-                case 30:
+                case JCMasterDefs.CommitmentItemByJobCommitmentAlternateKey:
                     retVal.Add("IJOB");
                     retVal.Add("ISUB");
                     break;

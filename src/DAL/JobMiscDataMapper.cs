@@ -97,14 +97,14 @@ namespace Sage.CRE300.Accounting.DAL
                     break;
 
                 // Job, then vendor, then id.
-                case 34:
+                case JCMasterDefs.JobMiscByJobVendor:
                     keyFields.Add( "MCJOB" );
                     keyFields.Add( "MCVEND" );
                     keyFields.Add( "MCID" );
                     break;
 
                 // Vendor, then id, without the job.
-                case 53:
+                case JCMasterDefs.JobMiscByPrimaryVendor:
                     keyFields.Add( "MCVEND" );
                     keyFields.Add( "MCID" );
                     break;
@@ -280,7 +280,6 @@ namespace Sage.CRE300.Accounting.DAL
                     // time columns can arrive in either order. Seconds are the finest unit kept.
                     case "MCDSTMP":
                         dt = ( DateTime )value;
-                        DateTime dt2 = jobMisc.DateTimeStamp;
                         jobMisc.DateTimeStamp = new DateTime( dt.Year, dt.Month, dt.Day, jobMisc.DateTimeStamp.Hour, jobMisc.DateTimeStamp.Minute, jobMisc.DateTimeStamp.Second );
                         break;
 
@@ -293,7 +292,6 @@ namespace Sage.CRE300.Accounting.DAL
                     // the same date at 16:45:10.
                     case "MCTSTMP":
                         dt = ( DateTime )value;
-                        dt2 = jobMisc.DateTimeStamp;
                         jobMisc.DateTimeStamp = new DateTime( jobMisc.DateTimeStamp.Year, jobMisc.DateTimeStamp.Month, jobMisc.DateTimeStamp.Day, dt.Hour, dt.Minute, dt.Second );
                         break;
 

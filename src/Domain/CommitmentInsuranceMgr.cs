@@ -153,9 +153,8 @@ namespace Sage.CRE300.Accounting.Domain
         /// </returns>
         public int Initialize(CommitmentInsurance ci)
         {
-            var typeCount = 0;
             ci.Type = CommitmentInsurance.CommitmentInsuranceType.GeneralLiability;
-            return typeCount;
+            return 0;
         }
 
         /// <summary>
@@ -253,14 +252,14 @@ namespace Sage.CRE300.Accounting.Domain
                         // the same commitment receives the new attachments. Each record gets its
                         // own parsed ArrayList from newNotes rather than a shared reference to
                         // ci.Links.
-                        foreach (var cfi in otherRecordsInList)
+                        foreach (var otherRecord in otherRecordsInList)
                         {
                             string notesToStore;
                             var linksToStore = new ArrayList();
 
                             AttachmentsHelper.ParseAttachments(newNotes, out notesToStore, out linksToStore);
-                            cfi.Links = linksToStore;
-                            cfi.Notes = notesToStore;
+                            otherRecord.Links = linksToStore;
+                            otherRecord.Notes = notesToStore;
                         }
                     }
                 }
@@ -343,14 +342,14 @@ namespace Sage.CRE300.Accounting.Domain
                         //* Update Other Records *
                         var otherRecordsInList = _CommitmentInsuranceList.Where(ins => ins.Commitment == ci.Commitment
                                                                                        && ins.Type != ci.Type);
-                        foreach (var cfi in otherRecordsInList)
+                        foreach (var otherRecord in otherRecordsInList)
                         {
                             string notesToStore;
                             var linksToStore = new ArrayList();
 
                             AttachmentsHelper.ParseAttachments(newNotes, out notesToStore, out linksToStore);
-                            cfi.Links = linksToStore;
-                            cfi.Notes = notesToStore;
+                            otherRecord.Links = linksToStore;
+                            otherRecord.Notes = notesToStore;
                         }
                     }
                 }
@@ -596,7 +595,7 @@ namespace Sage.CRE300.Accounting.Domain
 
             //* If _originalCommitments contains data for cfi.Commitment*
             ICommitmentInsuranceFlat origCfi = null;
-            CommitmentInsurance currentCfi = null;
+            CommitmentInsurance currentInsurance = null;
 
             // A commitment with no baseline is treated as unchanged, so the first write after
             // loading can never conflict.
@@ -631,7 +630,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasAutomobileInsurance())
                             {
-                                currentCfi = GetAutomobileInsuranceFromCommitment(cfi);
+                                currentInsurance = GetAutomobileInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -656,7 +655,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasGeneralLiabilityInsurance())
                             {
-                                currentCfi = GetGeneralLiabilityInsuranceFromCommitment(cfi);
+                                currentInsurance = GetGeneralLiabilityInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -681,7 +680,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasUmbrellaInsurance())
                             {
-                                currentCfi = GetUmbrellaInsuranceFromCommitment(cfi);
+                                currentInsurance = GetUmbrellaInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -706,7 +705,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasWorkersCompInsurance())
                             {
-                                currentCfi = GetWorkersCompInsuranceFromCommitment(cfi);
+                                currentInsurance = GetWorkersCompInsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -731,7 +730,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasMisc1Insurance())
                             {
-                                currentCfi = GetMisc1InsuranceFromCommitment(cfi);
+                                currentInsurance = GetMisc1InsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -756,7 +755,7 @@ namespace Sage.CRE300.Accounting.Domain
                             dataChanged = true;
                             if (cfi.HasMisc2Insurance())
                             {
-                                currentCfi = GetMisc2InsuranceFromCommitment(cfi);
+                                currentInsurance = GetMisc2InsuranceFromCommitment(cfi);
                             }
                         }
                     }
@@ -789,7 +788,7 @@ namespace Sage.CRE300.Accounting.Domain
                     throw new DataConflictWithObjectException(
                         RepTermCodeWrapper.ReplaceCustomDescriptions(
                             string.Format("Data Conflict:  [20I] {0} has changed.", cfi.Commitment)),
-                        currentCfi);
+                        currentInsurance);
                 }
             }
 
