@@ -47,7 +47,7 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> hold = new List<string>();
+			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				default:
@@ -80,19 +80,19 @@ namespace Sage.CRE300.Accounting.DAL
 		public object GetField(object dataObject, string fieldName)
 		{
 			IJCCostControls costControls = dataObject as IJCCostControls;
-			object hold = null;
+			object value = null;
 			if (costControls != null)
 			{
 				switch (fieldName)
 				{
 					case "CPROHIB":
-						hold = costControls.ProbhibClosedJob;
+						value = costControls.ProbhibClosedJob;
 						break;
 					default:
 						break;
 				}
 			}
-			return hold;
+			return value;
 		}
 	}
 }
