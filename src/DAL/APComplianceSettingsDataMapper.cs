@@ -89,8 +89,6 @@ namespace Sage.CRE300.Accounting.DAL
     /// <returns></returns>
     public IEnumerable<string> GetKeyFields(int keyNum)
     {
-      // Create list of key fields
-      List<string> keyFields = new List<string>();
       // This record has no lookup keys, so every key number, including 0, throws
       // NotImplementedException.
       switch (keyNum)

@@ -62,8 +62,6 @@ namespace Sage.CRE300.Accounting.DAL
     /// <returns></returns>
     public IEnumerable<string> GetKeyFields(int keyNum)
     {
-      // Create list of key fields
-      List<string> keyFields = new List<string>();
       // This single-field record has no lookup keys, so every key number throws.
       switch (keyNum)
       {

@@ -47,7 +47,6 @@ namespace Sage.CRE300.Accounting.DAL
 		/// </summary>
 		public IEnumerable<string> GetKeyFields(int keyNum)
 		{
-			List<string> keys = new List<string>();
 			switch (keyNum)
 			{
 				default:

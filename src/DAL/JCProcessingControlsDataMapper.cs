@@ -79,9 +79,7 @@ namespace Sage.CRE300.Accounting.DAL
         /// <returns>An IEnumerable of the key field names.</returns>
         public IEnumerable<string> GetKeyFields(int keyNum)
         {
-            // No key number is supported, so every call throws NotImplementedException and the
-            // list is never returned.
-            List<string> keyFields = new List<string>();
+            // No key number is supported, so every call throws NotImplementedException.
             switch (keyNum)
             {
 
